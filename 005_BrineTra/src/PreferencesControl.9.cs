@@ -1,0 +1,338 @@
+using System;
+using System.Drawing;
+using System.Drawing.Text;
+using System.IO.Ports;
+using System.Xml.Serialization;
+using System.Windows.Forms;
+using System.Reflection.Emit;
+using ICSharpCode.SharpZipLib.Zip;
+
+namespace BrineTra
+{
+    public partial class PreferencesControl : Form
+    {
+        /// <summary>
+        /// Resumes layouts and ends init; keep after every control property assignment.
+        /// </summary>
+        private void InitializeComponentPart5()
+        {
+            RadioButtonL3L.Name = "RadioButtonL3L";
+            RadioButtonL3L.Size = new System.Drawing.Size(20, 20);
+            RadioButtonL3L.TabIndex = 0;
+            RadioButtonL3L.Text = "<";
+            RadioButtonL3L.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonL3L.UseVisualStyleBackColor = false;
+            
+            RadioButtonL3C.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonL3C.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonL3C.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonL3C.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonL3C.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonL3C.Location = new System.Drawing.Point(37, 19);
+            RadioButtonL3C.Name = "RadioButtonL3C";
+            RadioButtonL3C.Size = new System.Drawing.Size(20, 20);
+            RadioButtonL3C.TabIndex = 1;
+            RadioButtonL3C.Text = "|";
+            RadioButtonL3C.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonL3C.UseVisualStyleBackColor = false;
+
+            RadioButtonBottomMessageAlignL.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonBottomMessageAlignL.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonBottomMessageAlignL.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonBottomMessageAlignL.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonBottomMessageAlignL.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonBottomMessageAlignL.Location = new System.Drawing.Point(7, 19);
+            RadioButtonBottomMessageAlignL.Name = "RadioButtonBottomMessageAlignL";
+            RadioButtonBottomMessageAlignL.Size = new System.Drawing.Size(20, 20);
+            RadioButtonBottomMessageAlignL.TabIndex = 0;
+            RadioButtonBottomMessageAlignL.Text = "<";
+            RadioButtonBottomMessageAlignL.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonBottomMessageAlignL.UseVisualStyleBackColor = false;
+
+            RadioButtonBottomMessageAlignC.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonBottomMessageAlignC.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonBottomMessageAlignC.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonBottomMessageAlignC.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonBottomMessageAlignC.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonBottomMessageAlignC.Location = new System.Drawing.Point(37, 19);
+            RadioButtonBottomMessageAlignC.Name = "RadioButtonBottomMessageAlignC";
+            RadioButtonBottomMessageAlignC.Size = new System.Drawing.Size(20, 20);
+            RadioButtonBottomMessageAlignC.TabIndex = 1;
+            RadioButtonBottomMessageAlignC.Text = "|";
+            RadioButtonBottomMessageAlignC.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonBottomMessageAlignC.UseVisualStyleBackColor = false;
+
+            RadioButtonIncrementAlignL.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonIncrementAlignL.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonIncrementAlignL.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonIncrementAlignL.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonIncrementAlignL.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonIncrementAlignL.Location = new System.Drawing.Point(7, 19);
+            RadioButtonIncrementAlignL.Name = "RadioButtonIncrementAlignL";
+            RadioButtonIncrementAlignL.Size = new System.Drawing.Size(20, 20);
+            RadioButtonIncrementAlignL.TabIndex = 0;
+            RadioButtonIncrementAlignL.Text = "<";
+            RadioButtonIncrementAlignL.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonIncrementAlignL.UseVisualStyleBackColor = false;
+
+            RadioButtonIncrementAlignC.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonIncrementAlignC.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonIncrementAlignC.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonIncrementAlignC.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonIncrementAlignC.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonIncrementAlignC.Location = new System.Drawing.Point(37, 19);
+            RadioButtonIncrementAlignC.Name = "RadioButtonIncrementAlignC";
+            RadioButtonIncrementAlignC.Size = new System.Drawing.Size(20, 20);
+            RadioButtonIncrementAlignC.TabIndex = 1;
+            RadioButtonIncrementAlignC.Text = "|";
+            RadioButtonIncrementAlignC.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonIncrementAlignC.UseVisualStyleBackColor = false;
+
+            RadioButtonDescAlignL.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonDescAlignL.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonDescAlignL.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonDescAlignL.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonDescAlignL.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonDescAlignL.Location = new System.Drawing.Point(7, 19);
+            RadioButtonDescAlignL.Name = "RadioButtonDescAlignL";
+            RadioButtonDescAlignL.Size = new System.Drawing.Size(20, 20);
+            RadioButtonDescAlignL.TabIndex = 0;
+            RadioButtonDescAlignL.Text = "<";
+            RadioButtonDescAlignL.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonDescAlignL.UseVisualStyleBackColor = false;
+
+            RadioButtonDescAlignC.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonDescAlignC.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonDescAlignC.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonDescAlignC.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonDescAlignC.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonDescAlignC.Location = new System.Drawing.Point(37, 19);
+            RadioButtonDescAlignC.Name = "RadioButtonDescAlignC";
+            RadioButtonDescAlignC.Size = new System.Drawing.Size(20, 20);
+            RadioButtonDescAlignC.TabIndex = 1;
+            RadioButtonDescAlignC.Text = "|";
+            RadioButtonDescAlignC.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonDescAlignC.UseVisualStyleBackColor = false;
+
+            RadioButtonHLeft.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonHLeft.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonHLeft.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonHLeft.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonHLeft.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonHLeft.Location = new System.Drawing.Point(7, 19);
+            RadioButtonHLeft.Name = "RadioButtonHLeft";
+            RadioButtonHLeft.Size = new System.Drawing.Size(20, 20);
+            RadioButtonHLeft.TabIndex = 0;
+            RadioButtonHLeft.Text = "<";
+            RadioButtonHLeft.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonHLeft.UseVisualStyleBackColor = false;
+
+            RadioButtonHCenter.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonHCenter.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonHCenter.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonHCenter.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonHCenter.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonHCenter.Location = new System.Drawing.Point(37, 19);
+            RadioButtonHCenter.Name = "RadioButtonHCenter";
+            RadioButtonHCenter.Size = new System.Drawing.Size(20, 20);
+            RadioButtonHCenter.TabIndex = 1;
+            RadioButtonHCenter.Text = "|";
+            RadioButtonHCenter.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonHCenter.UseVisualStyleBackColor = false;
+
+            RadioButtonAIAlignementL.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonAIAlignementL.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonAIAlignementL.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonAIAlignementL.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonAIAlignementL.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonAIAlignementL.Location = new System.Drawing.Point(7, 19);
+            RadioButtonAIAlignementL.Name = "RadioButtonAIAlignementL";
+            RadioButtonAIAlignementL.Size = new System.Drawing.Size(20, 20);
+            RadioButtonAIAlignementL.TabIndex = 0;
+            RadioButtonAIAlignementL.Text = "<";
+            RadioButtonAIAlignementL.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonAIAlignementL.UseVisualStyleBackColor = false;
+
+            RadioButtonAIAlignementC.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonAIAlignementC.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonAIAlignementC.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonAIAlignementC.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonAIAlignementC.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonAIAlignementC.Location = new System.Drawing.Point(37, 19);
+            RadioButtonAIAlignementC.Name = "RadioButtonAIAlignementC";
+            RadioButtonAIAlignementC.Size = new System.Drawing.Size(20, 20);
+            RadioButtonAIAlignementC.TabIndex = 1;
+            RadioButtonAIAlignementC.Text = "|";
+            RadioButtonAIAlignementC.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonAIAlignementC.UseVisualStyleBackColor = false;
+
+            RadioButtonTCAlignementL.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonTCAlignementL.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonTCAlignementL.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonTCAlignementL.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonTCAlignementL.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonTCAlignementL.Location = new System.Drawing.Point(7, 19);
+            RadioButtonTCAlignementL.Name = "RadioButtonTCAlignementL";
+            RadioButtonTCAlignementL.Size = new System.Drawing.Size(20, 20);
+            RadioButtonTCAlignementL.TabIndex = 0;
+            RadioButtonTCAlignementL.Text = "<";
+            RadioButtonTCAlignementL.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonTCAlignementL.UseVisualStyleBackColor = false;
+
+            RadioButtonTCAlignementC.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonTCAlignementC.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonTCAlignementC.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonTCAlignementC.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonTCAlignementC.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonTCAlignementC.Location = new System.Drawing.Point(37, 19);
+            RadioButtonTCAlignementC.Name = "RadioButtonTCAlignementC";
+            RadioButtonTCAlignementC.Size = new System.Drawing.Size(20, 20);
+            RadioButtonTCAlignementC.TabIndex = 1;
+            RadioButtonTCAlignementC.Text = "|";
+            RadioButtonTCAlignementC.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonTCAlignementC.UseVisualStyleBackColor = false;
+
+            RadioButtonMainPriceR.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonMainPriceR.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonMainPriceR.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonMainPriceR.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonMainPriceR.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonMainPriceR.Location = new System.Drawing.Point(66, 19);
+            RadioButtonMainPriceR.Name = "RadioButtonMainPriceR";
+            RadioButtonMainPriceR.Size = new System.Drawing.Size(20, 20);
+            RadioButtonMainPriceR.TabIndex = 0;
+            RadioButtonMainPriceR.Text = ">";
+            RadioButtonMainPriceR.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonMainPriceR.UseVisualStyleBackColor = false;
+
+            RadioButtonMainPriceC.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonMainPriceC.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonMainPriceC.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonMainPriceC.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonMainPriceC.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonMainPriceC.Location = new System.Drawing.Point(37, 19);
+            RadioButtonMainPriceC.Name = "RadioButtonMainPriceC";
+            RadioButtonMainPriceC.Size = new System.Drawing.Size(20, 20);
+            RadioButtonMainPriceC.TabIndex = 1;
+            RadioButtonMainPriceC.Text = "|";
+            RadioButtonMainPriceC.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonMainPriceC.UseVisualStyleBackColor = false;
+
+            RadioButtonMainPriceL.Appearance = System.Windows.Forms.Appearance.Button;
+            RadioButtonMainPriceL.BackColor = System.Drawing.Color.Transparent;
+            RadioButtonMainPriceL.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            RadioButtonMainPriceL.Font = new System.Drawing.Font("Segoe UI", 8.5F);
+            RadioButtonMainPriceL.ForeColor = System.Drawing.Color.FromArgb(240, 240, 240);
+            RadioButtonMainPriceL.Location = new System.Drawing.Point(7, 19);
+            RadioButtonMainPriceL.Name = "RadioButtonMainPriceL";
+            RadioButtonMainPriceL.Size = new System.Drawing.Size(20, 20);
+            RadioButtonMainPriceL.TabIndex = 2;
+            RadioButtonMainPriceL.Text = "<";
+            RadioButtonMainPriceL.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RadioButtonMainPriceL.UseVisualStyleBackColor = false;
+
+            checkBoxHW.Appearance = System.Windows.Forms.Appearance.Button;
+            checkBoxHW.BackColor = System.Drawing.Color.Transparent;
+            checkBoxHW.CheckAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            checkBoxHW.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+            checkBoxHW.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            checkBoxHW.ForeColor = System.Drawing.Color.FromArgb(48, 159, 242);
+            checkBoxHW.Location = new System.Drawing.Point(121, 19);
+            checkBoxHW.Name = "checkBoxHW";
+            checkBoxHW.Size = new System.Drawing.Size(61, 23);
+            checkBoxHW.TabIndex = 5;
+            checkBoxHW.Text = "ACTIVE";
+            checkBoxHW.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            checkBoxHW.UseVisualStyleBackColor = false;
+            checkBoxHW.CheckedChanged += new System.EventHandler(CheckBoxHW_CheckedChanged);
+
+            this.BackColor = System.Drawing.Color.FromArgb(28, 28, 30);
+            this.ClientSize = new System.Drawing.Size(862, 739);
+            this.Controls.Add(panelSidebar);
+            this.Controls.Add(panelContent);
+            this.Name = "PreferencesControl";
+
+            panelSidebar.ResumeLayout(false);
+            groupBoxListAlign.ResumeLayout(false);
+            groupBoxMainAlignment.ResumeLayout(false);
+            groupBox8.ResumeLayout(false);
+            groupBox1.ResumeLayout(false);
+            panelBackgrounds.ResumeLayout(false);
+            panelBackgrounds.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxDiscountBanner)).EndInit();
+            panel4.ResumeLayout(false);
+            panel4.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(pictureBox3)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxDescB)).EndInit();
+            panel13.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxDescB2)).EndInit();
+            groupBox4.ResumeLayout(false);
+            groupBox3.ResumeLayout(false);
+            groupBox2.ResumeLayout(false);
+            groupBoxBMAlign.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxL3GR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxTopCrawlGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxCrawlGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxSingleL3GR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxWebGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxPhoneGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxBottomMessageGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxIncrement1GR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxIncrement2GR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxAddItemHGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxAddItemGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxSpecialGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxListHGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxListGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxPriceHGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxPriceGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxTopStackGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxPriceAltGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxDescAltGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxDescGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxTopItemGR)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxItemGR)).EndInit();
+            panelShowLogo.ResumeLayout(false);
+            panelShowLogo.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxClockLogo)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBoxMainLogo)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBox22)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBox21)).EndInit();
+            panelTabStatic.ResumeLayout(false);
+            panel3.ResumeLayout(false);
+            panel3.PerformLayout();
+            panel2.ResumeLayout(false);
+            panel2.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(pictureBox20)).EndInit();
+            panel1.ResumeLayout(false);
+            panel1.PerformLayout();
+            panelContent.ResumeLayout(false);
+            panelPageBackgrounds.ResumeLayout(false);
+            panelPageLower3rd.ResumeLayout(false);
+            panelPageLogo.ResumeLayout(false);
+            panelPageExchangeRate.ResumeLayout(false);
+            panelPageExchangeRate.PerformLayout();
+            panelExchangeRate.ResumeLayout(false);
+            panelExchangeRate.PerformLayout();
+            panelPageDatabase.ResumeLayout(false);
+            panelPageHotkeys.ResumeLayout(false);
+            panelPageHotkeys.PerformLayout();
+            panelPageNetwork.ResumeLayout(false);
+            groupBoxItemInput.ResumeLayout(false);
+            groupBoxItemInput.PerformLayout();
+            groupBoxItemRequest.ResumeLayout(false);
+            groupBoxItemRequest.PerformLayout();
+            groupBoxBidding.ResumeLayout(false);
+            groupBoxBidding.PerformLayout();
+            groupBoxItemViewHostClocks.ResumeLayout(false);
+            groupBoxItemViewHostClocks.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(dataGridItemViewEndpoints)).EndInit();
+            contextMenuItemViewEndpoints.ResumeLayout(false);
+            panelPageGeneral.ResumeLayout(false);
+            panelPageGeneral.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(pictureBox2)).EndInit();
+            this.ResumeLayout(false);
+        }
+    }
+}

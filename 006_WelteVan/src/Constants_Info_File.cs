@@ -1,0 +1,7 @@
+namespace WelteVan
+{
+   public class Constants_Info_File
+   {
+      public const string NM_Product_Group			= "Product_Group";
+   }
+}
