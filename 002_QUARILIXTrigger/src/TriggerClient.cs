@@ -67,7 +67,7 @@ namespace QUARILIX.Trigger {
     }
 
     internal sealed class QuarilixAppProfile {
-        public QuarilixAppProfile(string name, int defaultPort, string description, QuarilixAction[] actions) {
+        public QuarilixAppProfile(string name, int defaultPort, string description, params QuarilixAction[] actions) {
             Name = name;
             DefaultPort = defaultPort;
             Description = description;

@@ -108,8 +108,8 @@ namespace WelteVan
 
         public string Field    
         {
-            get { return field; }
-            set { field = value; }
+            get { return this.field; }
+            set { this.field = value; }
         }
 
         public bool Field_Present
