@@ -36,7 +36,7 @@ internal sealed class OnlineUpdateManifest
                 return manifest;
             }
 
-            await using var stream = await response.Content.ReadAsStreamAsync(cancellationToken);
+            using var stream = await response.Content.ReadAsStreamAsync(cancellationToken);
             using var document = await JsonDocument.ParseAsync(stream, cancellationToken: cancellationToken);
             var root = document.RootElement;
             manifest.SuiteVersion = ReadString(root, "suiteVersion");

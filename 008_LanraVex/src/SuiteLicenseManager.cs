@@ -6,7 +6,7 @@ using System.Text.Json;
 
 namespace LanraVex;
 
-internal static class SuiteLicenseManager
+internal static partial class SuiteLicenseManager
 {
     private const string ActivationEndpoint = "https://licensing.example/license/activate.php";
     private const string StatusEndpoint = "https://licensing.example/license/status.php";
@@ -83,7 +83,7 @@ internal static class SuiteLicenseManager
             return LicenseActivationResult.CreateSkipped("No activation request is available.");
         }
 
-        var result = await PostAsync(ActivationEndpoint, request);
+        var result = await PostAsync(ActivationEndpointSetting, request);
         if (result.Success)
         {
             SaveActivatedLicense(request, result);
@@ -107,7 +107,7 @@ internal static class SuiteLicenseManager
             LicenseToken = license.LicenseToken ?? string.Empty
         };
 
-        var result = await PostAsync(StatusEndpoint, payload);
+        var result = await PostAsync(StatusEndpointSetting, payload);
         if (result.Success)
         {
             license.LicenseMode = string.IsNullOrWhiteSpace(result.LicenseMode) ? license.LicenseMode : result.LicenseMode;

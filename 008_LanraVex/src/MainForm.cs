@@ -1,0 +1,5 @@
+namespace LanraVex;
+
+internal sealed class MainForm : Form
+{
+}
