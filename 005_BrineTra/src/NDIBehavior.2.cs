@@ -917,7 +917,7 @@ namespace BrineTra
             }
         }
 
-        (List<List<(RichTextSegment segment, string text, SizeF size)>> lines, SizeF Size) GetRichTextLayout(
+        (List<List<(RichTextSegment Segment, string Text, SizeF Size)>> lines, SizeF Size) GetRichTextLayout(
     Graphics graphics, List<RichTextSegment> segments, float maxWidth)
         {
             var lines = new List<List<(RichTextSegment, string, SizeF)>>();

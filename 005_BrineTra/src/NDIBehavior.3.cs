@@ -17,8 +17,8 @@ using IxraNexCommon;
 using ZXing;
 using ZXing.QrCode;
 using NDIlib;
-using static BrineTra_NDI.MDIParent1;
-using BrineTra_NDI;
+using static BrineTra.MDIParent1;
+using BrineTra;
 using WelteVan;
 
 namespace BrineTra

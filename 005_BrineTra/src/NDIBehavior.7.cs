@@ -282,8 +282,8 @@ namespace BrineTra
             Font l3Font = GetFontBySize(L3FontSize);
             Font phoneFont = GetFontBySize(PhoneFontSize);
             Font webFont = GetFontBySize(WebFontSize);
-            string formattedL3 = FormatDescription(l3TextForSection, l3Font, graphics, width: textWidth, truncate: true);
-            string formattedWeb = FormatDescription(webText, webFont, graphics, width: textWidth, truncate: true);
+            string formattedL3 = FormatDescription(l3TextForSection, l3Font, graphics, imageWidth: textWidth, preserveLineBreaks: true);
+            string formattedWeb = FormatDescription(webText, webFont, graphics, imageWidth: textWidth, preserveLineBreaks: true);
 
             // The height comes from measured text and the image height. The rect is anchored so
             // its bottom sits at baseLyOffset.
@@ -354,7 +354,7 @@ namespace BrineTra
         {
             string getL3_set = (string.IsNullOrEmpty(GetL3) ? "--" : GetL3);
             Font l3Font = GetFontBySize(L3FontSize);
-            string FormattedText = FormatDescription(getL3_set, l3Font, graphics, width: imageWidth - 20, truncate: true);
+            string FormattedText = FormatDescription(getL3_set, l3Font, graphics, imageWidth: imageWidth - 20, preserveLineBreaks: true);
 
             int sectionHeight = GetL3SectionHeight(graphics);
             l3Rect = new Rectangle(105 + safeXOffset, lyOffset + safeYOffset, imageWidth, sectionHeight); //parameters: x, y, width, height
@@ -415,7 +415,7 @@ namespace BrineTra
                 phoneStartPoint = new Point(phoneRect.X + delta_X, phoneRect.Y + 5);
             }
 
-            DrawLowerThirdBackground(graphics, FNImage, phoneRect, fallbackPinTop: true);
+            DrawLowerThirdBackground(graphics, FNImage, phoneRect, pinTopWhenCropped: true);
 
             // Use a 'using' block for the pen and brush to ensure they're disposed of properly
             using (Pen phonePen = FontColors.GetOutlinePenForPhone())
@@ -453,7 +453,7 @@ namespace BrineTra
                     webStartPoint = new Point(webRect.X + delta_X, webRect.Y + 5);
                 }
 
-                string FormattedText = FormatDescription(GetWeb, GetFontBySize(WebFontSize), graphics, width: imageWidth - 20, truncate: true);
+                string FormattedText = FormatDescription(GetWeb, GetFontBySize(WebFontSize), graphics, imageWidth: imageWidth - 20, preserveLineBreaks: true);
 
                 using (Pen webPen = FontColors.GetOutlinePenForWeb())
                 using (SolidBrush textBrush = new SolidBrush(webPen.Color))

@@ -79,7 +79,7 @@ namespace BrineTra
             {
                 // A bad address leaves DialogResult unset, so the dialog stays open for
                 // correction.
-                if (!IPAddress.TryParse(textBoxIP.Text.Trim(), out IPAddress address))
+                if (!System.Net.IPAddress.TryParse(textBoxIP.Text.Trim(), out IPAddress address))
                 {
                     QUARILIXMessageDialog.Show("Enter a valid IP address.", "Endpoint", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, this);
                     return;

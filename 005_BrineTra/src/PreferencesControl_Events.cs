@@ -387,7 +387,7 @@ namespace BrineTra
                 string userName = Convert.ToString(row.Cells["User"].Value) ?? "";
                 string machineName = Convert.ToString(row.Cells["Host"].Value) ?? "";
 
-                if (!IPAddress.TryParse(ipText, out IPAddress ip))
+                if (!System.Net.IPAddress.TryParse(ipText, out IPAddress ip))
                 {
                     throw new InvalidOperationException("Each endpoint needs a valid IP address.");
                 }
@@ -460,10 +460,10 @@ namespace BrineTra
             string userName = Convert.ToString(row.Cells["User"].Value) ?? "";
             string machineName = Convert.ToString(row.Cells["Host"].Value) ?? "";
 
-            IPAddress.TryParse(ipText, out IPAddress ip);
+            System.Net.IPAddress.TryParse(ipText, out IPAddress ip);
             ushort.TryParse(portText, out ushort port);
 
-            WelteVan.RemoteEndpoint endpoint = new WelteVan.RemoteEndpoint(ip ?? IPAddress.Loopback, port == 0 ? GetDefaultItemViewRemotePort() : port, active);
+            WelteVan.RemoteEndpoint endpoint = new WelteVan.RemoteEndpoint(ip ?? System.Net.IPAddress.Loopback, port == 0 ? GetDefaultItemViewRemotePort() : port, active);
             endpoint.UserName = userName;
             endpoint.MachineName = machineName;
             return endpoint;

@@ -112,6 +112,32 @@ namespace BrineTra
             }
         }
 
+        /// <summary>
+        /// Gives another popup (a borderless form or a floating panel) this dialog's frame: the dark
+        /// surface, the bold white title and the flat X close button.
+        /// </summary>
+        public static void ApplyPopupFrame(Control frame, Label title, Button closeButton)
+        {
+            if (frame is Form form)
+            {
+                form.FormBorderStyle = FormBorderStyle.None;
+            }
+            frame.BackColor = Color.FromArgb(28, 28, 30);
+            frame.ForeColor = QUARILIXTheme.TextPrimary;
+
+            title.Font = new Font("Segoe UI", 12f, FontStyle.Bold);
+            title.ForeColor = Color.White;
+
+            closeButton.Text = "X";
+            closeButton.FlatStyle = FlatStyle.Flat;
+            closeButton.BackColor = Color.Transparent;
+            closeButton.ForeColor = QUARILIXTheme.TextPrimary;
+            closeButton.TabStop = false;
+            closeButton.FlatAppearance.BorderSize = 0;
+            closeButton.FlatAppearance.MouseOverBackColor = Color.FromArgb(52, 52, 56);
+            closeButton.FlatAppearance.MouseDownBackColor = Color.FromArgb(40, 40, 44);
+        }
+
         private void AddButtons(MessageBoxButtons buttons)
         {
             switch (buttons)

@@ -636,10 +636,10 @@ namespace BrineTra
         public struct video_frame_v2_t
         {
             public int xres, yres;
-            public int FourCC;
+            public FourCC_type_e FourCC;
             public int frame_rate_N, frame_rate_D;
             public float picture_aspect_ratio;
-            public int frame_format_type;
+            public frame_format_type_e frame_format_type;
             public long timecode;
             public IntPtr p_data;
             public int line_stride_in_bytes;
