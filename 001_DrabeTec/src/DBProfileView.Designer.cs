@@ -33,11 +33,11 @@ namespace DrabeTec
         {
             this.labelName = new System.Windows.Forms.Label();
             this.labelServer = new System.Windows.Forms.Label();
-            this.RadioButtonCSV_XLS = new DrabeTec.QUARILIXRadioToggle();
-            this.RadioButtonLocalSQLite = new DrabeTec.QUARILIXRadioToggle();
+            this.RadioButtonCSV_XLS = new BrineTra.QUARILIXRadioToggle();
+            this.RadioButtonLocalSQLite = new BrineTra.QUARILIXRadioToggle();
             this.ButtonCancel = new System.Windows.Forms.Button();
             this.groupBoxType = new System.Windows.Forms.GroupBox();
-            this.RadioButtonMySQL = new DrabeTec.QUARILIXRadioToggle();
+            this.RadioButtonMySQL = new BrineTra.QUARILIXRadioToggle();
             this.TextBoxName = new System.Windows.Forms.TextBox();
             this.ButtonSave = new System.Windows.Forms.Button();
             this.TextBoxServer = new System.Windows.Forms.TextBox();
@@ -728,6 +728,7 @@ namespace DrabeTec
         private Button ButtonCancel;
         private GroupBox groupBoxType;
         private Label labelName;
+        private Label labelServer;
         private TextBox TextBoxName;
         private Button ButtonSave;
         private TextBox TextBoxServer;

@@ -59,7 +59,7 @@ namespace ItemView
             // ports from the file. The file must be read before SetUpUDPClients and the listeners,
             // which bind to those ports.
             UCL = new UDPClientList();
-            udp_Params = new UDP_Params();
+            udp_Params = new UDP_Params(true, 13134, 13134);
             udp_Params.Local_UDP_Port_Default = 13134;
             udp_Params.Remote_UDP_Port_Default = 13134;
 
@@ -87,6 +87,7 @@ namespace ItemView
             IdleTimer.Interval = 60000;
             IdleTimer.Tick += new EventHandler(Timer_Tick);
             this.Resize += new EventHandler(Form1_Resize);
+            this.FormClosing += new FormClosingEventHandler(Form1_FormClosing);
             // The stale-clock watchdog runs from construction onward. HideStaleClock ignores
             // clocks that were never updated.
             _clockWatchdogTimer.Interval = 500;
@@ -417,8 +418,9 @@ namespace ItemView
             }
 
             // No remote endpoint exists for dedicated-listener traffic, so null is passed.
-            // ProcessMessage never reads that argument.
-            ProcessMessage(cleType, msg, null);
+            // ProcessMessage never reads that argument. Like the main channel, it gets the body
+            // without the type token.
+            ProcessMessage(cleType, firstSpace > 0 ? msg.Substring(firstSpace + 1) : msg, null);
         }
 
         /// <summary>
