@@ -16,31 +16,6 @@ namespace JalteTec
     public partial class Form1 : Form
     {
         /// <summary>
-        /// While true, running routes show "Stopping" on the card status and on all five health
-        /// tiles, instead of their own status.
-        /// </summary>
-        private bool _stopRoutesInProgress;
-        private FlowLayoutPanel? _routeCardsPanel;
-        private EncoderRoute? _selectedRoute;
-        private PictureBox? _routeSnapshotPreview;
-        private Label? _routeSnapshotPreviewStatus;
-        private bool _suppressRouteGridSelectionChanged;
-        private Controls.QUARILIXNdiPreviewControl? _ndiPreview;
-        private Controls.TransparentPictureBox? _selectNdiSourceButton;
-        private DataGridView? _routesGrid;
-        private Controls.RouteHealthTile? _sourceHealthTile;
-        private Panel? _healthStripPanel;
-        private Controls.RouteHealthTile? _signalHealthTile;
-        private readonly BindingList<EncoderRoute> _routes;
-        /// <summary>
-        /// These three maps are keyed by route instance. A route must stay the same object for its
-        /// card, snapshot and capture time to be found.
-        /// </summary>
-        private readonly Dictionary<EncoderRoute, RouteCardControls> _routeCards = new();
-        private readonly Dictionary<EncoderRoute, Bitmap> _routeSnapshots = new();
-        private readonly Dictionary<EncoderRoute, DateTime> _routeSnapshotCapturedAt = new();
-
-        /// <summary>
         /// Builds one card for a route, with fixed pixel positions for a minimum card width of 820.
         /// ResizeRouteCards later stretches the card and moves the buttons and panels on the right.
         /// </summary>

@@ -386,7 +386,7 @@ public partial class Form1 : Form
 
         // NDI-to-SRT routes need an input source, either the route's own or the master one.
         // Without it the start is skipped and logged.
-        if (route.Direction == StreamDirection.NdiToSrt && string.IsNullOrWhiteSpace(ResolveRouteInputSource(route)))
+        if (route.Direction == RouteDirection.Send && string.IsNullOrWhiteSpace(ResolveRouteInputSource(route)))
         {
             AppendLog($"{route.Name}: Start skipped. Assign a route NDI source or select a master NDI source first.");
             return;

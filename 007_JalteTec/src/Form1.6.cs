@@ -96,7 +96,7 @@ public partial class Form1 : Form
 		// until the new preview reports metadata.
 		ResetVideoInputMetadata();
 		_ndiPreview.SourceFullName = text;
-		_ndiPreview.ToggleBackgroundVisibility(visible: true);
+		_ndiPreview.ToggleBackgroundVisibility(show: true);
 		RefreshCommandPreview();
 		AppendLog("Previewing NDI source: " + computerName + " / " + sourceName);
 		RestartRoutesForSourceChange();

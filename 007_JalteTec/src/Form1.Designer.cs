@@ -104,9 +104,9 @@ namespace JalteTec {
             _routesHeaderLabel = new Label();
             audioMeterRightLabel = new Label();
             audioMeterLeftLabel = new Label();
-            _audioMeterRight = new Controls.AudioMeter();
+            _audioMeterRight = new DorviRen.AudioMeter();
             _routeCardsMockupPanel = new Panel();
-            _audioMeterLeft = new Controls.AudioMeter();
+            _audioMeterLeft = new DorviRen.AudioMeter();
             titleLabel = new Label();
             _versionLicenseLabel = new Label();
             pictureBox1 = new PictureBox();

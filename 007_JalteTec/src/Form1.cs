@@ -5,6 +5,7 @@ using JalteTec.Controls;
 using JalteTec.Models;
 using JalteTec.Services;
 using JalteTec.Utilities;
+using LanraVex;
 namespace JalteTec;
 
 public partial class Form1 : Form
@@ -146,10 +147,10 @@ public partial class Form1 : Form
     private Label _routesHeaderLabel;
     private Label audioMeterRightLabel;
     private Label audioMeterLeftLabel;
-    private AudioMeter _audioMeterRight;
+    private DorviRen.AudioMeter _audioMeterRight;
     private Panel _routeCardsMockupPanel;
     private Button _instructionsButton;
-    private AudioMeter _audioMeterLeft;
+    private DorviRen.AudioMeter _audioMeterLeft;
     private Label titleLabel;
     private Label _versionLicenseLabel;
     private PictureBox pictureBox1;

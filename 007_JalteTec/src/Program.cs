@@ -1,3 +1,5 @@
+using LanraVex;
+
 namespace JalteTec;
 
 internal static class Program

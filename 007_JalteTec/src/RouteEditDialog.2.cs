@@ -292,7 +292,7 @@ namespace JalteTec
                 _presetTextBox.Text = _route.Preset;
                 _audioCodecComboBox.SelectedItem = _route.AudioCodec;
                 _audioBitrateInput.Value = Clamp(_route.AudioBitrateKbps, _audioBitrateInput.Minimum, _audioBitrateInput.Maximum);
-                _audioGainInput.Value = Clamp(_route.AudioGainDb, _audioGainInput.Minimum, _audioGainInput.Maximum);
+                _audioGainInput.Value = Clamp((decimal)_route.AudioGainDb, _audioGainInput.Minimum, _audioGainInput.Maximum);
                 SetLatencyText(ClampLatency(_route.LatencyMs));
                 SyncLatencySliderFromInput();
                 // A stored muxrate of zero or less means automatic. In that case the text box

@@ -101,7 +101,7 @@ namespace JalteTec
         private void ApplyRoute()
         {
             _route.Enabled = _enabledCheckBox.Checked;
-            _route.Direction = _directionComboBox.SelectedItem is RouteDirection dir ? dir : RouteDirection.Sender;
+            _route.Direction = _directionComboBox.SelectedItem is RouteDirection dir ? dir : RouteDirection.Send;
             _route.Name = _nameTextBox.Text.Trim();
             _route.Kind = _typeComboBox.SelectedItem is OutputKind kind ? kind : OutputKind.Srt;
             _route.Mode = _modeComboBox.SelectedItem is SrtConnectionMode mode ? mode : SrtConnectionMode.Caller;

@@ -500,7 +500,7 @@ public sealed class FfmpegCommandBuilder
     private static string BuildSrtEndpoint(EncoderRoute route)
     {
         // For a listener route, the URL is built from the port only and binds every interface.
-        if (route.Kind == OutputKind.Srt && route.Mode == SrtMode.Listener)
+        if (route.Kind == OutputKind.Srt && route.Mode == SrtConnectionMode.Listener)
         {
             return $"srt://0.0.0.0:{route.Port}?mode=listener";
         }

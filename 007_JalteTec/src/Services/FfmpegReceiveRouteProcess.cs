@@ -182,8 +182,8 @@ public sealed class FfmpegReceiveRouteProcess : IRouteProcess
                 _process = process;
             }
 
-            _route.Status = _route.Mode == SrtMode.Listener ? "Waiting for caller" : "Connecting";
-            _route.EncoderProgress = _route.Mode == SrtMode.Listener
+            _route.Status = _route.Mode == SrtConnectionMode.Listener ? "Waiting for caller" : "Connecting";
+            _route.EncoderProgress = _route.Mode == SrtConnectionMode.Listener
                 ? FormatReceiveProgress() + " | listening " + FormatListenEndpoint()
                 : FormatReceiveProgress() + " | calling " + FormatListenEndpoint();
             _routeUpdated(_route);
@@ -430,7 +430,7 @@ public sealed class FfmpegReceiveRouteProcess : IRouteProcess
 
     private string FormatListenEndpoint()
     {
-        return _route.Mode == SrtMode.Listener
+        return _route.Mode == SrtConnectionMode.Listener
             ? $"0.0.0.0:{_route.Port}"
             : $"{_route.Address}:{_route.Port}";
     }

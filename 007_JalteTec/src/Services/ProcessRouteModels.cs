@@ -286,7 +286,7 @@ public sealed class RouterEngine
     /// </summary>
     private static string ExtractFfmpegValue(string message, string key)
     {
-        var parts = message.Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+        var parts = message.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         for (var index = 0; index < parts.Length; index++)
         {
             var part = parts[index];
