@@ -447,7 +447,7 @@ namespace DorviRen
             // LoadPlaylists returns a Task; Invoke returns it from the UI thread and it is awaited
             // here, so loading runs on the UI thread while this background flow still waits for it
             // to complete.
-            await this.Invoke(new Func<Task>(LoadPlaylists));
+            await (Task)this.Invoke(new Func<Task>(LoadPlaylists));
             await Task.Delay(300);
 
             UpdateLoading(100, "SYSTEM ONLINE.", "");
