@@ -36,9 +36,9 @@ internal sealed class MainForm : Form
     private readonly TextBox _nameBox = new() { Width = 320 };
     private readonly TextBox _emailBox = new() { Width = 320 };
     private readonly TextBox _serialBox = new() { Width = 320 };
-    private readonly Button _activateButton = new() { Text = "Activate", Width = 100, Height = 30 };
-    private readonly Button _syncButton = new() { Text = "Sync licence", Width = 110, Height = 30 };
-    private readonly Button _clearButton = new() { Text = "Clear licence", Width = 110, Height = 30 };
+    private readonly Button _activateButton = new() { Text = "Activate", Width = 96, Height = 30 };
+    private readonly Button _syncButton = new() { Text = "Sync licence", Width = 104, Height = 30 };
+    private readonly Button _clearButton = new() { Text = "Clear licence", Width = 104, Height = 30 };
     private readonly Label _licenseMessageLabel = Theme.Label("", 9, muted: true);
 
     public MainForm()
@@ -168,9 +168,9 @@ internal sealed class MainForm : Form
         _componentList.Dock = DockStyle.Fill;
         _componentList.BackColor = Theme.PanelAlt;
         _componentList.ForeColor = Theme.Text;
-        _componentList.Columns.Add("Component", 250);
+        _componentList.Columns.Add("Component", 240);
         _componentList.Columns.Add("Category", 90);
-        _componentList.Columns.Add("Installed", 110);
+        _componentList.Columns.Add("Installed", 150);
         _componentList.Columns.Add("Available", 90);
         _componentList.Columns.Add("Update", 80);
         _componentList.Columns.Add("Licence", 120);
@@ -195,7 +195,7 @@ internal sealed class MainForm : Form
         left.Controls.Add(buttons);
         left.Controls.Add(_statusLabel);
 
-        var licence = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 360, Padding = new Padding(12), BackColor = Theme.Panel, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
+        var licence = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 360, Padding = new Padding(12), BackColor = Theme.Panel, FlowDirection = FlowDirection.TopDown, WrapContents = false };
         licence.Controls.Add(Theme.Label("Suite licence", 12, bold: true));
         licence.Controls.Add(_licenseLabel);
         licence.Controls.Add(Theme.Label("Device ID", 9, muted: true));
@@ -213,7 +213,7 @@ internal sealed class MainForm : Form
             box.BorderStyle = BorderStyle.FixedSingle;
         }
 
-        var licenceButtons = new FlowLayoutPanel { Width = 340, Height = 40, BackColor = Theme.Panel };
+        var licenceButtons = new FlowLayoutPanel { Width = 336, Height = 40, BackColor = Theme.Panel };
         Theme.StyleButton(_activateButton, primary: true);
         Theme.StyleButton(_syncButton);
         Theme.StyleButton(_clearButton, danger: true);
