@@ -78,6 +78,9 @@ namespace DrabeTec
             {
                 bool nameExists = false;
                 DBProfile p = new DBProfile();
+                // An edited profile is saved in place of the one it was opened with, so a rename
+                // leaves no copy under the old name.
+                if (!NewProfileFlag) MDP.DBProfiles.RemoveAll(profile => profile.Name == InitialName);
                 foreach (DBProfile profile in MDP.DBProfiles)
                 {
                     // Names are matched case-insensitively, so "Shop" and "shop" are the same

@@ -85,9 +85,15 @@ namespace DrabeTec
             // locations.
             LoadDBProfilesFromFile("db_profiles.json");
             InitializeEmbeddedAdminPanel();
-            CF = new Config_File("QUARILIX", "QUARILIX", "QUARILIX DBManagement");
+            LoadConfiguration();
             NFS = new Named_Field_String();
             udp_Params_Item_Input = new UDP_Params { Local_UDP_Port_Default = 13132, Remote_UDP_Port_Default = 13132 };
+            LocalMachineHostName = Dns.GetHostName();
+            LocalMachineIPAddress = Dns.GetHostAddresses(LocalMachineHostName).FirstOrDefault(address => address.AddressFamily == AddressFamily.InterNetwork)?.ToString() ?? "";
+            UdpClient_Local = new UdpClient();
+            timer.Interval = 1000;
+            timer.Tick += Timer_Tick;
+            timer.Start();
             AddVendors();
             comboBoxVendorID.SelectedIndexChanged += comboBoxVendorID_SelectedIndexChanged;
             SetAddUpdate();
@@ -1289,9 +1295,7 @@ namespace DrabeTec
         {
             if (DBActive != null && !string.IsNullOrEmpty(DBActive.Name))
             {
-                ArrayList fields = Collect_Config_Fields();
-                fields.Add(new Named_Field("ActiveDBProfile", DBActive.Name));
-                CF.Write_Config(fields);
+                CF.Write_Config(Collect_Config_Fields());
             }
             SaveDBProfilesToFile("db_profiles.json");
             if (CF.Config_File_Error)
@@ -1536,9 +1540,9 @@ namespace DrabeTec
         }
 
         /// <summary>
-        /// Builds the product identity fields, the selected database type and one nested DBProfile
-        /// group per profile. Profile passwords are written into this config as well as the JSON
-        /// file.
+        /// Builds the product identity fields, the selected database type, one nested DBProfile
+        /// group per profile, the active profile and the network settings. Profile passwords are
+        /// written into this config as well as the JSON file.
         /// </summary>
         private ArrayList Collect_Config_Fields()
         {
@@ -1581,15 +1585,38 @@ namespace DrabeTec
                 };
                 fields.Add(new Named_Field("DBProfile", profileFields));
             }
+            if (DBActive != null && !string.IsNullOrEmpty(DBActive.Name))
+            {
+                fields.Add(new Named_Field("ActiveDBProfile", DBActive.Name));
+            }
+            fields.Add(new Named_Field("IP_Broadcast_Enable", IP_Broadcast_Enable.ToString()));
+            fields.Add(new Named_Field("Remote_UDP_Port", Remote_UDP_Port.ToString()));
+            fields.Add(new Named_Field("Remote_Dmsg", Remote_Dmsg.ToString()));
+            fields.Add(new Named_Field("Remote_Emsg", Remote_Emsg.ToString()));
+            fields.Add(new Named_Field("Local_UDP_Port", Local_UDP_Port.ToString()));
+            foreach (RemoteEndpoint endpoint in IP_Endpoint_List)
+            {
+                fields.Add(new Named_Field("IP_Remote_Entry", new ArrayList
+                {
+                    new Named_Field("RE_Active", endpoint.Active.ToString()),
+                    new Named_Field("RE_IP_Address", endpoint.IP.ToString()),
+                    new Named_Field("RE_UDP_Port", endpoint.UDP_Port.ToString()),
+                    new Named_Field("RE_Dmsg", endpoint.Dmsg.ToString()),
+                    new Named_Field("RE_Emsg", endpoint.Emsg.ToString())
+                }));
+            }
             return fields;
         }
 
         /// <summary>
-        /// Applies config fields in file order. Unknown names are ignored, and any unparsable value
-        /// falls back to its default, 13132 or true, instead of failing.
+        /// Applies config fields in file order; the file's profiles and endpoints replace the lists.
+        /// Unknown names are ignored, and any unparsable value falls back to its default, 13132 or
+        /// true, instead of failing.
         /// </summary>
         public void Process_Config(ArrayList ar)
         {
+            DBProfiles.Clear();
+            IP_Endpoint_List.Clear();
             foreach (Named_Field field in ar)
             {
                 switch (field.Name)
@@ -1701,8 +1728,7 @@ namespace DrabeTec
                                         }
                                 }
                             }
-                            // Each IP_Remote_Entry adds a new endpoint. Reading the config twice
-                            // without clearing the list would add duplicates.
+                            // Each IP_Remote_Entry adds a new endpoint to the list cleared above.
                             IP_Endpoint_List.Add(endpoint);
                             break;
                         }
@@ -1795,7 +1821,7 @@ namespace DrabeTec
                         }
                     // The active profile is looked up by exact name among the profiles added so
                     // far. ActiveDBProfile is appended after the DBProfile entries in
-                    // UpdateConfiguration, so the lookup can find them.
+                    // Collect_Config_Fields, so the lookup can find them.
                     case "ActiveDBProfile":
                         foreach (DBProfile profile in DBProfiles)
                         {
@@ -2325,6 +2351,15 @@ namespace DrabeTec
             panelAdmin.Controls.Add(buttonAdminDatabaseApply);
             LayoutEmbeddedAdminPanel();
             LoadAdminProfileList();
+            // The TOOLS column opens the network setup and the admin panel under Import.
+            Button buttonConfig = CreateAdminPanelButton("Network");
+            buttonConfig.Bounds = new Rectangle(buttonImport.Left, buttonImport.Bottom + 23, buttonImport.Width, buttonImport.Height);
+            buttonConfig.Click += buttonConfig_Click;
+            Button buttonAdmin = CreateAdminPanelButton("Admin");
+            buttonAdmin.Bounds = new Rectangle(buttonImport.Left, buttonConfig.Bottom + 23, buttonImport.Width, buttonImport.Height);
+            buttonAdmin.Click += ButtonAdmin_Click;
+            panel1.Controls.Add(buttonConfig);
+            panel1.Controls.Add(buttonAdmin);
         }
 
         private Button CreateAdminPanelButton(string text)
@@ -3260,8 +3295,8 @@ namespace DrabeTec
         }
 
         /// <summary>
-        /// The config is rewritten on every close. That keeps the profile list, but not
-        /// ActiveDBProfile, which only UpdateConfiguration adds.
+        /// The config is rewritten on every close, with the profile list, the active profile and
+        /// the network settings.
         /// </summary>
         private void MDIParent_FormClosing(object sender, FormClosingEventArgs e)
         {
