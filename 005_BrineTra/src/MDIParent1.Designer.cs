@@ -658,7 +658,7 @@ namespace BrineTra
             // MDIParent1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.FromArgb(20, 20, 20);
             this.ClientSize = new System.Drawing.Size(1600, 810);
             this.Controls.Add(this.panelMirrors);

@@ -34,6 +34,9 @@ namespace BrineTra
 
         private List<string> CrawlListItems()
         {
+            // The dialog calls back while it is still being constructed (its separator sync).
+            if (crawlDialog == null)
+                return new List<string>();
             return crawlDialog.ListBoxCrawl.Items.Cast<object>().Select(o => o.ToString()).Where(s => !string.IsNullOrWhiteSpace(s)).ToList();
         }
 
