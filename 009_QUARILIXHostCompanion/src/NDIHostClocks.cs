@@ -176,15 +176,16 @@ namespace QUARILIX.HostCompanion
         }
 
         /// <summary>
-        /// The bar starts at GetMsgX/GetMsgY and grows to the text, up to the right edge. The
-        /// banner image, when set, is stretched over the bar; otherwise the bar is white.
+        /// The bar starts at GetMsgX/GetMsgY and fits the text on one line; what passes the right
+        /// edge is cut off. The banner image, when set, is stretched over the bar; otherwise the
+        /// bar is white.
         /// </summary>
         private void DrawBottomMessage(Graphics graphics)
         {
             using (Font font = new Font("Segoe UI", 40, FontStyle.Bold, GraphicsUnit.Pixel))
             {
                 SizeF size = graphics.MeasureString(GetBottomMessage, font);
-                int width = Math.Min(xres - GetMsgX, (int)Math.Ceiling(size.Width) + 40);
+                int width = (int)Math.Ceiling(size.Width) + 40;
                 int height = Math.Max(MessageBarMinHeight, (int)Math.Ceiling(size.Height) + 16);
                 Rectangle bar = new Rectangle(GetMsgX, GetMsgY, width, height);
 
@@ -196,7 +197,7 @@ namespace QUARILIX.HostCompanion
                 {
                     graphics.FillRectangle(Brushes.White, bar);
                 }
-                StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+                StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center, FormatFlags = StringFormatFlags.NoWrap };
                 graphics.DrawString(GetBottomMessage, font, Brushes.Black, bar, format);
             }
         }
