@@ -23,16 +23,17 @@ namespace DorviRen
         }
 
         /// <summary>
-        /// Sends the playout countdown and clip title as one "ivp1" datagram (fields tl and tm in the
-        /// network named-field format that ItemView parses) to ItemView, and to Host Companion when
-        /// its countdown is enabled. A send failure is logged and never stops playout.
+        /// Sends the playout countdown and clip title as one "ivp1" datagram to ItemView, and to Host
+        /// Companion when its countdown is enabled: the type, then the network named-field format
+        /// that ItemView parses, whose first field names the message (ivp1, empty), then tl (title)
+        /// and tm (countdown). A send failure is logged and never stops playout.
         /// </summary>
         private void SendGfxUpdate(string countdown, string title)
         {
             try
             {
                 EnsureItemViewCommsInitialized();
-                var fields = new ArrayList { new Named_Field("tl", title ?? ""), new Named_Field("tm", countdown ?? "") };
+                var fields = new ArrayList { new Named_Field("ivp1", ""), new Named_Field("tl", title ?? ""), new Named_Field("tm", countdown ?? "") };
                 byte[] bytes = Encoding.UTF8.GetBytes("ivp1 " + _gfxFields.Create_Field_String(fields, "network"));
                 _gfxUdpClient.Send(bytes, bytes.Length, _commsConfig.ItemViewIp, _commsConfig.ItemViewPort);
                 if (_commsConfig.HostCompanionCountdownEnabled)
@@ -88,9 +89,10 @@ namespace DorviRen
         };
 
         /// <summary>
-        /// Output setup: resolution, frame rate and scan of the program output. A change frees the
-        /// frame buffers (they are allocated again at the new size on the next frame) and sets the
-        /// player's video format, which takes effect from the next clip played.
+        /// Output setup: resolution, frame rate and scan of the program output. A new resolution
+        /// stops the players first (the decoder writes into the frame buffer), frees the frame
+        /// buffers (allocated again at the new size on the next frame) and sets the player's video
+        /// format, which takes effect from the next clip played.
         /// </summary>
         private void OutputSetupMenuItem_Click(object sender, EventArgs e)
         {
@@ -120,9 +122,15 @@ namespace DorviRen
 
         private void ApplyOutputFormat(int width, int height, int fpsN, int fpsD, bool interlaced)
         {
+            bool resize = width != _width || height != _height;
+            if (resize)
+            {
+                _mediaPlayer?.Stop();
+                _monitorPlayer?.Stop();
+            }
             lock (_lock)
             {
-                if (width != _width || height != _height)
+                if (resize)
                 {
                     if (_videoBuffer != IntPtr.Zero) { Marshal.FreeHGlobal(_videoBuffer); _videoBuffer = IntPtr.Zero; }
                     if (_refVideoBuffer != IntPtr.Zero) { Marshal.FreeHGlobal(_refVideoBuffer); _refVideoBuffer = IntPtr.Zero; }
