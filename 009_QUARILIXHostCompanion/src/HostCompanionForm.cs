@@ -2185,7 +2185,7 @@ namespace QUARILIX.HostCompanion
             this.btnPos.Name = "btnPos";
             this.btnPos.Size = new System.Drawing.Size(70, 24);
             this.btnPos.TabIndex = 9;
-            this.btnPos.Text = "POS  ðŸ“\u008D";
+            this.btnPos.Text = "POS  📍";
             this.btnPos.UseVisualStyleBackColor = false;
             this.btnPos.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btnPos_MouseDown);
             this.btnPos.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnPos_MouseMove);

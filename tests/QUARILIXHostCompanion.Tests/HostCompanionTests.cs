@@ -493,5 +493,33 @@ namespace QUARILIX.HostCompanion.Tests
                 Assert.Equal(ItemViewPort.ToString(), w.Get<TextBox>("textBoxItemViewUDP").Text);
             }
         }
+
+        [Fact]
+        public void Legacy_text_sessions_keyed_and_positional_are_loaded_and_rewritten_as_json()
+        {
+            string legacy = Path.Combine(Dir, "host_companion_config.txt"), json = Path.Combine(Dir, "host_companion_session.json");
+            File.WriteAllLines(legacy, new[] { "HCX=120", "NetworkClocksEnabled=False", "HM:FIRST", "HM:SECOND", "HC:ONLY CLOCK" });
+            using (var w = new Window())
+            {
+                Assert.Equal("120", w.Get<TextBox>("TextBoxHCX").Text);
+                Assert.False(w.Get<CheckBox>("checkBoxNetworkClocks").Checked);
+                Assert.Equal(new[] { "FIRST", "SECOND" }, w.Get<ListBox>("ListMsgBoxHM").Items.Cast<string>());
+                Assert.Equal("ONLY CLOCK", w.Get<ListBox>("ListMsgBox").SelectedItem);
+                Assert.True(File.Exists(json));
+            }
+
+            File.Delete(json);
+            // X, Y, banner path, clocks on, clock port, playout on, playout port, ItemView on, then
+            // a bare number as the ItemView port.
+            File.WriteAllLines(legacy, new[] { "150", "600", "", "1", "23134", "0", "23102", "1", "23101", "HM:ONE" });
+            using (var w = new Window())
+            {
+                Assert.Equal(("150", "600"), (w.Get<TextBox>("TextBoxHCX").Text, w.Get<TextBox>("TextBoxHCY").Text));
+                Assert.False(w.Get<CheckBox>("checkBoxPlayoutCountdown").Checked);
+                Assert.Equal(("127.0.0.1", "23101"), (w.Get<TextBox>("textBoxItemViewIp").Text, w.Get<TextBox>("textBoxItemViewUDP").Text));
+                Assert.Equal("ONE", w.Get<ListBox>("ListMsgBoxHM").SelectedItem);
+                Assert.True(File.Exists(json));
+            }
+        }
     }
 }
