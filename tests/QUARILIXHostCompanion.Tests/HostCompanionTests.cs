@@ -410,7 +410,9 @@ namespace QUARILIX.HostCompanion.Tests
                 byte[] clock = Encoding.ASCII.GetBytes("$ivt1 " + new Named_Field_String().Create_Field_String(fields, "network"));
                 clock = new N_B_array.Fillc().fillc(clock, 1);
                 sender.Send(clock, clock.Length, new IPEndPoint(IPAddress.Loopback, ClockPort));
-                byte[] playout = Encoding.ASCII.GetBytes("ivp1 tl=\"NEWS\";tm=\"0:42\";");
+                // As 004 sends it: "ivp1 " + an empty ivp1 field, the title and the countdown.
+                fields = new ArrayList { new Named_Field("ivp1", ""), new Named_Field("tl", "NEWS"), new Named_Field("tm", "0:42") };
+                byte[] playout = Encoding.UTF8.GetBytes("ivp1 " + new Named_Field_String().Create_Field_String(fields, "network"));
                 sender.Send(playout, playout.Length, new IPEndPoint(IPAddress.Loopback, PlayoutPort));
 
                 Assert.True(Window.PumpUntil(() => w.Get<Label>("labelClockUdpStatus").Text.EndsWith("ON AIR 1:23")));
