@@ -20,11 +20,11 @@ namespace DorviRen {
 
             // Server events arrive off the UI thread. BeginInvoke moves each handler onto the UI
             // thread without blocking the server while it waits for the form.
-            server.OnPlay += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; AddLog($"{logLabel.ToUpper()} @ {ip}: PLAY", Color.FromArgb(145, 124, 247)); Play(); }));
+            server.OnPlay += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; _lastTriggerSource = ip; AddLog($"{logLabel.ToUpper()} @ {ip}: PLAY", Color.FromArgb(145, 124, 247)); Play(); }));
             server.OnPause += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; AddLog($"{logLabel.ToUpper()} @ {ip}: PAUSE", Color.FromArgb(145, 124, 247)); _mediaPlayer?.Pause(); }));
             server.OnStop += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; AddLog($"{logLabel.ToUpper()} @ {ip}: STOP", Color.FromArgb(145, 124, 247)); StopItem(); }));
-            server.OnNext += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; AddLog($"{logLabel.ToUpper()} @ {ip}: NEXT", Color.FromArgb(145, 124, 247)); PlayNext(); }));
-            server.OnPrevious += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; AddLog($"{logLabel.ToUpper()} @ {ip}: PREV", Color.FromArgb(145, 124, 247)); PlayPrev(); }));
+            server.OnNext += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; _lastTriggerSource = ip; AddLog($"{logLabel.ToUpper()} @ {ip}: NEXT", Color.FromArgb(145, 124, 247)); PlayNext(); }));
+            server.OnPrevious += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; _lastTriggerSource = ip; AddLog($"{logLabel.ToUpper()} @ {ip}: PREV", Color.FromArgb(145, 124, 247)); PlayPrev(); }));
 
             server.OnLoopFile += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; _currentPlayMode = PlayMode.Single; _isLooping = true; RefreshTransportTally(); AddLog($"{logLabel.ToUpper()} @ {ip}: MODE -> LOOP SINGLE", Color.Orange); }));
             server.OnLoopList += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; _currentPlayMode = PlayMode.Selected; _isLooping = true; RefreshTransportTally(); AddLog($"{logLabel.ToUpper()} @ {ip}: MODE -> LOOP LIST", Color.Orange); }));

@@ -616,6 +616,8 @@ namespace DorviRen
             try
             {
                 StartMacroServer();
+                // Theme and watch folders once the playlists they feed are loaded.
+                ApplyTheme();
 
                 // This handler is added on top of the one in InitializeVlcCore, so at end of media
                 // both the tally refresh and the PlayNext scheduling run. FinalizeSystems must

@@ -27,6 +27,10 @@ namespace DorviRen.Tests
         public readonly string Root = Path.Combine(Path.GetTempPath(), "dorviren-" + Guid.NewGuid().ToString("N"));
         public readonly int ItemViewPort = FreeUdpPort();
         public readonly int HostCompanionPort = FreeUdpPort();
+        public readonly int MacroPort = FreeTcpPort();
+        public readonly int StreamlabsPort = FreeTcpPort();
+        public string WatchDir => Path.Combine(Root, "watch");
+        public string SessionDir => Path.Combine(Root, "config", "QUARILIX", "Playout", "Sessions", "Test Show");
         public string NdiDir => Path.Combine(Root, "ndi");
         public string MediaDir => Path.Combine(Root, "media");
         public bool PickerShown { get; }
@@ -38,15 +42,19 @@ namespace DorviRen.Tests
         {
             Directory.CreateDirectory(MediaDir);
             Directory.CreateDirectory(NdiDir);
+            Directory.CreateDirectory(WatchDir);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
             Environment.SetEnvironmentVariable("NDI_STANDIN_DIR", NdiDir);
             string configDir = Path.Combine(Root, "config", "QUARILIX", "Playout", "Config");
             Directory.CreateDirectory(configDir);
             File.WriteAllText(Path.Combine(configDir, "comms_settings.json"),
-                $"{{\"ItemViewIp\":\"127.0.0.1\",\"ItemViewPort\":{ItemViewPort},\"HostCompanionCountdownEnabled\":true,\"HostCompanionIp\":\"127.0.0.1\",\"HostCompanionPort\":{HostCompanionPort}}}");
+                $"{{\"ItemViewIp\":\"127.0.0.1\",\"ItemViewPort\":{ItemViewPort},\"HostCompanionCountdownEnabled\":true,\"HostCompanionIp\":\"127.0.0.1\",\"HostCompanionPort\":{HostCompanionPort},\"MacroPort\":{MacroPort},\"StreamlabsPort\":{StreamlabsPort}}}");
+            // A watch folder feeding the session's first playlist, with one file already in it.
+            File.WriteAllText(Path.Combine(configDir, "watchfolders.json"), $"[{{\"Path\":\"{WatchDir}\",\"TargetPlaylistName\":\"Playlist 1\"}}]");
             MakeClip("Opening Titles.mp4");
             MakeClip("Closing Credits.mp4");
+            File.Copy(Path.Combine(MediaDir, "Opening Titles.mp4"), Path.Combine(WatchDir, "Already There.mp4"));
 
             WindowsFormsSynchronizationContext.AutoInstall = false;
             MethodInfo main = typeof(Form1).Assembly.EntryPoint;
@@ -78,6 +86,27 @@ namespace DorviRen.Tests
         private static int FreeUdpPort()
         {
             using (var u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0))) return ((IPEndPoint)u.Client.LocalEndPoint).Port;
+        }
+
+        private static int FreeTcpPort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>Sends one macro line (or GET /cmd) to a macro server and returns its whole answer.</summary>
+        public string Macro(int port, string line)
+        {
+            using (var client = new TcpClient("127.0.0.1", port))
+            using (var stream = client.GetStream())
+            {
+                byte[] bytes = System.Text.Encoding.ASCII.GetBytes(line + "\n");
+                stream.Write(bytes, 0, bytes.Length);
+                return new StreamReader(stream).ReadToEnd();
+            }
         }
 
         private static T OpenForm<T>() where T : Form
