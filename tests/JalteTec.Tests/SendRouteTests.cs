@@ -27,8 +27,13 @@ namespace JalteTec.Tests
         public SendRouteTests()
         {
             _engine.LogReceived += (_, line) => { lock (_log) _log.AppendLine(line); };
-            Directory.CreateDirectory(_dir);
+            Directory.CreateDirectory(Path.Combine(_dir, "ndi"));
             Environment.SetEnvironmentVariable("NDI_STANDIN_DIR", Path.Combine(_dir, "ndi"));
+        }
+
+        private string Log
+        {
+            get { lock (_log) return _log.ToString(); }
         }
 
         public void Dispose()
@@ -51,7 +56,7 @@ namespace JalteTec.Tests
 
             _engine.StartRoute("", route);
 
-            Assert.True(listener.WaitForExit(40000), "the SRT listener got no stream\n" + _log);
+            Assert.True(listener.WaitForExit(40000), "the SRT listener got no stream\n" + Log);
             Assert.Equal(new[] { "video,1280,720,50/1", "audio,0/0" }, Probe(received));
         }
 
@@ -68,7 +73,7 @@ namespace JalteTec.Tests
 
             _engine.StartRoute("", route);
 
-            Assert.True(reader.WaitForExit(40000), "the UDP reader got no stream\n" + _log);
+            Assert.True(reader.WaitForExit(40000), "the UDP reader got no stream\n" + Log);
             Assert.Equal(new[] { "video,1280,720,50/1", "audio,0/0" }, Probe(received));
         }
 
@@ -80,11 +85,154 @@ namespace JalteTec.Tests
             route.FilePath = Path.Combine(_dir, "record.mp4");
 
             _engine.StartRoute("", route);
-            Assert.True(SpinWait.SpinUntil(() => route.Status == "Running", 30000), route.Status + "\n" + _log);
+            Assert.True(SpinWait.SpinUntil(() => route.Status == "Running", 30000), route.Status + "\n" + Log);
             Thread.Sleep(2000);
             _engine.StopRoute(route);
 
             Assert.Equal(new[] { "video,1280,720,50/1", "audio,0/0" }, Probe(route.FilePath));
+        }
+
+        [Fact]
+        public void ReceiveRouteTurnsSrtIntoAnNdiSenderOfTheSetSize()
+        {
+            int port = FreeUdpPort();
+            using var sender = StartFfmpeg($"-re -f lavfi -i testsrc=size=640x360:rate=25 -t 30 -c:v libx264 -preset ultrafast -f mpegts \"srt://127.0.0.1:{port}?mode=listener&transtype=live\"");
+            var route = new EncoderRoute
+            {
+                Name = "Receive",
+                Direction = RouteDirection.Receive,
+                Kind = OutputKind.Srt,
+                Mode = SrtConnectionMode.Caller,
+                Address = "127.0.0.1",
+                Port = port,
+                ReceiveOutputName = "Studio Return",
+                OutputSizeLabel = "576i50"
+            };
+
+            _engine.StartRoute("", route);
+
+            NDIlib.initialize();
+            string dir = Environment.GetEnvironmentVariable("NDI_STANDIN_DIR");
+            Assert.True(SpinWait.SpinUntil(() => Directory.GetFiles(dir, "*(Studio Return).ndi").Length == 1, 20000), Log);
+            IntPtr name = NDIlib.StringToNative(Path.GetFileNameWithoutExtension(Directory.GetFiles(dir, "*(Studio Return).ndi")[0]));
+            var settings = new NDIlib.recv_create_v3_t { source_to_connect_to = new NDIlib.source_t { p_ndi_name = name }, color_format = NDIlib.recv_color_format_e.recv_color_format_BGRX_BGRA };
+            IntPtr receiver = NDIlib.recv_create_v3(ref settings);
+            NDIlib.FreeNativeString(name);
+            var video = new NDIlib.video_frame_v2_t();
+            var audio = new NDIlib.audio_frame_v2_t();
+            var metadata = new NDIlib.metadata_frame_t();
+            NDIlib.frame_type_e type = NDIlib.frame_type_e.frame_type_none;
+            for (int attempt = 0; attempt < 100 && type != NDIlib.frame_type_e.frame_type_video; attempt++)
+            {
+                type = NDIlib.recv_capture_v2(receiver, ref video, ref audio, ref metadata, 200);
+            }
+
+            NDIlib.recv_free_video_v2(receiver, ref video);
+            NDIlib.recv_destroy(receiver);
+            Assert.Equal(NDIlib.frame_type_e.frame_type_video, type);
+            Assert.Equal((720, 576), (video.xres, video.yres));
+            sender.Kill();
+        }
+
+        [Fact]
+        public void RouteReconnectsAfterItsFfmpegExits()
+        {
+            using var source = new TestNdiSource("Camera Reconnect", 640, 360, 25);
+            var route = SendRoute(OutputKind.File, source.FullName);
+            route.FilePath = Path.Combine(_dir, "reconnect.ts");
+            _engine.StartRoute("", route);
+            Assert.True(SpinWait.SpinUntil(() => route.Status == "Running", 30000), route.Status + "\n" + Log);
+            int first = FfmpegWriting(route.FilePath).Single();
+
+            Process.GetProcessById(first).Kill();
+
+            Assert.True(SpinWait.SpinUntil(() => route.Status == "Reconnecting", 10000), route.Status + "\n" + Log);
+            Assert.True(SpinWait.SpinUntil(() => route.Status == "Running" && FfmpegWriting(route.FilePath).Any(pid => pid != first), 30000), route.Status + "\n" + Log);
+        }
+
+        [Fact]
+        public void StopAllEndsEveryRouteFfmpeg()
+        {
+            using var source = new TestNdiSource("Camera Stop", 640, 360, 25);
+            var first = SendRoute(OutputKind.File, source.FullName);
+            first.FilePath = Path.Combine(_dir, "first.ts");
+            var second = SendRoute(OutputKind.File, source.FullName);
+            second.FilePath = Path.Combine(_dir, "second.ts");
+            _engine.Start(source.FullName, new[] { first, second });
+            Assert.True(SpinWait.SpinUntil(() => FfmpegWriting(first.FilePath).Length + FfmpegWriting(second.FilePath).Length == 2, 30000), Log);
+
+            _engine.StopAll();
+
+            Assert.Empty(FfmpegWriting(first.FilePath).Concat(FfmpegWriting(second.FilePath)));
+            Assert.False(_engine.IsRunning);
+        }
+
+        [Fact]
+        public void PhoneOverlayIsBurntIntoTheSentPicture()
+        {
+            using var source = new TestNdiSource("Camera Overlay", 640, 360, 25);
+            string image = Path.Combine(_dir, "phone.png");
+            using (var red = new System.Drawing.Bitmap(64, 16))
+            {
+                using (var graphics = System.Drawing.Graphics.FromImage(red)) graphics.Clear(System.Drawing.Color.Red);
+                red.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+            }
+
+            var route = SendRoute(OutputKind.File, source.FullName);
+            route.FilePath = Path.Combine(_dir, "overlay.ts");
+            route.PhoneOverlayEnabled = true;
+            route.PhoneNumber = "0800 123 456";
+            route.PhoneOverlayImagePath = image;
+            _engine.StartRoute("", route);
+            Assert.True(SpinWait.SpinUntil(() => route.Status == "Running", 30000), route.Status + "\n" + Log);
+            Thread.Sleep(2000);
+            _engine.StopRoute(route);
+
+            // The 16:9 box (110, 945, 278x45 on 1920x1080) is at (73, 630, 185x30) on 1280x720: its
+            // corner is the red image; above the box the picture is the source's left colour.
+            byte[] frame = DecodeFrame(route.FilePath, 1280, 720);
+            Assert.Equal((255, 0, 0), Pixel(frame, 1280, 78, 634), new ColourComparer());
+            Assert.Equal((0x20, 0x60, 0xC0), Pixel(frame, 1280, 78, 600), new ColourComparer());
+        }
+
+        private static (int, int, int) Pixel(byte[] rgb, int width, int x, int y)
+        {
+            int index = ((y * width) + x) * 3;
+            return (rgb[index], rgb[index + 1], rgb[index + 2]);
+        }
+
+        private static byte[] DecodeFrame(string file, int width, int height)
+        {
+            using var decoder = Start("ffmpeg", $"-v error -ss 1 -i \"{file}\" -frames:v 1 -f rawvideo -pix_fmt rgb24 -");
+            var buffer = new MemoryStream();
+            decoder.StandardOutput.BaseStream.CopyTo(buffer);
+            decoder.WaitForExit();
+            Assert.Equal(width * height * 3, buffer.Length);
+            return buffer.ToArray();
+        }
+
+        /// <summary>
+        /// Colours through H.264 4:2:0 come back within a few steps.
+        /// </summary>
+        private sealed class ColourComparer : System.Collections.Generic.IEqualityComparer<(int, int, int)>
+        {
+            public bool Equals((int, int, int) a, (int, int, int) b) =>
+                Math.Abs(a.Item1 - b.Item1) < 24 && Math.Abs(a.Item2 - b.Item2) < 24 && Math.Abs(a.Item3 - b.Item3) < 24;
+
+            public int GetHashCode((int, int, int) value) => 0;
+        }
+
+        /// <summary>
+        /// Process ids of the ffmpeg processes whose command line names the output file.
+        /// </summary>
+        private static int[] FfmpegWriting(string file) => Directory.GetDirectories("/proc")
+            .Select(path => int.TryParse(Path.GetFileName(path), out int pid) ? pid : 0)
+            .Where(pid => pid > 0 && ReadCommandLine(pid).Contains(file) && ReadCommandLine(pid).Split(' ')[0].EndsWith("ffmpeg"))
+            .ToArray();
+
+        private static string ReadCommandLine(int pid)
+        {
+            try { return File.ReadAllText($"/proc/{pid}/cmdline").Replace('\0', ' '); } catch { return ""; }
         }
 
         private static EncoderRoute SendRoute(OutputKind kind, string ndiSource) => new EncoderRoute
@@ -93,6 +241,7 @@ namespace JalteTec.Tests
             Kind = kind,
             InputSourceName = ndiSource,
             VideoCodec = "libx264",
+            Preset = "ultrafast",
             OutputSizeLabel = "720p50"
         };
 
