@@ -99,6 +99,9 @@ namespace JalteTec.Tests
                 Field<TextBox>(dialog, "_nameTextBox").Text = "Not kept";
                 Field<TextBox>(dialog, "_phoneNumberTextBox").Text = "555 0100";
                 Assert.Equal("555 0100", rtmp.PhoneNumber);
+                // A press on the title bar drags the dialog through user32 (the stand-in).
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(Field<Control>(dialog, "_titleBarPanel"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
                 Raise(Field<Control>(dialog, "_cancelButton"), "OnClick");
             });
             window.Click(window.Card(rtmp, "EditButton"));
@@ -134,6 +137,20 @@ namespace JalteTec.Tests
             Assert.Equal(Path.Combine(_dir, "archive.ts"), loaded.FilePath);
             Assert.Equal("1080i59.94", loaded.OutputSizeLabel);
             Assert.Equal(new[] { "Primary SRT", "Backup UDP", "Archive" }, reopened.Routes.Select(route => route.Name));
+        }
+
+        [Fact]
+        public void SavedRouteWithoutAFrameRateLoadsWithItsStandardsRate()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(SettingsPath));
+            File.WriteAllText(SettingsPath, "{\"FfmpegPath\":\"ffmpeg\",\"Routes\":[{\"Name\":\"Field\",\"Kind\":0,\"Address\":\"127.0.0.1\",\"OutputWidth\":1920,\"OutputHeight\":1080,\"OutputFrameRate\":0,\"OutputInterlaced\":true,\"LatencyMs\":2000000}]}");
+
+            using var window = new MainWindow();
+
+            EncoderRoute route = window.Routes.Single();
+            Assert.Equal("1080i59.94", window.Card<Label>(route, "StandardLabel").Text);
+            Assert.Equal("29.97 fps", window.Card<Label>(route, "FpsLabel").Text);
+            Assert.Equal(2000, route.LatencyMs);
         }
 
         [Fact]
