@@ -92,8 +92,9 @@ namespace BrineTra
                 }
                 // A fresh RemoteEndpoint is built every time; the object passed to the constructor
                 // is not modified here.
-                Endpoint = new RemoteEndpoint(address, port, checkBoxActive.Checked)
+                Endpoint = new RemoteEndpoint(address, port)
                 {
+                    Active = checkBoxActive.Checked,
                     UserName = textBoxUser.Text.Trim(),
                     MachineName = textBoxHost.Text.Trim()
                 };

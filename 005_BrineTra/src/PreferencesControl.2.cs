@@ -185,7 +185,7 @@ namespace BrineTra
                 // Codes are escaped and targets comma-joined, e.g. from=EUR&to=USD,GBP. The
                 // primary currency and duplicates never appear in the target list.
                 var url =
-                    "https://api.frankfurter.app/latest?from=" +
+                    (System.Configuration.ConfigurationManager.AppSettings["TVGINDI_ExchangeRateEndpoint"] ?? "https://api.frankfurter.app/latest") + "?from=" +
                     Uri.EscapeDataString(primaryCurrency) +
                     "&to=" +
                     Uri.EscapeDataString(string.Join(",", targetCurrencies));

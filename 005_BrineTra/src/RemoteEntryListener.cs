@@ -34,19 +34,19 @@ namespace BrineTra
 
         public void Start_Listen()
         {
-            // The callback is only a start signal: the loop then makes blocking Receive calls on
-            // the same client and never returns unless Receive throws, so each Start_Listen call
-            // holds one thread pool thread for as long as it runs.
+            // The callback takes the datagram that completed BeginReceive, then makes blocking
+            // Receive calls on the same client and never returns unless Receive throws, so each
+            // Start_Listen call holds one thread pool thread for as long as it runs.
             MDP.udpClient_II.BeginReceive(Receive, new object());
         }
 
         private void Receive(IAsyncResult ar)
         {
+            // Receive fills this with the sender's address; nothing reads it afterwards.
+            IPEndPoint source = new IPEndPoint(IPAddress.Any, 0);
+            byte[] buf = MDP.udpClient_II.EndReceive(ar, ref source);
             while (true)
             {
-                // Receive fills this with the sender's address; nothing reads it afterwards.
-                IPEndPoint source = new IPEndPoint(IPAddress.Any, 0);
-                byte[] buf = MDP.udpClient_II.Receive(ref source);
                 if (buf.Length > 0)
                 {
                     // A payload whose first byte is '$' is passed through N_B_array.Fillc with
@@ -62,6 +62,7 @@ namespace BrineTra
                     message = returnData;
                     SetMessage(message);
                 }
+                buf = MDP.udpClient_II.Receive(ref source);
             }
         }
 
@@ -92,10 +93,10 @@ namespace BrineTra
 
         private void Receive_IW(IAsyncResult ar)
         {
+            IPEndPoint source = new IPEndPoint(IPAddress.Any, 0);
+            byte[] buf = MDP.udpClient_IW.EndReceive(ar, ref source);
             while (true)
             {
-                IPEndPoint source = new IPEndPoint(IPAddress.Any, 0);
-                byte[] buf = MDP.udpClient_IW.Receive(ref source);
                 if (buf.Length > 0)
                 {
                     if (buf[0] == '$')
@@ -107,6 +108,7 @@ namespace BrineTra
                     message = returnData;
                     SetMessage2(message);
                 }
+                buf = MDP.udpClient_IW.Receive(ref source);
             }
         }
 
@@ -133,10 +135,10 @@ namespace BrineTra
 
         private void Receive_Bid(IAsyncResult ar)
         {
+            IPEndPoint source = new IPEndPoint(IPAddress.Any, 0);
+            byte[] buf = MDP.udpClient_Bid.EndReceive(ar, ref source);
             while (true)
             {
-                IPEndPoint source = new IPEndPoint(IPAddress.Any, 0);
-                byte[] buf = MDP.udpClient_Bid.Receive(ref source);
                 if (buf.Length > 0)
                 {
                     if (buf[0] == '$')
@@ -148,6 +150,7 @@ namespace BrineTra
                     message = returnData;
                     SetMessage_Bid(message);
                 }
+                buf = MDP.udpClient_Bid.Receive(ref source);
             }
         }
 
@@ -174,10 +177,10 @@ namespace BrineTra
 
         private void Receive_Chat(IAsyncResult ar)
         {
+            IPEndPoint source = new IPEndPoint(IPAddress.Any, 0);
+            byte[] buf = MDP.udpClient_Chat.EndReceive(ar, ref source);
             while (true)
             {
-                IPEndPoint source = new IPEndPoint(IPAddress.Any, 0);
-                byte[] buf = MDP.udpClient_Chat.Receive(ref source);
                 if (buf.Length > 0)
                 {
                     if (buf[0] == '$')
@@ -189,6 +192,7 @@ namespace BrineTra
                     message = returnData;
                     SetMessage_Chat(message);
                 }
+                buf = MDP.udpClient_Chat.Receive(ref source);
             }
         }
 
