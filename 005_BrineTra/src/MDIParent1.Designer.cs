@@ -33,6 +33,11 @@ namespace BrineTra
         public Label labelRemoteBid;
         public Label labelRemoteChat;
         public Label labelComputerName;
+        public TextBox TextBoxHostMessage;
+        public Button ButtonSendHostMessage;
+        public TextBox TextBoxArtWidth;
+        public TextBox TextBoxArtHeight;
+        public Button ButtonSendArtSize;
 
         // Item entry
         public Panel panelItemEntry;
@@ -172,6 +177,11 @@ namespace BrineTra
             this.labelRemoteBid = new System.Windows.Forms.Label();
             this.labelRemoteChat = new System.Windows.Forms.Label();
             this.labelComputerName = new System.Windows.Forms.Label();
+            this.TextBoxHostMessage = new System.Windows.Forms.TextBox();
+            this.ButtonSendHostMessage = new System.Windows.Forms.Button();
+            this.TextBoxArtWidth = new System.Windows.Forms.TextBox();
+            this.TextBoxArtHeight = new System.Windows.Forms.TextBox();
+            this.ButtonSendArtSize = new System.Windows.Forms.Button();
             this.panelItemEntry = new System.Windows.Forms.Panel();
             this.TextBoxItemNumber = new System.Windows.Forms.TextBox();
             this.ButtonLookup = new System.Windows.Forms.Button();
@@ -453,6 +463,28 @@ namespace BrineTra
             this.labelComputerName.Name = "labelComputerName";
             this.labelComputerName.Size = new System.Drawing.Size(500, 18);
             // 
+            // Host message and art size (to ItemView and the host displays)
+            // 
+            this.TextBoxHostMessage.Location = new System.Drawing.Point(10, 784);
+            this.TextBoxHostMessage.Name = "TextBoxHostMessage";
+            this.TextBoxHostMessage.Size = new System.Drawing.Size(400, 20);
+            this.ButtonSendHostMessage.Location = new System.Drawing.Point(415, 782);
+            this.ButtonSendHostMessage.Name = "ButtonSendHostMessage";
+            this.ButtonSendHostMessage.Size = new System.Drawing.Size(110, 24);
+            this.ButtonSendHostMessage.Text = "SEND TO HOST";
+            this.ButtonSendHostMessage.Click += new System.EventHandler(this.ButtonSendHostMessage_Click);
+            this.TextBoxArtWidth.Location = new System.Drawing.Point(540, 784);
+            this.TextBoxArtWidth.Name = "TextBoxArtWidth";
+            this.TextBoxArtWidth.Size = new System.Drawing.Size(60, 20);
+            this.TextBoxArtHeight.Location = new System.Drawing.Point(605, 784);
+            this.TextBoxArtHeight.Name = "TextBoxArtHeight";
+            this.TextBoxArtHeight.Size = new System.Drawing.Size(60, 20);
+            this.ButtonSendArtSize.Location = new System.Drawing.Point(670, 782);
+            this.ButtonSendArtSize.Name = "ButtonSendArtSize";
+            this.ButtonSendArtSize.Size = new System.Drawing.Size(110, 24);
+            this.ButtonSendArtSize.Text = "SEND ART SIZE";
+            this.ButtonSendArtSize.Click += new System.EventHandler(this.ButtonSendArtSize_Click);
+            // 
             // panelItemEntry
             // 
             this.panelItemEntry.Location = new System.Drawing.Point(1020, 54);
@@ -670,6 +702,11 @@ namespace BrineTra
             this.Controls.Add(this.labelRemoteBid);
             this.Controls.Add(this.labelRemoteChat);
             this.Controls.Add(this.labelComputerName);
+            this.Controls.Add(this.TextBoxHostMessage);
+            this.Controls.Add(this.ButtonSendHostMessage);
+            this.Controls.Add(this.TextBoxArtWidth);
+            this.Controls.Add(this.TextBoxArtHeight);
+            this.Controls.Add(this.ButtonSendArtSize);
             this.Controls.Add(this.panelItemEntry);
             this.Controls.Add(this.panelClockQR);
             this.Controls.Add(this.panelBugs);

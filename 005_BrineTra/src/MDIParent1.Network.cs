@@ -450,6 +450,18 @@ namespace BrineTra
                 BeginInvoke((Action)(() => remoteEntryDialog.REProcessHB()));
         }
 
+        /// <summary>A general host message (hmh1) to ItemView and the host displays.</summary>
+        private void ButtonSendHostMessage_Click(object sender, EventArgs e)
+        {
+            remoteView.SendHostMessageToRemote(Constants_Network_Message.NM_HMH1, TextBoxHostMessage.Text);
+        }
+
+        /// <summary>The item's art size, width and height as typed (ivz1).</summary>
+        private void ButtonSendArtSize_Click(object sender, EventArgs e)
+        {
+            remoteView.SendArtSizeToRemote(TextBoxArtWidth.Text, TextBoxArtHeight.Text);
+        }
+
         private void StopNetworkServices()
         {
             listenII.TextChanged -= ListenLabel_TextChanged;
