@@ -465,6 +465,7 @@ namespace BrineTra
             // Create NDI sender directly
             if (nativeSendInstance == IntPtr.Zero)
             {
+                NDIlib.initialize();
                 var createDesc = new NDIlib.send_create_t
                 {
                     p_ndi_name = NDIlib.StringToNative("QUARILIX LIVE TEXT"),
@@ -473,6 +474,12 @@ namespace BrineTra
                 };
                 nativeSendInstance = NDIlib.send_create_v3(ref createDesc);
                 NDIlib.FreeNativeString(createDesc.p_ndi_name);
+                if (nativeSendInstance == IntPtr.Zero)
+                {
+                    Console.WriteLine("[ArtistBump] Error: the NDI sender could not be created.");
+                    shouldSendFrames = false;
+                    return;
+                }
             }
 
             double frameRate = 30.0;

@@ -64,6 +64,11 @@ namespace BrineTra
                     AppLicenseManager.SaveSyncedLicense(activation, result);
                     ReloadLicense();
                 }
+                else if (result.ServerRejected)
+                {
+                    AppLicenseManager.MarkLocalActivationInvalid(activation, result.Message);
+                    ReloadLicense();
+                }
             }
             catch
             {
