@@ -50,7 +50,8 @@ namespace LibVLCSharp.WinForms
 
         private void Detach()
         {
-            if (_mediaPlayer == null) return;
+            // The owner may have disposed the player before the window goes (PreviewForm does).
+            if (_mediaPlayer == null || _mediaPlayer.NativeReference == IntPtr.Zero) return;
             if (Environment.OSVersion.Platform == PlatformID.Win32NT) _mediaPlayer.Hwnd = IntPtr.Zero;
             else _mediaPlayer.XWindow = 0;
         }

@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using LibVLCSharp.Shared;
+using Xunit;
+
+namespace DorviRen.Tests
+{
+    [Collection("Playout")]
+    public class TransportTests
+    {
+        private readonly PlayoutFixture _f;
+
+        public TransportTests(PlayoutFixture fixture)
+        {
+            _f = fixture;
+        }
+
+        private PlaylistManager Manager => _f.Get<PlaylistManager>("ActiveManager");
+        private MediaPlayer Player => _f.Get<MediaPlayer>("_mediaPlayer");
+
+        private void SelectRow(PlaylistItem item) => _f.Ui(() =>
+        {
+            var grid = _f.Get<DataGridView>("ActiveGrid");
+            int index = Manager.Items.IndexOf(item);
+            grid.CurrentCell = grid.Rows[index].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            grid.ClearSelection();
+            grid.Rows[index].Selected = true;
+        });
+
+        private void WaitPlaying(PlaylistItem item) => PlayoutFixture.WaitFor(() => _f.Ui(() =>
+            Player.IsPlaying && Uri.UnescapeDataString(Player.Media.Mrl).EndsWith(Path.GetFileName(item.FilePath)) && item.Status == PlayStatus.Playing ? "playing" : null), 15000);
+
+        private void WaitState(VLCState state) => PlayoutFixture.WaitFor(() => _f.Ui(() => Player.State) == state ? "state" : null, 10000);
+
+        [Fact]
+        public void PlayNextPreviousPauseAndStop()
+        {
+            _f.AddClip("Opening Titles.mp4");
+            _f.AddClip("Closing Credits.mp4");
+            var first = _f.Ui(() => Manager.Items[0]);
+            var second = _f.Ui(() => Manager.Items[1]);
+            SelectRow(first);
+            Thread.Sleep(2500);
+            _f.Call("btnPlay_Click", null, EventArgs.Empty);
+            WaitPlaying(first);
+            _f.Call("btnNext_Click", null, EventArgs.Empty);
+            WaitPlaying(second);
+            _f.Call("btnPrev_Click", null, EventArgs.Empty);
+            WaitPlaying(first);
+            _f.Call("btnPause_Click", null, EventArgs.Empty);
+            WaitState(VLCState.Paused);
+            _f.Call("btnStop_Click", null, EventArgs.Empty);
+            WaitState(VLCState.Stopped);
+            Assert.DoesNotContain(_f.Ui(() => Manager.Items.ToList()), i => i.Status == PlayStatus.Playing);
+        }
+
+        [Fact]
+        public void MarkInAndOutTakeThePlayerTimeAndResetClearsThem()
+        {
+            var item = _f.AddClip("Closing Credits.mp4");
+            SelectRow(item);
+            Thread.Sleep(2500);
+            _f.Call("btnPlay_Click", null, EventArgs.Empty);
+            WaitPlaying(item);
+            PlayoutFixture.WaitFor(() => _f.Ui(() => Player.Time) > 1000 ? "t" : null, 10000);
+            _f.Call("BtnMarkIn_Click", null, EventArgs.Empty);
+            long inPoint = _f.Ui(() => item.InPoint);
+            Assert.InRange(inPoint, 1000, 9000);
+            PlayoutFixture.WaitFor(() => _f.Ui(() => Player.Time) > inPoint + 1000 ? "t" : null, 10000);
+            _f.Call("BtnMarkOut_Click", null, EventArgs.Empty);
+            Assert.True(_f.Ui(() => item.OutPoint) > inPoint);
+            _f.Call("BtnResetIO_Click", null, EventArgs.Empty);
+            Assert.Equal(0, _f.Ui(() => item.InPoint));
+            _f.Call("btnStop_Click", null, EventArgs.Empty);
+            WaitState(VLCState.Stopped);
+        }
+
+        [Fact]
+        public void PreviewEditorSetsInAndOutOfTheSelectedItem()
+        {
+            var item = _f.AddClip("Opening Titles.mp4");
+            SelectRow(item);
+            Thread.Sleep(2500);
+            _f.Form.BeginInvoke(new Action(() => _f.Call("PreviewEntry_Click", null, EventArgs.Empty)));
+            var preview = PlayoutFixture.WaitFor(() => Application.OpenForms.OfType<PreviewForm>().FirstOrDefault(), 10000);
+            T Field<T>(string name) => (T)typeof(PreviewForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview);
+            var player = (MediaPlayer)preview.Invoke(new Func<MediaPlayer>(() => Field<MediaPlayer>("_mediaPlayer")));
+            PlayoutFixture.WaitFor(() => player.Time > 1000 ? "t" : null, 15000);
+            // The video view hands the player its X window.
+            Assert.NotEqual(0u, player.XWindow);
+            preview.Invoke(new Action(() => Field<Button>("btnSetIn").PerformClick()));
+            long inPoint = preview.SelectedInPoint;
+            PlayoutFixture.WaitFor(() => player.Time > inPoint + 1000 ? "t" : null, 15000);
+            preview.Invoke(new Action(() => Field<Button>("btnSetOut").PerformClick()));
+            long outPoint = preview.SelectedOutPoint;
+            preview.Invoke(new Action(() => Field<Button>("btnSave").PerformClick()));
+            PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<bool>("_isPreviewing")) ? null : "closed", 15000);
+            Assert.True(inPoint > 0);
+            Assert.Equal(inPoint, _f.Ui(() => item.InPoint));
+            Assert.Equal(outPoint, _f.Ui(() => item.OutPoint));
+        }
+
+        [Fact]
+        public void MacroStatusReportsStateOnBothPorts()
+        {
+            string[] plain = _f.Macro(_f.MacroPort, "status").Trim().Split('|');
+            Assert.Equal(4, plain.Length);
+            Assert.Contains(plain[0], new[] { "IDLE", "PLAYING", "PAUSED" });
+            string http = _f.Macro(_f.StreamlabsPort, "GET /status HTTP/1.1");
+            Assert.StartsWith("HTTP/1.1 200 OK", http);
+            Assert.Equal(4, http.Split('\n').Last().Split('|').Length);
+        }
+    }
+}
