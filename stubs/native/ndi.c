@@ -14,7 +14,9 @@
  * - A receiver connected to a source keeps the empty file "<HOST (name)>.ndi.<pid>.<n>.conn" while
  *   it lives; send_get_no_connections counts those of live processes. recv_capture_v2 returns the
  *   sender's latest frame once (a new frame number), converted to the colour format asked for.
- * - Audio and metadata are taken and dropped; no audio or metadata frame is ever received.
+ * - A sender's latest audio frame is kept the same way in "<HOST (name)>.ndi.audio": frame number,
+ *   sample_rate, no_channels, no_samples (4-byte fields), then the planar float samples; a
+ *   receiver returns each new one once. Metadata is taken and dropped, and never received.
  *
  * File format of "<HOST (name)>.ndi" (native byte order, 4-byte fields):
  *   offset  0  "NDIS"
@@ -95,6 +97,7 @@ typedef struct {
     char path[PATH_MAX];
     int clock_video;
     uint32_t frame_no;
+    uint32_t audio_no;
     struct timespec next_due;
 } sender_t;
 
@@ -103,6 +106,7 @@ typedef struct {
     char conn_path[PATH_MAX];
     int color_format;
     uint32_t last_frame_no;
+    uint32_t last_audio_no;
 } receiver_t;
 
 typedef struct {
@@ -215,6 +219,9 @@ EXPORT void NDIlib_send_destroy(void *instance)
 {
     sender_t *s = instance;
     if (s == NULL) return;
+    char audio_path[PATH_MAX + 8];
+    snprintf(audio_path, sizeof audio_path, "%s.audio", s->path);
+    unlink(audio_path);
     unlink(s->path);
     free(s);
 }
@@ -258,7 +265,46 @@ EXPORT void NDIlib_send_send_video_v2(void *instance, const NDIlib_video_frame_v
 
 EXPORT void NDIlib_send_send_audio_v2(void *instance, const NDIlib_audio_frame_v2_t *frame)
 {
-    (void)instance; (void)frame; /* audio is taken and dropped */
+    sender_t *s = instance;
+    if (s == NULL || frame == NULL || frame->p_data == NULL || frame->no_channels <= 0 || frame->no_samples <= 0) return;
+    char path[PATH_MAX + 8], tmp[PATH_MAX + 40];
+    snprintf(path, sizeof path, "%s.audio", s->path);
+    snprintf(tmp, sizeof tmp, "%s.%d.tmp", path, (int)getpid());
+    FILE *f = fopen(tmp, "wb");
+    if (f == NULL) return;
+    if (++s->audio_no == 0) s->audio_no = 1;
+    int32_t header[4] = { (int32_t)s->audio_no, frame->sample_rate, frame->no_channels, frame->no_samples };
+    int ok = fwrite(header, 4, 4, f) == 4;
+    int32_t stride = frame->channel_stride_in_bytes > 0 ? frame->channel_stride_in_bytes : frame->no_samples * 4;
+    for (int32_t c = 0; ok && c < frame->no_channels; c++)
+        ok = fwrite((const char *)frame->p_data + (size_t)c * stride, 4, (size_t)frame->no_samples, f) == (size_t)frame->no_samples;
+    if (fclose(f) == 0 && ok) rename(tmp, path);
+    else unlink(tmp);
+}
+
+/* The sender's latest audio frame when it is new to this receiver; 1 when one was returned. */
+static int capture_audio(receiver_t *r, NDIlib_audio_frame_v2_t *audio)
+{
+    char path[PATH_MAX + 8];
+    snprintf(path, sizeof path, "%s.audio", r->path);
+    FILE *f = fopen(path, "rb");
+    if (f == NULL) return 0;
+    int32_t h[4];
+    int ok = fread(h, 4, 4, f) == 4 && (uint32_t)h[0] != r->last_audio_no && h[2] > 0 && h[3] > 0;
+    float *data = ok ? malloc((size_t)h[2] * h[3] * 4) : NULL;
+    ok = ok && fread(data, 4, (size_t)h[2] * h[3], f) == (size_t)h[2] * h[3];
+    fclose(f);
+    if (!ok) { free(data); return 0; }
+    r->last_audio_no = (uint32_t)h[0];
+    memset(audio, 0, sizeof *audio);
+    audio->sample_rate = h[1];
+    audio->no_channels = h[2];
+    audio->no_samples = h[3];
+    audio->timecode = INT64_MAX;
+    audio->timestamp = INT64_MAX;
+    audio->p_data = data;
+    audio->channel_stride_in_bytes = h[3] * 4;
+    return 1;
 }
 
 static int count_connections(const sender_t *s)
@@ -430,6 +476,7 @@ EXPORT void NDIlib_recv_connect(void *instance, const NDIlib_source_t *source)
     FILE *f = fopen(r->conn_path, "wb");
     if (f != NULL) fclose(f);
     r->last_frame_no = 0;
+    r->last_audio_no = 0;
 }
 
 EXPORT void *NDIlib_recv_create_v3(const NDIlib_recv_create_v3_t *settings)
@@ -478,11 +525,12 @@ static void convert_uyvy(const uint8_t *src, int32_t stride, int32_t xres, int32
 EXPORT int32_t NDIlib_recv_capture_v2(void *instance, NDIlib_video_frame_v2_t *video, NDIlib_audio_frame_v2_t *audio,
                                       NDIlib_metadata_frame_t *metadata, uint32_t timeout_ms)
 {
-    (void)audio; (void)metadata; /* no audio or metadata ever arrives */
+    (void)metadata; /* no metadata ever arrives */
     receiver_t *r = instance;
     long deadline = now_ms() + timeout_ms;
     for (;;)
     {
+        if (r != NULL && audio != NULL && r->path[0] != '\0' && capture_audio(r, audio)) return 2; /* frame_type_audio */
         if (r != NULL && video != NULL && r->path[0] != '\0')
         {
             FILE *f = fopen(r->path, "rb");

@@ -195,6 +195,31 @@ namespace JalteTec.Tests
             Assert.Equal((0x20, 0x60, 0xC0), Pixel(frame, 1280, 78, 600), new ColourComparer());
         }
 
+        [Fact]
+        public void SourceAudioIsSentWithTheRouteGainAndMetered()
+        {
+            using var source = new TestNdiSource("Camera Audio", 640, 360, 25, amplitude: 0.5f);
+            float peak = 0;
+            _engine.AudioLevelReceived += (_, e) => peak = Math.Max(e.Left, e.Right);
+            var route = SendRoute(OutputKind.File, source.FullName);
+            route.FilePath = Path.Combine(_dir, "audio.ts");
+            route.AudioGainDb = -6;
+            _engine.StartRoute("", route);
+            Assert.True(SpinWait.SpinUntil(() => route.Status == "Running", 30000), route.Status + "\n" + Log);
+            Thread.Sleep(2000);
+            string progress = route.AudioProgress;
+            _engine.StopRoute(route);
+
+            // 0.5 at -6 dB is 0.25, -12 dBFS.
+            Assert.Equal("audio=live 48kHz 2ch -12.0dB", progress);
+            Assert.InRange(peak, 0.24f, 0.26f);
+            using var detect = Start("ffmpeg", $"-hide_banner -ss 0.5 -i \"{route.FilePath}\" -map 0:a -af volumedetect -f null -");
+            string report = detect.StandardError.ReadToEnd();
+            detect.WaitForExit();
+            string max = report.Split('\n').Single(line => line.Contains("max_volume:"));
+            Assert.InRange(double.Parse(max.Substring(max.IndexOf("max_volume:") + 11).Replace("dB", "").Trim(), System.Globalization.CultureInfo.InvariantCulture), -13.0, -11.0);
+        }
+
         private static (int, int, int) Pixel(byte[] rgb, int width, int x, int y)
         {
             int index = ((y * width) + x) * 3;
@@ -275,7 +300,8 @@ namespace JalteTec.Tests
 
     /// <summary>
     /// An NDI sender of the stand-in that sends a BGRA picture at a fixed rate until disposed; the
-    /// left half is Left, the right half Right.
+    /// left half is Left, the right half Right. With an amplitude, each frame also carries a 1 kHz
+    /// stereo tone at 48 kHz of that peak.
     /// </summary>
     internal sealed class TestNdiSource : IDisposable
     {
@@ -285,8 +311,11 @@ namespace JalteTec.Tests
         public volatile int Left = unchecked((int)0xFF2060C0);
         public volatile int Right = unchecked((int)0xFF20C060);
 
-        public TestNdiSource(string name, int width, int height, int fps)
+        private readonly float _amplitude;
+
+        public TestNdiSource(string name, int width, int height, int fps, float amplitude = 0)
         {
+            _amplitude = amplitude;
             NDIlib.initialize();
             IntPtr nativeName = NDIlib.StringToNative(name);
             var settings = new NDIlib.send_create_t { p_ndi_name = nativeName };
@@ -327,6 +356,11 @@ namespace JalteTec.Tests
                         line_stride_in_bytes = width * 4
                     };
                     NDIlib.send_send_video_v2(_sender, ref frame);
+                    if (_amplitude > 0)
+                    {
+                        SendTone(48000 / fps);
+                    }
+
                     Thread.Sleep(1000 / fps);
                 }
             }
@@ -334,6 +368,27 @@ namespace JalteTec.Tests
             {
                 pinned.Free();
             }
+        }
+
+        private void SendTone(int samples)
+        {
+            float[] planes = new float[samples * 2];
+            for (int index = 0; index < samples; index++)
+            {
+                planes[index] = planes[samples + index] = _amplitude * (float)Math.Sin(2 * Math.PI * 1000 * index / 48000.0);
+            }
+
+            GCHandle pinned = GCHandle.Alloc(planes, GCHandleType.Pinned);
+            var audio = new NDIlib.audio_frame_v2_t
+            {
+                sample_rate = 48000,
+                no_channels = 2,
+                no_samples = samples,
+                p_data = pinned.AddrOfPinnedObject(),
+                channel_stride_in_bytes = samples * 4
+            };
+            NDIlib.send_send_audio_v2(_sender, ref audio);
+            pinned.Free();
         }
 
         public void Dispose()
