@@ -447,7 +447,23 @@ namespace BrineTra
             if (IsHandleCreated && !IsDisposed)
                 BeginInvoke((Action)(() => target.Text = caption + text));
             if (sender == listenII && remoteEntryDialog != null && !remoteEntryDialog.IsDisposed && IsHandleCreated)
-                BeginInvoke((Action)(() => remoteEntryDialog.REProcessHB()));
+                BeginInvoke((Action)(() => ShowRemoteEntry(text)));
+        }
+
+        /// <summary>
+        /// An item-input datagram, "$item=.. list=.. targ=.. desc=.." or "$mii1 " and the same
+        /// fields (001 sends both), fills the remote-entry dialog and shows it connected.
+        /// </summary>
+        private void ShowRemoteEntry(string text)
+        {
+            string body = text.TrimStart('$');
+            if (body.Length > 5 && body[4] == ' ' && body.IndexOf('=') > 4)
+                body = body.Substring(5);
+            var fields = NFS.Process_Field_String(body).OfType<Named_Field>().ToList();
+            Func<string, string> field = name => fields.LastOrDefault(f => f.Name == name)?.Field ?? "";
+            if (fields.Count > 0)
+                remoteEntryDialog.SetItemData(field("item"), field("vsku"), field("list"), field("targ"), field("desc"));
+            remoteEntryDialog.REProcessHB();
         }
 
         /// <summary>A general host message (hmh1) to ItemView and the host displays.</summary>

@@ -178,10 +178,11 @@ namespace BrineTra
             if (outputStarted)
                 return;
             outputStarted = true;
+            // The UDP sender first: ApplyItemFromEntry sends the item to ItemView.
+            StartNetworkServices();
             ApplyItemFromEntry();
             ApplyCheckedSwitches();
             ndiBehaviorInstance.StartUnifiedLoop(MainLogoPath.Text);
-            StartNetworkServices();
             StartCommandServer();
             LogMessage("Session " + sessionName + " started");
         }
@@ -482,7 +483,8 @@ namespace BrineTra
 
         /// <summary>
         /// A number gets the currency symbol and cents rule; the main price also gets the enabled
-        /// conversions at the exchange dialog's rates. Other text is shown as typed.
+        /// conversions at the exchange dialog's final rates (live rate less the offset). Other
+        /// text is shown as typed.
         /// </summary>
         private string FormatPrice(string raw, bool withConversions)
         {
@@ -493,11 +495,16 @@ namespace BrineTra
             if (withConversions && useCurrencyConv && exchangeRateDialog != null)
             {
                 if (showConv1)
-                    text += Converted(value, exchangeRateDialog.textBoxEXRate.Text, exchangeRateDialog.comboBoxConversionList.Text);
+                    text += Converted(value, FinalRate(exchangeRateDialog.textBoxOffset, exchangeRateDialog.textBoxEXRate), exchangeRateDialog.comboBoxConversionList.Text);
                 if (showConv2)
-                    text += Converted(value, exchangeRateDialog.textBoxEXRate1.Text, exchangeRateDialog.comboBoxConversionList1.Text);
+                    text += Converted(value, FinalRate(exchangeRateDialog.textBoxOffset1, exchangeRateDialog.textBoxEXRate1), exchangeRateDialog.comboBoxConversionList1.Text);
             }
             return text;
+        }
+
+        private static string FinalRate(TextBox offsetRate, TextBox liveRate)
+        {
+            return string.IsNullOrWhiteSpace(offsetRate.Text) ? liveRate.Text : offsetRate.Text;
         }
 
         private string Converted(decimal value, string rateText, string currency)

@@ -397,7 +397,7 @@ namespace BrineTra
                     throw new InvalidOperationException("Each endpoint needs a valid UDP port.");
                 }
 
-                WelteVan.RemoteEndpoint endpoint = new WelteVan.RemoteEndpoint(ip, udpPort, active);
+                WelteVan.RemoteEndpoint endpoint = new WelteVan.RemoteEndpoint(ip, udpPort) { Active = active };
                 endpoint.UserName = userName;
                 endpoint.MachineName = machineName;
                 endpoints.Add(endpoint);
@@ -463,7 +463,7 @@ namespace BrineTra
             System.Net.IPAddress.TryParse(ipText, out IPAddress ip);
             ushort.TryParse(portText, out ushort port);
 
-            WelteVan.RemoteEndpoint endpoint = new WelteVan.RemoteEndpoint(ip ?? System.Net.IPAddress.Loopback, port == 0 ? GetDefaultItemViewRemotePort() : port, active);
+            WelteVan.RemoteEndpoint endpoint = new WelteVan.RemoteEndpoint(ip ?? System.Net.IPAddress.Loopback, port == 0 ? GetDefaultItemViewRemotePort() : port) { Active = active };
             endpoint.UserName = userName;
             endpoint.MachineName = machineName;
             return endpoint;
