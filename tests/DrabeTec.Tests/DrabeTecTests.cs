@@ -126,6 +126,11 @@ namespace DrabeTec.Tests
         {
             using (DbConnection c = Connect(kind))
             {
+                using (DbCommand create = c.CreateCommand())
+                {
+                    create.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_DrabeTec/quarilix_data.sql"));
+                    create.ExecuteNonQuery();
+                }
                 foreach (string[] row in rows)
                 {
                     using (DbCommand command = c.CreateCommand())
@@ -189,7 +194,7 @@ namespace DrabeTec.Tests
 
         static void Watch()
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is MDIParent)).ToList())
             {
                 if (f.GetType().Name == "QUARILIXMessageDialog")
                 {
@@ -266,6 +271,166 @@ namespace DrabeTec.Tests
                 app.Click("buttonAdminDBDelete");
                 Assert.Contains("Delete Renamed?", App.Messages.Last());
                 Assert.Empty(app.Form.DBProfiles.Where(x => x.Name == "Renamed"));
+            }
+        }
+
+        static string[] Row(string item, string desc, string sku, string vendor, string showDate) =>
+            new[] { item, desc, sku, "10", "20", vendor, "1", "2026-01-02", showDate };
+
+        /// <summary>Starts the program with the kind's profile applied, after seeding the table.</summary>
+        static App Started(string kind, params string[][] rows)
+        {
+            App.Prepare(kind, App.Profile(kind));
+            if (rows.Length > 0 || kind == "sqlite") App.Seed(kind, rows);
+            var app = new App();
+            app.Apply(App.Profile(kind).Name);
+            return app;
+        }
+
+        [Theory]
+        [InlineData("sqlite")]
+        [InlineData("mysql")]
+        public void Inventory_VendorFilter_LookupByItemAndBySkuAndVendor(string kind)
+        {
+            using (var app = Started(kind, Row("1050001", "Red Vase", "A1", "105", "2026-02-03"), Row("3030001", "Blue Bowl", "B7", "303", "2026-02-03"), Row("3030002", "Green Cup", "A1", "303", "2026-02-03")))
+            {
+                Assert.Equal(new[] { "1050001", "3030001", "3030002" }, app.Column("listView1", 0).OrderBy(x => x));
+                app.Vendor(303);
+                Assert.Equal(new[] { "3030001", "3030002" }, app.Column("listView1", 0).OrderBy(x => x));
+
+                app.Enter("textBoxItemNumber", "1050001");
+                Assert.Equal("Red Vase", app.Get<TextBox>("textBoxDescPg1").Text);
+
+                app.Enter("textBoxVSkuNum", "A1");
+                Assert.Equal("3030002", app.Get<TextBox>("textBoxItemNumber").Text);
+                Assert.Equal("Green Cup", app.Get<TextBox>("textBoxDescPg1").Text);
+            }
+        }
+
+        [Theory]
+        [InlineData("sqlite")]
+        [InlineData("mysql")]
+        public void Item_Add_Update_Delete(string kind)
+        {
+            using (var app = Started(kind))
+            {
+                app.Vendor(105);
+                app.Get<DateTimePicker>("dateTimePicker2").Value = new DateTime(2026, 3, 1);
+                app.Get<DateTimePicker>("dateTimePicker1").Value = new DateTime(2026, 3, 4);
+                app.Get<TextBox>("textBoxDescPg1").Text = "Lamp";
+                app.Get<TextBox>("textBoxPrice").Text = "12";
+                app.Get<TextBox>("textBoxList").Text = "15";
+                app.Click("buttonAdd");
+                Assert.Equal(new[] { "1000", "Lamp", "100", "12", "15", "105", "1", "2026-03-01", "2026-03-04" }, App.Sql(kind, "SELECT * FROM quarilix_data").Single());
+
+                app.Enter("textBoxItemNumber", "1000");
+                app.Get<TextBox>("textBoxDescPg1").Text = "Desk Lamp";
+                app.Click("buttonUpdate");
+                Assert.Equal("Desk Lamp", App.Sql(kind, "SELECT Description FROM quarilix_data WHERE ItemNumber = '1000'").Single()[0]);
+
+                app.Enter("textBoxItemNumber", "1000");
+                app.Click("buttonDelete");
+                Assert.Contains("Delete item 1000?", App.Messages.Last(m => m.Contains("Confirm Delete")));
+                Assert.Empty(App.Sql(kind, "SELECT * FROM quarilix_data"));
+            }
+        }
+
+        [Theory]
+        [InlineData("sqlite")]
+        [InlineData("mysql")]
+        public void Search_Next_Previous(string kind)
+        {
+            using (var app = Started(kind, Row("1050001", "Red Vase", "A1", "105", "2026-02-03"), Row("1050002", "Bowl", "A2", "105", "2026-02-03"), Row("1050003", "Tall Vase", "A3", "105", "2026-02-03")))
+            {
+                ListView list = app.Get<ListView>("listView1");
+                Func<string> selected = () => list.SelectedItems.Cast<ListViewItem>().Single().SubItems[1].Text;
+                app.Enter("textBoxSearch", "VASE");
+                Assert.Equal("Matches Found: 2, Current Match: 1", app.Get<Label>("labelFound").Text);
+                string first = selected();
+                app.Click("buttonNext");
+                Assert.Equal("Matches Found: 2, Current Match: 2", app.Get<Label>("labelFound").Text);
+                Assert.NotEqual(first, selected());
+                app.Click("buttonNext");
+                Assert.Equal(first, selected());
+                app.Click("buttonPrevious");
+                Assert.Equal("Matches Found: 2, Current Match: 2", app.Get<Label>("labelFound").Text);
+            }
+        }
+
+        /// <summary>Answers the open-file dialog with <paramref name="file"/> and the mapping dialog with Import.</summary>
+        static void Import(App app, string file)
+        {
+            App.OnDialog(f =>
+            {
+                if (f.Text != "Open") return false;
+                f.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = file;
+                f.BeginInvoke((Action)(() => App.Click(App.Find(f, c => c is Button && c.Text == "Open"))));
+                return true;
+            });
+            App.OnDialog(f =>
+            {
+                if (!(f is ImportMappingForm)) return false;
+                f.BeginInvoke((Action)(() => App.Click(App.Find(f, c => c is Button && c.Text.ToUpper() == "IMPORT"))));
+                return true;
+            });
+            app.Click("buttonImport");
+        }
+
+        static void Xlsx(string path, params string[][] rows)
+        {
+            File.Delete(path);
+            using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
+            {
+                Action<string, string> add = (name, xml) => { using (var w = new StreamWriter(zip.CreateEntry(name).Open())) w.Write(xml); };
+                const string main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+                add("xl/workbook.xml", "<workbook xmlns=\"" + main + "\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"Items\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
+                add("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
+                add("xl/worksheets/sheet1.xml", "<worksheet xmlns=\"" + main + "\"><sheetData>" + string.Concat(rows.Select((r, i) => "<row>" + string.Concat(r.Select((v, c) => "<c r=\"" + (char)('A' + c) + (i + 1) + "\" t=\"inlineStr\"><is><t>" + v + "</t></is></c>")) + "</row>")) + "</sheetData></worksheet>");
+            }
+        }
+
+        [Theory]
+        [InlineData("sqlite")]
+        [InlineData("mysql")]
+        public void Import_Csv_Txt_Xlsx_SplitRows_NumberedItems(string kind)
+        {
+            using (var app = Started(kind))
+            {
+                app.Vendor(105);
+                string dir = Path.Combine(Machine.Home, "import");
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "a.csv"), "Product,Price,List,SKU,Qty,Show Date\n\"Vase / Bowl\",5/6,8/9,S1/S2,2,3/4/2026\n");
+                File.WriteAllText(Path.Combine(dir, "b.txt"), "Product\tPrice\tSKU\tShow Date\nCup\t3\tS3\t3/4/2026\n");
+                Xlsx(Path.Combine(dir, "c.xlsx"), new[] { "Product", "Price", "SKU", "Show Date" }, new[] { "Plate", "7", "S4", "3/5/2026" });
+                Import(app, Path.Combine(dir, "a.csv"));
+                Import(app, Path.Combine(dir, "b.txt"));
+                Import(app, Path.Combine(dir, "c.xlsx"));
+                Assert.Equal(new[] { "Imported 2 rows.", "Imported 1 rows.", "Imported 1 rows." }, App.Messages.Where(m => m.Contains("Imported")).Select(m => m.Split('|').Last().Trim()));
+                Assert.Equal(new[]
+                {
+                    "1050001 Vase S1 5 8 105 2 3/4/2026",
+                    "1050002 Bowl S2 6 9 105 2 3/4/2026",
+                    "1050003 Cup S3 3 3 105 1 3/4/2026",
+                    "1050004 Plate S4 7 7 105 1 3/5/2026",
+                }, App.Sql(kind, "SELECT ItemNumber, Description, VendorSKU, TargetPrice, ListPrice, VendorNumber, Quantity, ShowDate FROM quarilix_data ORDER BY ItemNumber").Select(r => string.Join(" ", r)));
+                Assert.Equal(4, app.Get<ListView>("listView1").Items.Count);
+            }
+        }
+
+        [Theory]
+        [InlineData("sqlite")]
+        [InlineData("mysql")]
+        public void ShowDates_RunListForADate_Totals(string kind)
+        {
+            using (var app = Started(kind, Row("1050001", "Red Vase", "A1", "105", "2026-02-03"), Row("1050002", "Bowl", "A2", "105", "2/3/2026"), Row("1050003", "Cup", "A3", "105", "2026-05-06")))
+            {
+                ComboBox dates = app.Get<ComboBox>("comboBoxShowDate");
+                Assert.Equal(new[] { "2/3/2026", "5/6/2026" }, dates.Items.Cast<string>().OrderBy(x => x));
+                dates.SelectedItem = "2/3/2026";
+                Assert.Equal(new[] { "1050001", "1050002" }, app.Column("listView2", 0).OrderBy(x => x));
+                Assert.Equal("Total Items: 3", app.Get<Label>("labelTotItems").Text);
+                Assert.Equal("Distinct Show Dates: 2", app.Get<Label>("labelTotShows").Text);
+                Assert.Equal(new[] { "2/3/2026 | 2 Items", "5/6/2026 | 1 Items" }, app.Get<FlowLayoutPanel>("flowLayoutPanelSummary").Controls.Cast<Control>().Select(c => c.Text).OrderBy(x => x));
             }
         }
 
