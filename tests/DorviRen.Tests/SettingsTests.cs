@@ -64,5 +64,31 @@ namespace DorviRen.Tests
                 });
             }
         }
+
+        private void SetPlayWord(string word)
+        {
+            var dashboard = OpenFromToolsMenu<MacroSettingsForm>("Macro Automation Dashboard...");
+            dashboard.Invoke(new Action(() =>
+            {
+                Field<TextBox>(dashboard, "txtCmdPlay").Text = word;
+                Field<Button>(dashboard, "btnSave").PerformClick();
+            }));
+            PlayoutFixture.WaitFor(() => Application.OpenForms.OfType<MacroSettingsForm>().Any() ? null : "closed", 10000);
+        }
+
+        [Fact]
+        public void DashboardCommandWordIsObeyedAfterTheServersRestart()
+        {
+            SetPlayWord("roll");
+            try
+            {
+                Assert.StartsWith("Unknown command", PlayoutFixture.WaitFor(() => _f.Macro(_f.MacroPort, "play"), 10000).Trim());
+                Assert.Equal("OK", _f.Macro(_f.StreamlabsPort, "roll").Trim());
+                PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<LibVLCSharp.Shared.MediaPlayer>("_mediaPlayer").IsPlaying) ? "playing" : null, 15000);
+                Assert.Equal("OK", _f.Macro(_f.MacroPort, "stop").Trim());
+                PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<LibVLCSharp.Shared.MediaPlayer>("_mediaPlayer").State) == LibVLCSharp.Shared.VLCState.Stopped ? "stopped" : null, 10000);
+            }
+            finally { SetPlayWord("play"); }
+        }
     }
 }
