@@ -434,6 +434,151 @@ namespace DrabeTec.Tests
             }
         }
 
+        [Theory]
+        [InlineData("sqlite")]
+        [InlineData("mysql")]
+        public void PrintRunList(string kind)
+        {
+            using (var app = Started(kind, Row("1050001", "Red Vase", "A1", "105", "2026-02-03"), Row("1050002", "Bowl", "A2", "105", "2026-02-03")))
+            {
+                app.Get<ComboBox>("comboBoxShowDate").SelectedItem = "2/3/2026";
+                bool dialog = false;
+                App.OnDialog(f => { if (f.Text != "Print") return false; dialog = true; f.BeginInvoke((Action)(() => App.Click(App.Find(f, c => c is Button && c.Text == "OK")))); return true; });
+                try { app.Click("buttonLV2Print"); }
+                catch (TargetInvocationException e) when (e.InnerException is InvalidPrinterException) { } // no printer installed here
+                Assert.True(dialog);
+                PrintDocument document = app.Get<PrintDocument>("printDocument");
+
+                // The page the document prints, drawn on a bitmap: a rule under the header and one under each item.
+                using (var page = new System.Drawing.Bitmap(1100, 850))
+                using (var g = System.Drawing.Graphics.FromImage(page))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    var margins = new System.Drawing.Rectangle(100, 100, 900, 650);
+                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { new PrintPageEventArgs(g, margins, new System.Drawing.Rectangle(0, 0, 1100, 850), null) });
+                    int rules = Enumerable.Range(margins.Top, margins.Height).Count(y => Enumerable.Range(margins.Left, margins.Width).All(x => page.GetPixel(x, y).R < 128));
+                    Assert.Equal(3, rules);
+                }
+            }
+        }
+
+        [Fact]
+        public void RunListDocs_ListsThePdfsOfRunListFiles()
+        {
+            App.Prepare("sqlite");
+            string folder = Path.Combine(Machine.Home, "Run List Files");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "2-3-2026_Runlist.pdf"), "%PDF-1.4\n");
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "x");
+            using (var app = new App())
+            {
+                Assert.Equal(new[] { "2-3-2026_Runlist.pdf" }, app.Column("listViewDocs", 0));
+                Assert.Equal("PDF", app.Column("listViewDocs", 1).Single());
+                Assert.Equal(folder, app.Get<Label>("labelCurrentPath").Text);
+            }
+        }
+
+        static UdpClient Listener(IPAddress address, out int port)
+        {
+            var client = new UdpClient();
+            client.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            client.Client.Bind(new IPEndPoint(address, 0));
+            port = ((IPEndPoint)client.Client.LocalEndPoint).Port;
+            client.Client.ReceiveTimeout = 3000;
+            return client;
+        }
+
+        static string Receive(UdpClient client, string starting)
+        {
+            var from = new IPEndPoint(IPAddress.Any, 0);
+            while (true)
+            {
+                string text = Encoding.ASCII.GetString(new N_B_array.Fillc().fillc(client.Receive(ref from), 1));
+                if (text.StartsWith(starting)) return text;
+            }
+        }
+
+        [Fact]
+        public void NetworkSetup_SendItem_Presence()
+        {
+            App.Prepare("sqlite");
+            int broadcastPort, endpointPort;
+            using (UdpClient broadcast = Listener(IPAddress.Any, out broadcastPort))
+            using (UdpClient endpoint = Listener(IPAddress.Loopback, out endpointPort))
+            using (var app = new App())
+            {
+                App.OnDialog(f =>
+                {
+                    if (!(f is IPSetupForm)) return false;
+                    App.Field<TextBox>(f, "textBoxUDP_Port_Remote").Text = broadcastPort.ToString();
+                    App.Field<System.Data.DataTable>(f, "DTREI").Rows.Add(true, "127.0.0.1", endpointPort.ToString(), false, false, "");
+                    f.DialogResult = DialogResult.OK;
+                    return true;
+                });
+                App.Click(App.Find(app.Get<Panel>("panel1"), c => c.Text == "Network"));
+                Assert.Equal(broadcastPort, app.Form.Remote_UDP_Port);
+                RemoteEndpoint re = app.Form.IP_Endpoint_List.Cast<RemoteEndpoint>().Single();
+                Assert.Equal("127.0.0.1:" + endpointPort, re.IP + ":" + re.UDP_Port);
+
+                app.Get<TextBox>("textBoxItemNumber").Text = "1050001";
+                app.Get<TextBox>("textBoxList").Text = "20";
+                app.Get<TextBox>("textBoxPrice").Text = "10";
+                app.Get<TextBox>("textBoxDescPg1").Text = "Red \"Vase\"";
+                app.Click("button2");
+                Assert.Equal("$mii1 item=1050001;list=20;targ=10;desc=\"Red \"\"Vase\"\"\";", Receive(broadcast, "$mii1").TrimEnd());
+                Assert.Equal("$item=\"1050001\" list=\"20\" targ=\"10\" desc=\"Red \\\"Vase\\\"\"", Receive(endpoint, "$item"));
+
+                App.Pump(1200);
+                string host = Dns.GetHostName();
+                Assert.StartsWith("$mud1 host=" + host + ";ip=", Receive(broadcast, "$mud1"));
+            }
+        }
+
+        [Fact]
+        public void AdminButton_ShowsThePanelAndTheActiveDatabase()
+        {
+            App.Prepare("sqlite", App.Profile("sqlite"));
+            using (var app = new App())
+            {
+                Panel admin = app.Get<Panel>("panelAdmin");
+                admin.Visible = false;
+                app.Form.DBActive = app.Form.DBProfiles.Single();
+                App.Click(App.Find(app.Get<Panel>("panel1"), c => c.Text == "Admin"));
+                Assert.True(admin.Visible);
+                Assert.Equal("Item Database: Local Test", app.Get<ToolStripStatusLabel>("labelDBStatus").Text);
+                Assert.Equal("Local Test", app.Get<ComboBox>("comboBoxAdminDBProfile").Text);
+            }
+        }
+
+        [Theory]
+        [InlineData("sqlite")]
+        [InlineData("mysql")]
+        public void Config_WrittenOnClose_ReadOnNextStart(string kind)
+        {
+            string name = App.Profile(kind).Name;
+            using (var app = Started(kind, Row("3030001", "Blue Bowl", "B7", "303", "2026-02-03")))
+            {
+                app.Form.Remote_UDP_Port = 14001;
+                app.Form.IP_Broadcast_Enable = false;
+                app.Form.IP_Endpoint_List.Add(new RemoteEndpoint(IPAddress.Loopback, 14002, true, false));
+            }
+            string config = File.ReadAllText(Machine.Config);
+            Assert.Contains("ActiveDBProfile = \"" + name + "\"", config);
+            Assert.Contains("Remote_UDP_Port = 14001", config);
+
+            using (var app = new App())
+            {
+                Assert.Equal(name, app.Form.DBActive.Name);
+                Assert.Equal(new[] { name }, app.Form.DBProfiles.Select(p => p.Name));
+                Assert.Equal(name, app.Get<ComboBox>("comboBoxAdminDBProfile").Text);
+                Assert.Contains(app.Get<ComboBox>("comboBoxVendorID").Items.Cast<VendorInfo>(), v => v.VendorId == 303);
+                Assert.Equal(14001, app.Form.Remote_UDP_Port);
+                Assert.False(app.Form.IP_Broadcast_Enable);
+                RemoteEndpoint re = app.Form.IP_Endpoint_List.Cast<RemoteEndpoint>().Single();
+                Assert.Equal("127.0.0.1:14002 True False", re.IP + ":" + re.UDP_Port + " " + re.Dmsg + " " + re.Emsg);
+            }
+        }
+
         [Fact]
         public void TestConnection_WrongServer_SaysConnectionFailed()
         {
