@@ -14,9 +14,10 @@
  * - A receiver connected to a source keeps the empty file "<HOST (name)>.ndi.<pid>.<n>.conn" while
  *   it lives; send_get_no_connections counts those of live processes. recv_capture_v2 returns the
  *   sender's latest frame once (a new frame number), converted to the colour format asked for.
- * - A sender's latest audio frame is kept the same way in "<HOST (name)>.ndi.audio": frame number,
- *   sample_rate, no_channels, no_samples (4-byte fields), then the planar float samples; a
- *   receiver returns each new one once. Metadata is taken and dropped, and never received.
+ * - A sender's last AUDIO_RING audio frames are kept the same way in "<HOST (name)>.ndi.audio",
+ *   oldest first, each as frame number, sample_rate, no_channels, no_samples (4-byte fields), then
+ *   the planar float samples; a receiver returns each frame newer than its last one once, in
+ *   order. Metadata is taken and dropped, and never received.
  *
  * File format of "<HOST (name)>.ndi" (native byte order, 4-byte fields):
  *   offset  0  "NDIS"
@@ -48,6 +49,7 @@
 
 #define NAME_SIZE 256
 #define HEADER_SIZE (48 + NAME_SIZE)
+#define AUDIO_RING 8
 
 #define FOURCC(a, b, c, d) ((uint32_t)(a) | ((uint32_t)(b) << 8) | ((uint32_t)(c) << 16) | ((uint32_t)(d) << 24))
 #define FOURCC_UYVY FOURCC('U', 'Y', 'V', 'Y')
@@ -98,6 +100,7 @@ typedef struct {
     int clock_video;
     uint32_t frame_no;
     uint32_t audio_no;
+    struct { int32_t header[4]; float *data; } audio[AUDIO_RING];
     struct timespec next_due;
 } sender_t;
 
@@ -223,6 +226,7 @@ EXPORT void NDIlib_send_destroy(void *instance)
     snprintf(audio_path, sizeof audio_path, "%s.audio", s->path);
     unlink(audio_path);
     unlink(s->path);
+    for (int i = 0; i < AUDIO_RING; i++) free(s->audio[i].data);
     free(s);
 }
 
@@ -270,19 +274,31 @@ EXPORT void NDIlib_send_send_audio_v2(void *instance, const NDIlib_audio_frame_v
     char path[PATH_MAX + 8], tmp[PATH_MAX + 40];
     snprintf(path, sizeof path, "%s.audio", s->path);
     snprintf(tmp, sizeof tmp, "%s.%d.tmp", path, (int)getpid());
+    if (++s->audio_no == 0) s->audio_no = 1;
+    int32_t stride = frame->channel_stride_in_bytes > 0 ? frame->channel_stride_in_bytes : frame->no_samples * 4;
+    size_t count = (size_t)frame->no_channels * frame->no_samples;
+    int newest = (int)(s->audio_no % AUDIO_RING);
+    free(s->audio[newest].data);
+    s->audio[newest].data = malloc(count * 4);
+    for (int32_t c = 0; c < frame->no_channels; c++)
+        memcpy(s->audio[newest].data + (size_t)c * frame->no_samples, (const char *)frame->p_data + (size_t)c * stride, (size_t)frame->no_samples * 4);
+    int32_t header[4] = { (int32_t)s->audio_no, frame->sample_rate, frame->no_channels, frame->no_samples };
+    memcpy(s->audio[newest].header, header, sizeof header);
     FILE *f = fopen(tmp, "wb");
     if (f == NULL) return;
-    if (++s->audio_no == 0) s->audio_no = 1;
-    int32_t header[4] = { (int32_t)s->audio_no, frame->sample_rate, frame->no_channels, frame->no_samples };
-    int ok = fwrite(header, 4, 4, f) == 4;
-    int32_t stride = frame->channel_stride_in_bytes > 0 ? frame->channel_stride_in_bytes : frame->no_samples * 4;
-    for (int32_t c = 0; ok && c < frame->no_channels; c++)
-        ok = fwrite((const char *)frame->p_data + (size_t)c * stride, 4, (size_t)frame->no_samples, f) == (size_t)frame->no_samples;
+    int ok = 1;
+    for (int i = 1; ok && i <= AUDIO_RING; i++)
+    {
+        int slot = (newest + i) % AUDIO_RING;
+        if (s->audio[slot].data == NULL) continue;
+        ok = fwrite(s->audio[slot].header, 4, 4, f) == 4
+            && fwrite(s->audio[slot].data, 4, (size_t)s->audio[slot].header[2] * s->audio[slot].header[3], f) == (size_t)s->audio[slot].header[2] * s->audio[slot].header[3];
+    }
     if (fclose(f) == 0 && ok) rename(tmp, path);
     else unlink(tmp);
 }
 
-/* The sender's latest audio frame when it is new to this receiver; 1 when one was returned. */
+/* The sender's oldest kept audio frame newer than this receiver's last; 1 when one was returned. */
 static int capture_audio(receiver_t *r, NDIlib_audio_frame_v2_t *audio)
 {
     char path[PATH_MAX + 8];
@@ -290,9 +306,17 @@ static int capture_audio(receiver_t *r, NDIlib_audio_frame_v2_t *audio)
     FILE *f = fopen(path, "rb");
     if (f == NULL) return 0;
     int32_t h[4];
-    int ok = fread(h, 4, 4, f) == 4 && (uint32_t)h[0] != r->last_audio_no && h[2] > 0 && h[3] > 0;
-    float *data = ok ? malloc((size_t)h[2] * h[3] * 4) : NULL;
-    ok = ok && fread(data, 4, (size_t)h[2] * h[3], f) == (size_t)h[2] * h[3];
+    float *data = NULL;
+    int ok = 0;
+    while (!ok && fread(h, 4, 4, f) == 4 && h[2] > 0 && h[3] > 0)
+    {
+        size_t count = (size_t)h[2] * h[3];
+        /* newer: after the last one returned, or any frame after the sender restarted numbering */
+        if ((uint32_t)h[0] <= r->last_audio_no && r->last_audio_no - (uint32_t)h[0] < 1000) { if (fseek(f, (long)(count * 4), SEEK_CUR) != 0) break; continue; }
+        data = malloc(count * 4);
+        ok = fread(data, 4, count, f) == count;
+        if (!ok) break;
+    }
     fclose(f);
     if (!ok) { free(data); return 0; }
     r->last_audio_no = (uint32_t)h[0];

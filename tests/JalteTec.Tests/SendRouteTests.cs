@@ -250,7 +250,7 @@ namespace JalteTec.Tests
         /// <summary>
         /// Process ids of the ffmpeg processes whose command line names the output file.
         /// </summary>
-        private static int[] FfmpegWriting(string file) => Directory.GetDirectories("/proc")
+        internal static int[] FfmpegWriting(string file) => Directory.GetDirectories("/proc")
             .Select(path => int.TryParse(Path.GetFileName(path), out int pid) ? pid : 0)
             .Where(pid => pid > 0 && ReadCommandLine(pid).Contains(file) && ReadCommandLine(pid).Split(' ')[0].EndsWith("ffmpeg"))
             .ToArray();
@@ -260,7 +260,7 @@ namespace JalteTec.Tests
             try { return File.ReadAllText($"/proc/{pid}/cmdline").Replace('\0', ' '); } catch { return ""; }
         }
 
-        private static EncoderRoute SendRoute(OutputKind kind, string ndiSource) => new EncoderRoute
+        internal static EncoderRoute SendRoute(OutputKind kind, string ndiSource) => new EncoderRoute
         {
             Name = kind + " send",
             Kind = kind,
