@@ -349,6 +349,7 @@ public partial class Form1 : Form
         _addRtmpRouteButton.Click += (_, _) => AddRoute(OutputKind.Rtmp);
         _addFileRouteButton.Click += (_, _) => AddRoute(OutputKind.File);
         _removeRouteButton.Click += (_, _) => RemoveSelectedRoute();
+        _instructionsButton.Click += InstructionsButton_Click;
         comboBoxFontPO.SelectedIndexChanged += (_, _) => PhoneOverlayFontChanged();
         comboBoxFontSizePO.SelectedIndexChanged += (_, _) => PhoneOverlayFontChanged();
         checkBoxPhonePlacement43.CheckedChanged += (_, _) => PhoneOverlayPlacementChanged();

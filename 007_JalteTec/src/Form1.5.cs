@@ -604,6 +604,8 @@ public partial class Form1 : Form
         var selectedRoute = GetSelectedRoute();
         if (selectedRoute is not null)
         {
+            selectedRoute.Enabled = false;
+            StopSingleRoute(selectedRoute);
             _routes.Remove(selectedRoute);
         }
     }
