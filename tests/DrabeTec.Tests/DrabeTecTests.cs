@@ -48,7 +48,7 @@ namespace DrabeTec.Tests
         {
             File.Delete(Config);
             if (File.Exists(saved)) File.Move(saved, Config);
-            if (!hadDir && Directory.Exists(ConfigDir) && !Directory.EnumerateFileSystemEntries(ConfigDir).Any()) Directory.Delete(ConfigDir);
+            try { if (!hadDir) Directory.Delete(ConfigDir); } catch (IOException) { } // left while others' files are in it
             if (Directory.Exists(Home)) Directory.Delete(Home, true);
             if (!hadIcon) File.Delete(icon);
         }
@@ -76,13 +76,17 @@ namespace DrabeTec.Tests
             }
             Messages.Clear();
             Form = new MDIParent();
+            // Items and presence go to a port no one listens on, not the suite's 13132 where other
+            // parts' tests listen meanwhile; a port read from the config stays.
+            if (Form.Remote_UDP_Port == 13132)
+                using (var unused = new UdpClient(0)) Form.Remote_UDP_Port = (ushort)((IPEndPoint)unused.Client.LocalEndPoint).Port;
             Form.Show();
             Pump(300);
         }
 
         public static DBProfile Profile(string kind) => kind == "sqlite"
             ? new DBProfile { Name = "Local Test", Type_LocalSQLite = true, Database = Path.Combine(Shared, "items.db"), LocalDatabasePath = Path.Combine(Shared, "items.db"), Table = "quarilix_data" }
-            : new DBProfile { Name = "MariaDB Test", Type_MySQL = true, Server = "127.0.0.1", Port = "3306", Database = "quarilix", Username = "quarilix", Password = "quarilix", Table = "quarilix_data" };
+            : new DBProfile { Name = "MariaDB Test", Type_MySQL = true, Server = "127.0.0.1", Port = "3306", Database = "drabetec", Username = "quarilix", Password = "quarilix", Table = "quarilix_data" };
 
         /// <summary>A machine with these profiles in db_profiles.json, no config file and an empty item table.</summary>
         public static void Prepare(string kind, params DBProfile[] profiles)
@@ -103,7 +107,7 @@ namespace DrabeTec.Tests
         {
             DbConnection c = kind == "sqlite"
                 ? (DbConnection)new SQLiteConnection("Data Source=" + Path.Combine(Shared, "items.db") + ";Version=3;")
-                : new MySqlConnection("Server=127.0.0.1;Port=3306;User ID=quarilix;Password=quarilix;Database=quarilix");
+                : new MySqlConnection("Server=127.0.0.1;Port=3306;User ID=quarilix;Password=quarilix;Database=drabetec");
             c.Open();
             return c;
         }
