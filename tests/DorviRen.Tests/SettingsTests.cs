@@ -73,7 +73,7 @@ namespace DorviRen.Tests
                 Field<TextBox>(dashboard, "txtCmdPlay").Text = word;
                 Field<Button>(dashboard, "btnSave").PerformClick();
             }));
-            PlayoutFixture.WaitFor(() => Application.OpenForms.OfType<MacroSettingsForm>().Any() ? null : "closed", 10000);
+            PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<MacroServer>("_macroServer").CmdPlay == word && _f.Get<MacroServer>("_streamlabsServer").CmdPlay == word) ? "restarted" : null, 10000);
         }
 
         [Fact]
@@ -82,7 +82,7 @@ namespace DorviRen.Tests
             SetPlayWord("roll");
             try
             {
-                Assert.StartsWith("Unknown command", PlayoutFixture.WaitFor(() => _f.Macro(_f.MacroPort, "play"), 10000).Trim());
+                Assert.StartsWith("Unknown command", _f.Macro(_f.MacroPort, "play").Trim());
                 Assert.Equal("OK", _f.Macro(_f.StreamlabsPort, "roll").Trim());
                 PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<LibVLCSharp.Shared.MediaPlayer>("_mediaPlayer").IsPlaying) ? "playing" : null, 15000);
                 Assert.Equal("OK", _f.Macro(_f.MacroPort, "stop").Trim());

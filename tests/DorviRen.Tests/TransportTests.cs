@@ -55,7 +55,7 @@ namespace DorviRen.Tests
             WaitState(VLCState.Paused);
             _f.Call("btnStop_Click", null, EventArgs.Empty);
             WaitState(VLCState.Stopped);
-            Assert.DoesNotContain(_f.Ui(() => Manager.Items.ToList()), i => i.Status == PlayStatus.Playing);
+            PlayoutFixture.WaitFor(() => _f.Ui(() => Manager.Items.Any(i => i.Status == PlayStatus.Playing)) ? null : "cleared", 10000);
         }
 
         [Fact]
