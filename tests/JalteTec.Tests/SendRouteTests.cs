@@ -220,6 +220,35 @@ namespace JalteTec.Tests
             Assert.InRange(double.Parse(max.Substring(max.IndexOf("max_volume:") + 11).Replace("dB", "").Trim(), System.Globalization.CultureInfo.InvariantCulture), -13.0, -11.0);
         }
 
+        [Fact]
+        public void FramingFitsOrCutsTheSourceToAnSdOutput()
+        {
+            using var source = new TestNdiSource("Camera Framing", 640, 360, 25);
+            var letterbox = SendRoute(OutputKind.File, source.FullName);
+            letterbox.FilePath = Path.Combine(_dir, "letterbox.ts");
+            letterbox.OutputSizeLabel = "576i50";
+            var leftCut = SendRoute(OutputKind.File, source.FullName);
+            leftCut.FilePath = Path.Combine(_dir, "leftcut.ts");
+            leftCut.OutputSizeLabel = "576i50";
+            leftCut.VideoFraming = VideoFramingMode.LeftCut;
+            _engine.Start("", new[] { letterbox, leftCut });
+            Assert.True(SpinWait.SpinUntil(() => letterbox.Status == "Running" && leftCut.Status == "Running", 30000), Log);
+            Thread.Sleep(2000);
+            _engine.StopAll();
+
+            // 16:9 on the 4:3 SD picture: Letterbox is 720x432 between black bars, its halves
+            // split at x=360; Left Cut is 960 wide from the left edge, its halves split at x=480.
+            var blue = (0x20, 0x60, 0xC0);
+            var green = (0x20, 0xC0, 0x60);
+            byte[] fitted = DecodeFrame(letterbox.FilePath, 720, 576);
+            Assert.Equal((16, 16, 16), Pixel(fitted, 720, 200, 30), new ColourComparer());
+            Assert.Equal(blue, Pixel(fitted, 720, 340, 288), new ColourComparer());
+            Assert.Equal(green, Pixel(fitted, 720, 380, 288), new ColourComparer());
+            byte[] cut = DecodeFrame(leftCut.FilePath, 720, 576);
+            Assert.Equal(blue, Pixel(cut, 720, 460, 30), new ColourComparer());
+            Assert.Equal(green, Pixel(cut, 720, 500, 30), new ColourComparer());
+        }
+
         private static (int, int, int) Pixel(byte[] rgb, int width, int x, int y)
         {
             int index = ((y * width) + x) * 3;
