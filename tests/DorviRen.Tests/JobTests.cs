@@ -19,15 +19,6 @@ namespace DorviRen.Tests
 
         private PlaylistManager Manager => _f.Get<PlaylistManager>("ActiveManager");
 
-        private void SelectRow(PlaylistItem item) => _f.Ui(() =>
-        {
-            var grid = _f.Get<DataGridView>("ActiveGrid");
-            int index = Manager.Items.IndexOf(item);
-            grid.CurrentCell = grid.Rows[index].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-            grid.ClearSelection();
-            grid.Rows[index].Selected = true;
-        });
-
         private static string WaitForFile(string path) => PlayoutFixture.WaitFor(() => File.Exists(path) ? path : null, 30000);
 
         [Fact]
@@ -60,8 +51,7 @@ namespace DorviRen.Tests
         public void MacroPlayIsRecordedWithItsSourceInTheHistory()
         {
             var item = _f.AddClip("Opening Titles.mp4");
-            SelectRow(item);
-            Thread.Sleep(2500);
+            _f.SelectAndSettle(item);
             // A keyboard trigger first, so a macro that left the source unset would show it.
             _f.Call("ExecuteShortcutAction", "Play");
             PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<LibVLCSharp.Shared.MediaPlayer>("_mediaPlayer").IsPlaying) ? "playing" : null, 15000);
@@ -84,7 +74,7 @@ namespace DorviRen.Tests
         public void MacroDuplicateAndRemoveEditTheActivePlaylist()
         {
             var item = _f.AddClip("Closing Credits.mp4");
-            SelectRow(item);
+            _f.SelectAndSettle(item);
             int count = _f.Ui(() => Manager.Items.Count);
             Assert.Contains("200 OK", _f.Macro(_f.StreamlabsPort, "GET /duplicate HTTP/1.1"));
             PlayoutFixture.WaitFor(() => _f.Ui(() => Manager.Items.Count) == count + 1 ? "duplicated" : null, 10000);

@@ -23,15 +23,6 @@ namespace DorviRen.Tests
         private MediaPlayer Player => _f.Get<MediaPlayer>("_mediaPlayer");
         private string SavedPlaylists => File.ReadAllText(Path.Combine(_f.SessionDir, "Playlists.json"));
 
-        private void SelectRow(PlaylistItem item) => _f.Ui(() =>
-        {
-            var grid = _f.Get<DataGridView>("ActiveGrid");
-            int index = Manager.Items.IndexOf(item);
-            grid.CurrentCell = grid.Rows[index].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-            grid.ClearSelection();
-            grid.Rows[index].Selected = true;
-        });
-
         [Fact]
         public void NewPlaylistTabIsSavedAndDeletingItAsksAndRemovesIt()
         {
@@ -59,8 +50,7 @@ namespace DorviRen.Tests
             _f.AddClip("Opening Titles.mp4");
             _f.AddClip("Closing Credits.mp4");
             var last = _f.Ui(() => Manager.Items.Last());
-            SelectRow(last);
-            Thread.Sleep(2500);
+            _f.SelectAndSettle(last);
             Assert.Equal("OK", _f.Macro(_f.MacroPort, "add_next").Trim());
             PlayoutFixture.WaitFor(() => _f.Ui(() => last.Status == PlayStatus.Next && Manager.Items.IndexOf(last) == 0) ? "queued" : null, 10000);
             _f.Call("btnNext_Click", null, EventArgs.Empty);
@@ -73,8 +63,7 @@ namespace DorviRen.Tests
         public void LocalHotkeysPlayAndStop()
         {
             var item = _f.AddClip("Opening Titles.mp4");
-            SelectRow(item);
-            Thread.Sleep(2500);
+            _f.SelectAndSettle(item);
             _f.Call("Form1_KeyDown", _f.Form, new KeyEventArgs(Keys.Space));
             PlayoutFixture.WaitFor(() => _f.Ui(() => Player.IsPlaying && item.Status == PlayStatus.Playing) ? "playing" : null, 15000);
             _f.Call("Form1_KeyDown", _f.Form, new KeyEventArgs(Keys.Escape));

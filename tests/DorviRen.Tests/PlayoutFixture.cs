@@ -153,6 +153,40 @@ namespace DorviRen.Tests
             return manager.Items.FirstOrDefault(i => i.FilePath == path) ?? manager.AddFile(path);
         });
 
+        /// <summary>
+        /// Selects the item's row as an operator does (the selection may cue it) and waits until
+        /// the player has settled: the same state and media for 1.5 s, so a cue or stop still in
+        /// flight cannot overtake the next command.
+        /// </summary>
+        public void SelectAndSettle(PlaylistItem item)
+        {
+            WaitStable();
+            Ui(() =>
+            {
+                var grid = Get<DataGridView>("ActiveGrid");
+                int index = Get<PlaylistManager>("ActiveManager").Items.IndexOf(item);
+                grid.CurrentCell = grid.Rows[index].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                grid.ClearSelection();
+                grid.Rows[index].Selected = true;
+            });
+            Thread.Sleep(500);
+            WaitStable();
+        }
+
+        private void WaitStable()
+        {
+            string last = null;
+            int same = 0;
+            var sw = Stopwatch.StartNew();
+            while (same < 6 && sw.ElapsedMilliseconds < 20000)
+            {
+                string now = Ui(() => { var p = Get<LibVLCSharp.Shared.MediaPlayer>("_mediaPlayer"); return p.State + " " + p.Media?.Mrl; });
+                same = now == last ? same + 1 : 0;
+                last = now;
+                Thread.Sleep(250);
+            }
+        }
+
         public void Dispose()
         {
             try

@@ -29,15 +29,7 @@ namespace DorviRen.Tests
         /// </summary>
         private void PlayAndWaitForFrames(PlaylistItem item)
         {
-            _f.Ui(() =>
-            {
-                var grid = _f.Get<DataGridView>("ActiveGrid");
-                int index = _f.Get<PlaylistManager>("ActiveManager").Items.IndexOf(item);
-                grid.CurrentCell = grid.Rows[index].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                grid.ClearSelection();
-                grid.Rows[index].Selected = true;
-            });
-            Thread.Sleep(2500);
+            _f.SelectAndSettle(item);
             _f.Call("btnPlay_Click", null, EventArgs.Empty);
             int before = _f.Get<int>("_uiFrameCounter");
             PlayoutFixture.WaitFor(() => _f.Ui(() =>

@@ -22,15 +22,6 @@ namespace DorviRen.Tests
         private PlaylistManager Manager => _f.Get<PlaylistManager>("ActiveManager");
         private MediaPlayer Player => _f.Get<MediaPlayer>("_mediaPlayer");
 
-        private void SelectRow(PlaylistItem item) => _f.Ui(() =>
-        {
-            var grid = _f.Get<DataGridView>("ActiveGrid");
-            int index = Manager.Items.IndexOf(item);
-            grid.CurrentCell = grid.Rows[index].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-            grid.ClearSelection();
-            grid.Rows[index].Selected = true;
-        });
-
         private void WaitPlaying(PlaylistItem item) => PlayoutFixture.WaitFor(() => _f.Ui(() =>
             Player.IsPlaying && Uri.UnescapeDataString(Player.Media.Mrl).EndsWith(Path.GetFileName(item.FilePath)) && item.Status == PlayStatus.Playing ? "playing" : null), 15000);
 
@@ -43,8 +34,7 @@ namespace DorviRen.Tests
             _f.AddClip("Closing Credits.mp4");
             var first = _f.Ui(() => Manager.Items[0]);
             var second = _f.Ui(() => Manager.Items[1]);
-            SelectRow(first);
-            Thread.Sleep(2500);
+            _f.SelectAndSettle(first);
             _f.Call("btnPlay_Click", null, EventArgs.Empty);
             WaitPlaying(first);
             _f.Call("btnNext_Click", null, EventArgs.Empty);
@@ -62,8 +52,7 @@ namespace DorviRen.Tests
         public void MarkInAndOutTakeThePlayerTimeAndResetClearsThem()
         {
             var item = _f.AddClip("Closing Credits.mp4");
-            SelectRow(item);
-            Thread.Sleep(2500);
+            _f.SelectAndSettle(item);
             _f.Call("btnPlay_Click", null, EventArgs.Empty);
             WaitPlaying(item);
             PlayoutFixture.WaitFor(() => _f.Ui(() => Player.Time) > 1000 ? "t" : null, 10000);
@@ -80,11 +69,29 @@ namespace DorviRen.Tests
         }
 
         [Fact]
+        public void ScrubbingTheBarAndClickingThePreviewSeek()
+        {
+            var item = _f.AddClip("Opening Titles.mp4");
+            _f.SelectAndSettle(item);
+            _f.Call("btnPlay_Click", null, EventArgs.Empty);
+            WaitPlaying(item);
+            PlayoutFixture.WaitFor(() => _f.Ui(() => Player.Length) > 0 ? "length" : null, 10000);
+            int barWidth = _f.Ui(() => _f.Get<StyledProgressBar>("progressBar1").Width);
+            _f.Call("ProgressBar1_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, barWidth * 8 / 10, 5, 0));
+            _f.Call("ProgressBar1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, barWidth * 8 / 10, 5, 0));
+            PlayoutFixture.WaitFor(() => _f.Ui(() => Player.Time) >= 7000 ? "scrubbed" : null, 5000);
+            int previewWidth = _f.Ui(() => _f.Get<PictureBox>("picPreview").Width);
+            _f.Call("PicPreview_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, previewWidth / 10, 5, 0));
+            PlayoutFixture.WaitFor(() => _f.Ui(() => Player.Time) is long t && t >= 500 && t < 4000 ? "seeked" : null, 5000);
+            _f.Call("btnStop_Click", null, EventArgs.Empty);
+            WaitState(VLCState.Stopped);
+        }
+
+        [Fact]
         public void PreviewEditorSetsInAndOutOfTheSelectedItem()
         {
             var item = _f.AddClip("Opening Titles.mp4");
-            SelectRow(item);
-            Thread.Sleep(2500);
+            _f.SelectAndSettle(item);
             _f.Form.BeginInvoke(new Action(() => _f.Call("PreviewEntry_Click", null, EventArgs.Empty)));
             var preview = PlayoutFixture.WaitFor(() => Application.OpenForms.OfType<PreviewForm>().FirstOrDefault(), 10000);
             T Field<T>(string name) => (T)typeof(PreviewForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview);
