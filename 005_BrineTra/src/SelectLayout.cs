@@ -2366,8 +2366,8 @@ The tool is intended to stay separate from show/session preferences. Use it for 
 
         private SessionData CreateNewSessionData()
         {
-            // Create and return a new session data template
-            return new SessionData();
+            // Create and return a new session data template in the format chosen on the panel
+            return new SessionData { SessionFormat = radioFormat4x3.Checked ? "4:3" : radioFormat9x16.Checked ? "9:16" : "16:9" };
         }
 
 

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BrineTra.Tests
+{
+    /// <summary>The window's NDI outputs, preview and live text, unlicensed, with receivers of the NDI stand-in.</summary>
+    public class OutputsTests : IDisposable
+    {
+        private readonly string name = "t9o" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        private MDIParent1 window;
+
+        public OutputsTests()
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            Assert.False(AppLicenseManager.Load().AllowsLiveOutput);
+        }
+
+        public void Dispose() => Ui.RemoveSession(window, name);
+
+        private static readonly Func<Color, bool> Bright = c => c.R > 200 && c.G > 200 && c.B > 200;
+
+        private static List<string> Sources()
+        {
+            using (var finder = new NewTek.NDI.Finder(true))
+            {
+                Ui.Pump(() => false, 300);
+                return finder.Sources.Select(s => s.Name).ToList();
+            }
+        }
+
+        [Fact]
+        public void VerticalSessionPreviewsGraphicsWhileTheThreeOutputsSendTheSlateAndCrawlOutputsStayOff()
+        {
+            MDIParent1 mdi = window = Ui.CreateSession(name, "9:16");
+            Assert.Equal("9:16", mdi.CurrentPreviewFormatText);
+            Func<int> previewBright = () => { lock (Ui.Field(mdi.previewControl, "ovLock")) { var b = Ui.Field<Bitmap>(mdi.previewControl, "internalOverlayBmp"); return Ui.Count(b, new Rectangle(0, 0, b.Width, b.Height), Bright); } };
+            mdi.crawlDialog.ListBoxCrawl.Items.Add("Free shipping today");
+            mdi.crawlDialog.buttonCrawlStart.PerformClick();
+            // The vertical layout's web and phone blocks are in the preview.
+            Ui.Pump(() => previewBright() > 5000);
+            Assert.True(previewBright() > 5000, "graphics in the preview");
+
+            foreach (string sender in new[] { "QUARILIX_NDI_16x9", "QUARILIX_NDI_4x3", "QUARILIX_NDI_9x16" })
+            {
+                using (Bitmap frame = Ui.ReceiveFrame(sender))
+                using (var slate = new Bitmap(frame.Width, frame.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(slate)) Ui.Call(mdi.ndiBehaviorInstance, "DrawDemoSlate", g);
+                    for (int y = 0; y < frame.Height; y += 24)
+                        for (int x = 0; x < frame.Width; x += 24)
+                            Assert.Equal(slate.GetPixel(x, y), frame.GetPixel(x, y));
+                }
+            }
+            string host = System.Net.Dns.GetHostName().ToUpperInvariant();
+            List<string> sources = Sources();
+            Assert.Contains(host + " (QUARILIX_NDI_9x16)", sources);
+            Assert.DoesNotContain(sources, s => s.Contains("QUARILIX_Crawl_"));
+        }
+
+        [Fact]
+        public void LiveTextSendsTheChosenMessagesInItsFontColourAndPositionWhileItsWindowIsOpen()
+        {
+            MDIParent1 mdi = window = Ui.CreateSession(name);
+            mdi.ArtistBumpTopMessages = new List<string> { "Tonight: Blue Vase", "Next: Silver Teapot" };
+            mdi.ArtistBumpBottomMessages = new List<string> { "Call 555 0100" };
+            mdi.ArtistBumpFontColor = "#FF0000";
+            mdi.ButtonArtistBump.PerformClick();
+            var form = Application.OpenForms.OfType<ArtistBumpForm>().Single();
+            Ui.Field<ListBox>(form, "ListBoxLiveText").SelectedIndex = 1;
+            Ui.Field<ListBox>(form, "ListBoxLiveText2").SelectedIndex = 0;
+            var fonts = Ui.Field<ComboBox>(form, "comboBoxHCFont");
+            fonts.SelectedIndex = fonts.Items.Count - 1;
+            Ui.Field<TextBox>(form, "TextBoxABX").Text = "600";
+            Ui.Field<TextBox>(form, "TextBoxABY").Text = "700";
+            Ui.Call(form, "TextBoxABY_KeyPress", form, new KeyPressEventArgs('\r'));
+            Assert.True(MDIParent1.artistBump.IsRunning);
+            Assert.Equal(fonts.SelectedItem.ToString(), MDIParent1.artistBump.GetBottomMessageFont);
+
+            using (Bitmap frame = Ui.ReceiveFrame("QUARILIX LIVE TEXT"))
+            {
+                Func<Color, bool> red = c => c.A > 200 && c.R > 180 && c.G < 90 && c.B < 90;
+                Assert.True(Ui.Count(frame, new Rectangle(600, 700, 700, 150), red) > 50, "red text at 600,700");
+                Assert.Equal(0, Ui.Count(frame, new Rectangle(0, 0, 1920, 700), c => c.A > 0));
+            }
+
+            form.Close();
+            Ui.Pump(() => !Sources().Any(s => s.EndsWith("(QUARILIX LIVE TEXT)")));
+            Assert.False(MDIParent1.artistBump.IsRunning);
+            Assert.DoesNotContain(Sources(), s => s.EndsWith("(QUARILIX LIVE TEXT)"));
+            Assert.Equal("Next: Silver Teapot", mdi.ArtistBumpSelectedTopMessage);
+            Assert.Equal("Call 555 0100", mdi.ArtistBumpSelectedBottomMessage);
+            Assert.Equal(new[] { 600, 700 }, new[] { mdi.ArtistBumpPositionX, mdi.ArtistBumpPositionY });
+        }
+
+        [Fact]
+        public void PreviewComposesTheNdiBackgroundSourceTheSessionNames()
+        {
+            // A source on the NDI stand-in: one green 320x180 BGRA frame.
+            var create = new NDIlib.send_create_t { p_ndi_name = NDIlib.StringToNative("T9 BACKGROUND") };
+            IntPtr sender = NDIlib.send_create_v3(ref create);
+            IntPtr pixels = Marshal.AllocHGlobal(320 * 180 * 4);
+            try
+            {
+                Marshal.Copy(Enumerable.Repeat(unchecked((int)0xFF00C000), 320 * 180).ToArray(), 0, pixels, 320 * 180);
+                var video = new NDIlib.video_frame_v2_t
+                {
+                    xres = 320, yres = 180, FourCC = NDIlib.FourCC_type_e.FourCC_type_BGRA, frame_rate_N = 30000, frame_rate_D = 1001,
+                    picture_aspect_ratio = 16f / 9f, frame_format_type = NDIlib.frame_format_type_e.frame_format_type_progressive,
+                    p_data = pixels, line_stride_in_bytes = 320 * 4,
+                };
+                NDIlib.send_send_video_v2(sender, ref video);
+
+                // A session that was using it: reopened from the launcher, the preview reconnects.
+                MDIParent1 mdi = window = Ui.CreateSession(name);
+                mdi.labelComputerName.Text = System.Net.Dns.GetHostName().ToUpperInvariant() + " (T9 BACKGROUND)";
+                Ui.CloseWindow(mdi);
+                var launcher = new SelectLayout();
+                launcher.Show();
+                Ui.Call(launcher, "LoadAndLaunchSession", mdi.GetSessionFilePath());
+                mdi = window = (MDIParent1)launcher.NextForm;
+                mdi.Show();
+                Ui.Pump(() => Ui.Field(mdi.previewControl, "lastBackgroundBmp") != null);
+
+                using (var shot = new Bitmap(mdi.previewControl.Width, mdi.previewControl.Height))
+                {
+                    mdi.previewControl.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+                    Assert.True(Ui.Count(shot, new Rectangle(0, 0, shot.Width, shot.Height), c => c.G > 150 && c.R < 60 && c.B < 60) > shot.Width * shot.Height / 16, "green background");
+                }
+            }
+            finally
+            {
+                NDIlib.send_destroy(sender);
+                Marshal.FreeHGlobal(pixels);
+            }
+        }
+    }
+}
