@@ -152,9 +152,9 @@ namespace DorviRen
             if (playingIdx == -1) return;
 
             int nextIdx = -1;
-            if (Mode == PlayMode.All)
+            if (Mode == PlayMode.Single)
             {
-                // In All mode with looping, the next item is the playing one itself. The check
+                // In Single mode with looping, the next item is the playing one itself. The check
                 // below then leaves no Next mark.
                 if (IsLooping) nextIdx = playingIdx;
             }
@@ -177,14 +177,14 @@ namespace DorviRen
             if (Items.Count == 0) return null;
             int playingIdx = Items.IndexOf(Items.FirstOrDefault(i => i.Status == PlayStatus.Playing));
 
-            // Looping in All mode replays the same item rather than advancing.
-            if (Mode == PlayMode.All && IsLooping && playingIdx != -1)
+            // Looping in Single mode replays the same item rather than advancing.
+            if (Mode == PlayMode.Single && IsLooping && playingIdx != -1)
             {
                 return Items[playingIdx];
             }
 
-            // Nếu Play Mode = All, chặn Auto-next. Section phải kết thúc rồi chỉ reset trạng thái.
-            if (Mode == PlayMode.All && playingIdx != -1)
+            // Nếu Play Mode = Single, chặn Auto-next. Section phải kết thúc rồi chỉ reset trạng thái.
+            if (Mode == PlayMode.Single && playingIdx != -1)
             {
                 // This also clears the Playing item. Returning null stops playout.
                 foreach (var i in Items)
