@@ -64,6 +64,8 @@ namespace BrineTra
         public void LoadProfile(DBProfile profile, bool isNew, string profileName)
         {
             OldProfile = profile ?? new DBProfile();
+            // The saved profile stays as it is in MDP.DBProfiles; the next save builds a new one.
+            NewProfile = new DBProfile();
             NewProfileFlag = isNew;
             // A blank or whitespace profileName falls back to the profile's own name. Otherwise
             // the trimmed name wins and shows in the name box.

@@ -404,11 +404,11 @@ namespace BrineTra
                 HostWeb_Active = CheckBoxHWMdi.Checked = box.Checked;
         }
 
-        /// <summary>LL1 is the phone line.</summary>
+        /// <summary>LL1 is the phone line (Admin's Lower Left 1 text).</summary>
         public void SetPhoneNumberForOutput(string s)
         {
             TextBoxPhoneNumberMdi.Text = s ?? "";
-            Text_LL1_Active = s ?? "";
+            Text_LL1 = Text_LL1_Active = s ?? "";
             ndiBehaviorInstance.MarkGraphicsDataDirty();
         }
 

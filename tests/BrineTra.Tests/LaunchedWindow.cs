@@ -73,7 +73,8 @@ namespace BrineTra.Tests
         }
 
         /// <summary>
-        /// Runs open; every modal form of type T it shows is handed to use, which must close it. Returns the texts of the labels of each form handled.
+        /// Runs open; every modal form of type T it shows (open returns once they are closed) is
+        /// handed to use, which must close it. Returns the texts of the labels of each form handled.
         /// </summary>
         public static List<string> WithDialogs<T>(Action open, Action<T> use) where T : Form
         {
@@ -92,20 +93,24 @@ namespace BrineTra.Tests
                 };
                 timer.Start();
                 open();
-                Pump(() => handled.Count > 0 && handled.All(f => !f.Visible), 3000);
             }
             return seen;
         }
 
         private static IEnumerable<string> Labels(Control c)
         {
-            return c.Controls.Cast<Control>().SelectMany(child => (child is Label ? new[] { child.Text } : new string[0]).Concat(Labels(child)));
+            return Descendants(c).OfType<Label>().Select(l => l.Text);
         }
 
-        /// <summary>Answers every QUARILIXMessageDialog that open shows with OK; returns their texts.</summary>
+        private static IEnumerable<Control> Descendants(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
+        }
+
+        /// <summary>Answers every QUARILIXMessageDialog that open shows with Yes or OK; returns their texts.</summary>
         public static List<string> Answering(Action open)
         {
-            return WithDialogs<QUARILIXMessageDialog>(open, d => d.DialogResult = DialogResult.OK);
+            return WithDialogs<QUARILIXMessageDialog>(open, d => d.DialogResult = Descendants(d).Any(b => b is Button && b.Text == "Yes") ? DialogResult.Yes : DialogResult.OK);
         }
     }
 }
