@@ -251,6 +251,7 @@ namespace DorviRen
             // Create User Control for Tab Content
             PlaylistUserControl control = new PlaylistUserControl(manager, name);
             control.Grid.Tag = manager;
+            control.Grid.ContextMenuStrip = gridContextMenu;
             // The control stays hidden until its tab is selected. Only the active playlist's
             // control is shown.
             control.Visible = false; // Hidden by default

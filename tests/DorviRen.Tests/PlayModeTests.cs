@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using LibVLCSharp.Shared;
 using Xunit;
@@ -25,20 +23,16 @@ namespace DorviRen.Tests
 
         internal static void Click(Control c) => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
 
-        /// <summary>
-        /// A tab "Modes" of three clips A, B, C, each cut to 1 s by its Out point, made active.
-        /// </summary>
+        /// <summary>A tab "Modes" of three clips A, B, C, each cut to 1 s by its Out point, made active.</summary>
         private PlaylistManager Modes()
         {
             var m = _f.Ui(() => _f.Get<List<PlaylistManager>>("_playlistManagers").FirstOrDefault(p => p.Name == "Modes"));
-            if (m == null)
+            if (m != null) _f.Ui(() => _f.Get<Dictionary<PlaylistManager, PlaylistTabButton>>("_playlistButtons")[m].PerformClick());
+            else
             {
-                var files = new[] { "A", "B", "C" }.Select(n => Path.Combine(_f.MediaDir, n + ".mp4")).ToList();
-                foreach (var file in files) File.Copy(Path.Combine(_f.MediaDir, "Opening Titles.mp4"), file, true);
-                m = _f.Ui(() => ((Task<PlaylistManager>)_f.Call("AddNewPlaylist", "Modes", files)).Result);
+                m = EditTests.Tab(_f, "Modes", "A", "B", "C");
                 _f.Ui(() => { foreach (var i in m.Items) i.OutPoint = 1000; });
             }
-            _f.Ui(() => _f.Get<Dictionary<PlaylistManager, PlaylistTabButton>>("_playlistButtons")[m].PerformClick());
             return m;
         }
 
@@ -52,19 +46,21 @@ namespace DorviRen.Tests
         }
 
         /// <summary>Selects a row as an operator does and waits for the player to hold its clip paused.</summary>
-        private void Cue(PlaylistManager m, int row)
+        internal static void Cue(PlayoutFixture f, PlaylistManager m, int row)
         {
-            _f.Ui(() =>
+            f.Ui(() =>
             {
-                var grid = _f.Get<DataGridView>("ActiveGrid");
+                var grid = f.Get<DataGridView>("ActiveGrid");
                 grid.CurrentCell = grid.Rows[row].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                 grid.ClearSelection();
                 grid.Rows[row].Selected = true;
             });
             string file = "/" + m.Items[row].Title + ".mp4";
-            PlayoutFixture.WaitFor(() => _f.Ui(() => Player.State == VLCState.Paused && Player.Media.Mrl.EndsWith(file)) ? "cued" : null, 10000);
+            PlayoutFixture.WaitFor(() => f.Ui(() => f.Get<MediaPlayer>("_mediaPlayer") is var p && p.State == VLCState.Paused && p.Media.Mrl.EndsWith(file)) ? "cued" : null, 10000);
             System.Threading.Thread.Sleep(200);
         }
+
+        private void Cue(PlaylistManager m, int row) => Cue(_f, m, row);
 
         /// <summary>
         /// Selects the rows (the first one current), presses Play and lists the titles played
@@ -93,7 +89,7 @@ namespace DorviRen.Tests
         private void Restore()
         {
             Mode("picAll", false);
-            _f.Ui(() => _f.Get<Dictionary<PlaylistManager, PlaylistTabButton>>("_playlistButtons")[_f.Get<List<PlaylistManager>>("_playlistManagers")[0]].PerformClick());
+            EditTests.Back(_f);
         }
 
         [Fact]
