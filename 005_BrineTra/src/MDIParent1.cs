@@ -98,7 +98,7 @@ namespace BrineTra
         private RemoteEntryDialog remoteEntryDialog;
         private readonly Timer clockTimer = new Timer { Interval = 1000 };
         private bool clockRunning;
-        private bool suppressAutosave;
+        private bool suppressAutosave = true;
         private bool outputStarted;
         private readonly Dictionary<string, bool> keyState = new Dictionary<string, bool>();
 
@@ -178,6 +178,7 @@ namespace BrineTra
             if (outputStarted)
                 return;
             outputStarted = true;
+            suppressAutosave = false;
             // The UDP sender first: ApplyItemFromEntry sends the item to ItemView.
             StartNetworkServices();
             ApplyItemFromEntry();
@@ -195,8 +196,8 @@ namespace BrineTra
         }
 
         /// <summary>
-        /// Saves the running state to the session's .tvg. Nothing is saved before the session is
-        /// named, so the restore pass of LaunchSession does not write a half-restored session.
+        /// Saves the running state to the session's .tvg. Nothing is saved before the window is
+        /// shown, so the restore pass of LaunchSession does not write a half-restored session.
         /// </summary>
         public void AutosaveSessionData()
         {

@@ -1317,9 +1317,10 @@ The tool is intended to stay separate from show/session preferences. Use it for 
             Program.PositionFormOnScreen(mdipf, activeScreen);
             UpdateSessionLoadingForm(loadingForm, "Applying saved session data", 55, "Restoring saved controls, paths, and graphics state");
 
-            // Apply and set session data to the MDIParent1 instance
-            sessionData.ApplyDataToForm(mdipf);
+            // Set the session name, then apply the session data to the MDIParent1 instance (the
+            // restore finds the session's Bars folder by that name)
             mdipf.SetSessionName(sessionName);
+            sessionData.ApplyDataToForm(mdipf);
             UpdateSessionLoadingForm(loadingForm, "Preparing interface", 75, "Handing startup to the production workspace");
 
             // The loading form is handed to the workspace, which owns it from here. This form

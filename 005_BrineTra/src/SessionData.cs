@@ -338,12 +338,12 @@ namespace BrineTra
                 // silently by the catch.
                 string[] fontSizeProperties = new string[]
                 {
-                    "TopStackFontSize", "ItemNumFontSize", "DescFontSize", "PriceHeaderFontSize",
+                    "TSFontSize", "ItemNumFontSize", "DescFontSize", "PriceHeaderFontSize",
                     "PriceFontSize", "CTIFontSize", "SpecialHeaderFontSize", "SpecialPriceFontSize",
                     "AddItemHeaderFontSize", "AddItemPriceFontSize", "L3FontSize", "PhoneFontSize",
                     "WebFontSize", "TopCrawlFontSize", "CrawlFontSize", "ClockFontSize",
                     "BottomMessageFontSize", "Increment1FontSize", "Increment2FontSize",
-                    "ListHeaderFontSize", "ListPriceFontSize", "FeaturedFontSize"
+                    "ListHeaderFontSize", "ListPriceFontSize"
                 };
 
                 foreach (string propName in fontSizeProperties)
@@ -966,6 +966,7 @@ namespace BrineTra
                 }
 
                 listViewBkgrnd1 = mdiParentForSession.ListViewUBImage;
+                listViewBkgrnd2 = mdiParentForSession.ListViewSBImage;
                 listViewDescB = mdiParentForSession.listViewDescBkgrnd;
                 listViewBAA = mdiParentForSession.listViewBAA;
 
@@ -1005,7 +1006,6 @@ namespace BrineTra
             string lowerLeftBugFolderPath = !string.IsNullOrWhiteSpace(SessionLowerLeftBugFolderPath)
                 ? SessionLowerLeftBugFolderPath
                 : (UIControlValues.TextBoxValues.TryGetValue("TextBoxSBPath", out var lowerLeftBugPathValue) ? lowerLeftBugPathValue : null);
-            // listViewBkgrnd2 is never assigned above, so this branch never runs.
             if (listViewBkgrnd2 != null && !string.IsNullOrWhiteSpace(lowerLeftBugFolderPath))
             {
                 mdiParentForSession?.LoadBugAssetsFromDirectory(lowerLeftBugFolderPath, listViewBkgrnd2);
@@ -1029,6 +1029,13 @@ namespace BrineTra
             if (mdiParentForSession != null && !string.IsNullOrEmpty(lowerRightAltBugAssetPath))
             {
                 mdiParentForSession.ReloadAnimatedBug(lowerRightAltBugAssetPath);
+            }
+            // The other three bug assets come back as the window's current ones, which their keys show.
+            if (mdiParentForSession != null)
+            {
+                if (!string.IsNullOrWhiteSpace(SessionUpperRightBugAssetPath)) mdiParentForSession.CurrentUpperRightBugAssetPath = SessionUpperRightBugAssetPath;
+                if (!string.IsNullOrWhiteSpace(SessionLowerRightBugAssetPath)) mdiParentForSession.CurrentLowerRightBugAssetPath = SessionLowerRightBugAssetPath;
+                if (!string.IsNullOrWhiteSpace(SessionLowerLeftBugAssetPath)) mdiParentForSession.CurrentLowerLeftBugAssetPath = SessionLowerLeftBugAssetPath;
             }
 
             // List boxes
@@ -1465,7 +1472,7 @@ namespace BrineTra
                 // Map font size property names to their size combo box control names.
                 Dictionary<string, string> comboBoxMap = new Dictionary<string, string>
                 {
-                    { "TopStackFontSize", "CTSSize" },
+                    { "TSFontSize", "CTSSize" },
                     { "ItemNumFontSize", "CINSize" },
                     { "DescFontSize", "CDSize" },
                     { "PriceHeaderFontSize", "CPHSize" },
@@ -1485,8 +1492,7 @@ namespace BrineTra
                     { "Increment1FontSize", "CINC1Size" },
                     { "Increment2FontSize", "CINC2Size" },
                     { "ListHeaderFontSize", "CLHSize" },
-                    { "ListPriceFontSize", "CLPSize" },
-                    { "FeaturedFontSize", "CFeaturedSize" }
+                    { "ListPriceFontSize", "CLPSize" }
                 };
 
                 if (FontSettings.ElementFontSizes != null && FontSettings.ElementFontSizes.Count > 0)
