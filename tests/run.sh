@@ -19,5 +19,6 @@ mariadb --socket=$DBDIR/sock -u root -e "CREATE DATABASE quarilix; CREATE DATABA
 mariadb --socket=$DBDIR/sock -u root quarilix < 001_DrabeTec/quarilix_data.sql
 mariadb --socket=$DBDIR/sock -u root drabetec < 001_DrabeTec/quarilix_data.sql
 export DISPLAY=:99
-sleep 1
-dotnet test Program.sln --no-build --no-restore "$@"
+for i in $(seq 50); do [ -e /tmp/.X11-unix/X99 ] && break; sleep 0.2; done
+# One test project at a time: they share ports, the NDI stand-in folder and the X display.
+dotnet test Program.sln --no-build --no-restore -m:1 "$@"
