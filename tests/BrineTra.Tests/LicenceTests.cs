@@ -19,21 +19,17 @@ namespace BrineTra.Tests
         private readonly string dataHome = Path.Combine(Path.GetTempPath(), "t9lic" + Guid.NewGuid().ToString("N").Substring(0, 6));
         private readonly string oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         private readonly RefusingLicenseServer server = new RefusingLicenseServer(18785);
-        private readonly SynchronizationContext oldContext = SynchronizationContext.Current;
         private static readonly Type ProgramType = typeof(MDIParent1).Assembly.GetType("BrineTra.Program");
 
         public LicenceTests()
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
             server.Start();
-            // The form's awaits come back to the UI thread, as in the program.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             ProgramType.GetMethod("ReloadLicense").Invoke(null, null);
         }
 
         public void Dispose()
         {
-            SynchronizationContext.SetSynchronizationContext(oldContext);
             server.Dispose();
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
             if (Directory.Exists(dataHome)) Directory.Delete(dataHome, true);
@@ -45,27 +41,37 @@ namespace BrineTra.Tests
         [Fact]
         public void ActivationIsRefusedChangeLicenceClearsItAndDemoContinues()
         {
-            using (var form = new LicenseForm())
+            // The form's awaits come back to this (UI) thread, as in the program.
+            SynchronizationContext oldContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
             {
-                form.Show();
-                Ui.Field<TextBox>(form, "textBoxName").Text = "Studio Nine";
-                Ui.Field<TextBox>(form, "textBoxEmail").Text = "ops@studio.test";
-                Ui.Field<TextBox>(form, "textBoxSerial").Text = "ABCD-1234-5678";
-                string said = Ui.Answering(() => Ui.Field<Button>(form, "buttonActivate").PerformClick(), "OK")[0];
+                using (var form = new LicenseForm())
+                {
+                    form.Show();
+                    Ui.Field<TextBox>(form, "textBoxName").Text = "Studio Nine";
+                    Ui.Field<TextBox>(form, "textBoxEmail").Text = "ops@studio.test";
+                    Ui.Field<TextBox>(form, "textBoxSerial").Text = "ABCD-1234-5678";
+                    string said = Ui.Answering(() => Ui.Field<Button>(form, "buttonActivate").PerformClick(), "OK")[0];
 
-                Assert.Contains("Activation refused: serial key **********5678 is not recognised.", said);
-                Assert.False(License.AllowsLiveOutput);
-                Assert.Equal("DEMO MODE", Ui.Field<Label>(form, "labelStatus").Text);
-                Assert.True(AppLicenseManager.TryLoadActivationRequest(out ActivationRequest request));
-                Assert.Equal("Studio Nine", request.CustomerName);
+                    Assert.Contains("Activation refused: serial key **********5678 is not recognised.", said);
+                    Assert.False(License.AllowsLiveOutput);
+                    Assert.Equal("DEMO MODE", Ui.Field<Label>(form, "labelStatus").Text);
+                    Assert.True(AppLicenseManager.TryLoadActivationRequest(out ActivationRequest request));
+                    Assert.Equal("Studio Nine", request.CustomerName);
 
-                // Change License shows only once licensed; its handler clears the saved request.
-                Ui.Answering(() => Ui.Call(form, "ButtonChangeLicense_Click", form, EventArgs.Empty), "Yes", "OK");
-                Assert.False(AppLicenseManager.TryLoadActivationRequest(out request));
-                Assert.Equal("", Ui.Field<TextBox>(form, "textBoxSerial").Text);
+                    // Change License shows only once licensed; its handler clears the saved request.
+                    Ui.Answering(() => Ui.Call(form, "ButtonChangeLicense_Click", form, EventArgs.Empty), "Yes", "OK");
+                    Assert.False(AppLicenseManager.TryLoadActivationRequest(out request));
+                    Assert.Equal("", Ui.Field<TextBox>(form, "textBoxSerial").Text);
 
-                Ui.Field<Button>(form, "buttonDemo").PerformClick();
-                Assert.False(form.Visible);
+                    Ui.Field<Button>(form, "buttonDemo").PerformClick();
+                    Assert.False(form.Visible);
+                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(oldContext);
             }
         }
 
