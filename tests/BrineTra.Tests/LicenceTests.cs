@@ -41,14 +41,14 @@ namespace BrineTra.Tests
         [Fact]
         public void ActivationIsRefusedChangeLicenceClearsItAndDemoContinues()
         {
-            // The form's awaits come back to this (UI) thread, as in the program.
             SynchronizationContext oldContext = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
             {
                 using (var form = new LicenseForm())
                 {
                     form.Show();
+                    // The form's awaits come back to the form's (this test's) thread, as in the program.
+                    SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                     Ui.Field<TextBox>(form, "textBoxName").Text = "Studio Nine";
                     Ui.Field<TextBox>(form, "textBoxEmail").Text = "ops@studio.test";
                     Ui.Field<TextBox>(form, "textBoxSerial").Text = "ABCD-1234-5678";
@@ -95,5 +95,13 @@ namespace BrineTra.Tests
             Assert.StartsWith("Licence not valid: no active licence for device", state.LastSyncMessage);
             Assert.False(License.AllowsLiveOutput);
         }
+    }
+
+    /// <summary>Posts continuations to the thread that owns the control (Mono's WinForms context posts to the thread that first used it).</summary>
+    sealed class FormContext : SynchronizationContext
+    {
+        private readonly Control owner;
+        public FormContext(Control owner) { this.owner = owner; }
+        public override void Post(SendOrPostCallback d, object state) => owner.BeginInvoke(d, state);
     }
 }
