@@ -21,9 +21,10 @@ mariadb --socket=$DBDIR/sock -u root drabetec < 001_DrabeTec/quarilix_data.sql
 export DISPLAY=:99
 for i in $(seq 50); do [ -e /tmp/.X11-unix/X99 ] && break; sleep 0.2; done
 # One test project at a time: they share ports, the NDI stand-in folder and the X display. A project
-# whose run fails is run once more (libvlc can take 004's test host down under Xvfb); a second failure counts.
+# whose run fails or hangs is run once more (a test host can go down in native code: libvlc under Xvfb,
+# heap corruption seen once in 009's); a second failure counts.
 status=0
 for project in $(dotnet sln Program.sln list | grep 'Tests\.csproj$'); do
-    dotnet test "$project" --no-build --no-restore "$@" || dotnet test "$project" --no-build --no-restore "$@" || status=1
+    timeout 480 dotnet test "$project" --no-build --no-restore "$@" || timeout 480 dotnet test "$project" --no-build --no-restore "$@" || status=1
 done
 exit $status
