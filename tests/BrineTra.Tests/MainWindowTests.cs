@@ -230,6 +230,7 @@ namespace BrineTra.Tests
                 }
             });
             Pump(() => reply.IsCompleted);
+            Assert.True(reply.IsCompleted, "no reply to " + text.Trim());
             return reply.Result;
         }
 
