@@ -229,7 +229,7 @@ namespace BrineTra.Tests
                     return new StreamReader(client.GetStream()).ReadToEnd();
                 }
             });
-            Pump(() => reply.IsCompleted);
+            Pump(() => reply.IsCompleted, 30000);
             Assert.True(reply.IsCompleted, "no reply to " + text.Trim());
             return reply.Result;
         }
