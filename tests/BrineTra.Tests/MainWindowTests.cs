@@ -238,6 +238,9 @@ namespace BrineTra.Tests
         public void CommandServerAnswersStatusKnownAndUnknownCommands()
         {
             string name = "t5cmd" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            // Windows other tests left open on other threads would still hold port 3684.
+            foreach (MDIParent1 other in Application.OpenForms.OfType<MDIParent1>().ToList())
+                typeof(MDIParent1).GetMethod("StopCommandServer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(other, null);
             MDIParent1 mdi = CreateSession(name);
             mdi.TextBoxItemNumber.Text = "2002";
             mdi.ApplyItemFromEntry();
