@@ -329,7 +329,8 @@ internal sealed class MainForm : Form
             return null;
         }
 
-        var path = Path.Combine(_installRoot, component.RelativeExePath);
+        // The catalogue's paths use backslashes; Mono takes the program's folder (its DLLs) from the path as given.
+        var path = Path.Combine(_installRoot, component.RelativeExePath.Replace('\\', Path.DirectorySeparatorChar));
         if (!component.IsInstalled(_installRoot))
         {
             _statusLabel.Text = $"{component.Name} is not installed ({path}).";

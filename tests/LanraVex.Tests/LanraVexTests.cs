@@ -100,21 +100,49 @@ namespace LanraVex.Tests
         }
 
         [Fact]
-        public void LaunchStartsInstalledComponent()
+        public void LaunchStartsInstalledComponentWithItsOwnDlls()
         {
-            var exe = InstallFile("QUARILIX SRT/JalteTec.exe");
-            File.WriteAllText(exe, "#!/bin/sh\npwd > started.txt\n");
-            Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+            // Host Companion installed as the catalogue names it, with the DLLs it loads (WelteVan, VelleRia) beside it.
+            var exe = InstallFile("Host Companion/QUARILIXHostCompanion.exe", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QUARILIXHostCompanion.exe"));
+            foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(file => !File.Exists(Path.Combine(Path.GetDirectoryName(exe), Path.GetFileName(file)))))
+            {
+                File.Copy(file, Path.Combine(Path.GetDirectoryName(exe), Path.GetFileName(file)));
+            }
+
             using var form = new MainForm(SuiteManagerDir, "");
             form.Show();
-            Row(form, "QUARILIX SRT").Selected = true;
+            Row(form, "Host Message Companion").Selected = true;
 
             using var process = form.LaunchSelected();
 
             Assert.True(process != null, Find<Label>(form, "statusLabel").Text);
-            Assert.True(process.WaitForExit(10000));
-            var marker = Path.Combine(Path.GetDirectoryName(exe), "started.txt");
-            Assert.Equal(Path.GetDirectoryName(exe), File.ReadAllText(marker).Trim());
+            try
+            {
+                // Running, with WelteVan.exe loaded from its own folder (Mono maps each assembly it loads).
+                var loaded = false;
+                for (var i = 0; i < 300 && !loaded && !process.HasExited; i++)
+                {
+                    Thread.Sleep(100);
+                    try
+                    {
+                        loaded = File.ReadAllText($"/proc/{process.Id}/maps").Contains(Path.Combine(Path.GetDirectoryName(exe), "WelteVan.exe"));
+                    }
+                    catch (IOException)
+                    {
+                        // The process ended meanwhile; the loop's HasExited says so.
+                    }
+                }
+
+                Assert.True(loaded, process.HasExited ? $"exited with {process.ExitCode}" : "WelteVan.exe not loaded");
+            }
+            finally
+            {
+                if (!process.HasExited)
+                {
+                    process.Kill();
+                    process.WaitForExit(10000);
+                }
+            }
         }
 
         [Fact]
