@@ -715,6 +715,7 @@ namespace BrineTra
                             EnsureVerticalPreviewBuffers();
                             _previewGraphics.Clear(Color.Transparent);
                             _verticalPreviewGraphics.Clear(Color.Transparent);
+                            InitializeVariables();
                             RenderVerticalFrame(_verticalPreviewGraphics, 1080, 1920);
                             // Letterboxes the 1080x1920 vertical frame inside the preview bitmap
                             // while keeping its aspect ratio. For a 1920x1080 preview the scale is

@@ -56,6 +56,31 @@ namespace BrineTra.Tests
         }
 
         [Fact]
+        public void VerticalPreviewDrawsEachItemTakenWithNoReceiverConnected()
+        {
+            MDIParent1 mdi = window = Ui.CreateSession(name, "9:16");
+            mdi.ToggleKey("Buttonf9");
+            // The item and price panels of the 1080x1920 layout, letterboxed into the preview at 0.5625.
+            Func<string> panels = () =>
+            {
+                lock (Ui.Field(mdi.previewControl, "ovLock"))
+                    using (Bitmap part = Ui.Field<Bitmap>(mdi.previewControl, "internalOverlayBmp").Clone(new Rectangle(689, 900, 540, 42), System.Drawing.Imaging.PixelFormat.Format32bppArgb))
+                        return string.Join(",", Enumerable.Range(0, part.Width * part.Height).Select(i => part.GetPixel(i % part.Width, i / part.Width).ToArgb()));
+            };
+            Ui.Pump(() => false, 1000);
+            string shown = panels();
+            foreach (string item in new[] { "3001", "3002" })
+            {
+                mdi.TextBoxItemNumber.Text = item;
+                mdi.TextBoxPrice.Text = item.Substring(2);
+                mdi.ButtonTakeItem.PerformClick();
+                string before = shown;
+                Ui.Pump(() => (shown = panels()) != before);
+                Assert.True(shown != before, "the preview draws item " + item);
+            }
+        }
+
+        [Fact]
         public void LiveTextSendsTheChosenMessagesInItsFontColourAndPositionWhileItsWindowIsOpen()
         {
             MDIParent1 mdi = window = Ui.CreateSession(name);
