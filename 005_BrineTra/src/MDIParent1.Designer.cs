@@ -490,8 +490,8 @@ namespace BrineTra
             this.panelItemEntry.Location = new System.Drawing.Point(1020, 54);
             this.panelItemEntry.Name = "panelItemEntry";
             this.panelItemEntry.Size = new System.Drawing.Size(570, 452);
-            this.AddEntryRow(this.TextBoxItemNumber, "TextBoxItemNumber", "Item #", 0, 200);
-            this.AddEntryRow(this.TextBoxDescription, "TextBoxDescription", "Description", 1, 440);
+            this.AddEntryRow(this.TextBoxItemNumber, "TextBoxItemNumberMdi", "Item #", 0, 200);
+            this.AddEntryRow(this.TextBoxDescription, "TextBoxDescriptionMdi", "Description", 1, 440);
             this.TextBoxDescription.Multiline = true;
             this.TextBoxDescription.Size = new System.Drawing.Size(440, 48);
             this.AddEntryRow(this.TextBoxPriceHeader, "TextBoxPriceHeader", "Price header", 3, 200);

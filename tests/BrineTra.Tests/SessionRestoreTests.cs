@@ -28,6 +28,22 @@ namespace BrineTra.Tests
         }
 
         [Fact]
+        public void ReopenedSessionKeepsTheItemNumberAndDescriptionWithPreferencesOpened()
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            MDIParent1 mdi = window = Ui.CreateSession(name);
+            // Preferences hosts the profile editor, whose column-name boxes hold "ItemNumber" and "Description".
+            mdi.ButtonPreferences.PerformClick();
+            mdi.TextBoxItemNumber.Text = "SESS-1";
+            mdi.TextBoxDescription.Text = "Session item";
+            mdi.ButtonTakeItem.PerformClick();
+
+            mdi = Open(mdi.GetSessionFilePath());
+            Assert.Equal("SESS-1", mdi.TextBoxItemNumber.Text);
+            Assert.Equal("Session item", mdi.TextBoxDescription.Text);
+        }
+
+        [Fact]
         public void ReopenedSessionTakesItsBarsDefaultsAndKeepsTopStackSizeAndBugAssets()
         {
             WindowsFormsSynchronizationContext.AutoInstall = false;
