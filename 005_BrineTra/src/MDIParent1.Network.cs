@@ -91,6 +91,7 @@ namespace BrineTra
         public ArrayList DBProfiles = new ArrayList();
         public DBProfile DBActive = new DBProfile();
         private string dbConnectionString;
+        private string lookupItemNumber;
 
         public static string GetSharedDatabaseFolder()
         {
@@ -245,6 +246,7 @@ namespace BrineTra
                         TextBoxPrice.Text = ReadColumn(reader, DBActive.ColumnName_TargetPrice);
                         TextBoxListPrice.Text = ReadColumn(reader, DBActive.ColumnName_ListPrice);
                         IVal_Main.VSKU = ReadColumn(reader, DBActive.ColumnName_VendorSKU);
+                        lookupItemNumber = itemNumber;
                         return true;
                     }
                 }

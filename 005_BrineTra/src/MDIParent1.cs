@@ -371,6 +371,9 @@ namespace BrineTra
         /// </summary>
         public void ApplyItemFromEntry()
         {
+            // The SKU comes only from a lookup: an item entered by hand has none.
+            if (TextBoxItemNumber.Text != lookupItemNumber)
+                IVal_Main.VSKU = "";
             IVal_Main.Item = TextBoxItemNumber.Text;
             IVal_Main.Description = TextBoxDescription.Text;
             IVal_Main.Header = TextBoxPriceHeader.Text;

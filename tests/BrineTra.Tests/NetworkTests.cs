@@ -84,6 +84,47 @@ namespace BrineTra.Tests
         }
 
         [Fact]
+        public void ATypedItemGoesToItemViewWithoutTheSkuOfTheLastLookup()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "t5sku.db");
+            System.IO.File.Delete(file);
+            using (var c = new System.Data.SQLite.SQLiteConnection("Data Source=" + file + ";Version=3;"))
+            using (var command = c.CreateCommand())
+            {
+                c.Open();
+                command.CommandText = "CREATE TABLE quarilix_data (ItemNumber TEXT, Description TEXT, VendorSKU TEXT, TargetPrice TEXT, ListPrice TEXT);"
+                    + "INSERT INTO quarilix_data VALUES ('M-4', 'Brass lamp', 'MSKU-4', '40.00', '55.00');";
+                command.ExecuteNonQuery();
+            }
+            using (var w = new LaunchedWindow())
+            using (var display = new UdpClient(new IPEndPoint(IPAddress.Loopback, 13155)))
+            {
+                PreferencesControl p = w.Preferences("btnNetwork");
+                Find<CheckBox>(p, "checkBoxEnableItemView2").Checked = true;
+                AddEndpoint(p, "13155", true);
+                Answering(() => Click(p, "btnSaveAll"));
+                MDIParent1 m = w.Mdi;
+                m.DBActive = new DBProfile { Name = "t5 sku", Type_LocalSQLite = true, Database = file, LocalDatabasePath = file, Table = "quarilix_data", ColumnName_ItemNumber = "ItemNumber", ColumnName_Description = "Description", ColumnName_VendorSKU = "VendorSKU", ColumnName_TargetPrice = "TargetPrice", ColumnName_ListPrice = "ListPrice" };
+                m.ApplyActiveDatabaseConnection();
+
+                m.TextBoxItemNumber.Text = "M-4";
+                m.ButtonLookup.PerformClick();
+                m.TextBoxItemNumber.Text = "IV-777";
+                m.TextBoxDescription.Text = "Typed by hand";
+                m.ButtonTakeItem.PerformClick();
+
+                List<string> got = Received(display).Select(g => g.Replace("\"", "")).ToList();
+                Assert.Contains(got, g => g.Contains("item=M-4") && g.Contains("vsku=MSKU-4"));
+                string typed = got.Last(g => g.Contains("item=IV-777"));
+                Assert.DoesNotContain("MSKU-4", typed);
+                m.Enable_Item_View = false;
+                m.DBActive = new DBProfile();
+                m.ApplyActiveDatabaseConnection();
+                m.UpdateConfiguration();
+            }
+        }
+
+        [Fact]
         public void RemoteEntryListenersShowTheirFirstDatagramAndTheDialogTheItem()
         {
             using (var w = new LaunchedWindow())
