@@ -135,10 +135,10 @@ namespace WelteVan {
         }
         //
         public void CancelListen(UDP_Params up) {
-            // Sends "X" by broadcast to the local port; the listener loop only stops on a first
-            // byte of 58.
+            // Sends ":" by broadcast to the local port, unscrambled; the listener loop stops on a
+            // first byte of 58.
             IPEndPoint RemoteIpEndPoint = new IPEndPoint(IPAddress.Broadcast, up.Local_UDP_Port);
-            Byte[] X_send_buffer = Encoding.ASCII.GetBytes("X");
+            Byte[] X_send_buffer = Encoding.ASCII.GetBytes(":");
             UdpClient uc = ucl.ScanUDPClientList(up.Remote_UDP_Port);
             uc.Send(X_send_buffer, X_send_buffer.Length, RemoteIpEndPoint);
         }

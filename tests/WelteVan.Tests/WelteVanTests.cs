@@ -29,7 +29,7 @@ namespace WelteVan.Tests
         }
 
         [Fact]
-        public void TestForm_StartListen_and_SendMessage_round_trip_over_udp()
+        public void TestForm_StartListen_and_SendMessage_round_trip_over_udp_until_CancelListen()
         {
             using (var form = new TestForm())
             {
@@ -41,6 +41,12 @@ namespace WelteVan.Tests
                 TextBox received = Member<TextBox>(form, "textBoxReceiveTest");
                 Assert.True(PumpUntil(() => received.Text == "hello world"), "received: " + received.Text);
                 Assert.Equal("13140", Member<TextBox>(form, "textBoxRmtPort").Text);
+
+                // After CancelListen the listener is stopped: a message sent to the port is not shown.
+                Member<UDP_Send_Receive>(form, "usr").CancelListen(new UDP_Params(true, 13140, 13140));
+                Member<TextBox>(form, "textBoxTestMessage").Text = "Name1=\"after cancel\";";
+                Call(form, "buttonSendMessage_Click");
+                Assert.False(PumpUntil(() => received.Text == "after cancel", 2000), "received: " + received.Text);
             }
         }
 
