@@ -303,6 +303,31 @@ namespace BrineTra
                             case Constants.name_PXMode_Test: PXModeTest = field.Field == "True"; break;
                             case Constants.name_Database_Active: activeName = field.Field; break;
                             case "Enable_Item_View": Enable_Item_View = field.Field == "True"; break;
+                            case Constants_IPSetup.NM_Local_UDP_Port_Item_View: udp_Params_Item_View.Local_UDP_Port = Port(field.Field, udp_Params_Item_View.Local_UDP_Port); break;
+                            case Constants_IPSetup.NM_Remote_UDP_Port_Item_View: udp_Params_Item_View.Remote_UDP_Port = Port(field.Field, udp_Params_Item_View.Remote_UDP_Port); break;
+                            case Constants_IPSetup.NM_IP_Broadcast_Enable_Item_View: udp_Params_Item_View.IP_Broadcast_Enable = field.Field == "True"; break;
+                            case Constants_IPSetup.NM_Local_UDP_Port_Item_Input: udp_Params_Item_Input.Local_UDP_Port = Port(field.Field, udp_Params_Item_Input.Local_UDP_Port); break;
+                            case Constants_IPSetup.NM_Remote_UDP_Port_Item_Input: udp_Params_Item_Input.Remote_UDP_Port = Port(field.Field, udp_Params_Item_Input.Remote_UDP_Port); break;
+                            case Constants_IPSetup.NM_Local_UDP_Port_Item_Request: udp_Params_Item_Request.Local_UDP_Port = Port(field.Field, udp_Params_Item_Request.Local_UDP_Port); break;
+                            case Constants_IPSetup.NM_Remote_UDP_Port_Item_Request: udp_Params_Item_Request.Remote_UDP_Port = Port(field.Field, udp_Params_Item_Request.Remote_UDP_Port); break;
+                            case Constants_IPSetup.NM_Local_UDP_Port_Bidding: udp_Params_Bid.Local_UDP_Port = Port(field.Field, udp_Params_Bid.Local_UDP_Port); break;
+                            case Constants_IPSetup.NM_IP_Remote_Entry_Item_View:
+                                var endpoint = new RemoteEndpoint();
+                                foreach (Named_Field entry in field.List)
+                                {
+                                    switch (entry.Name)
+                                    {
+                                        case Constants_Remote_Endpoint.NM_RE_Active: endpoint.Active = entry.Field == "True"; break;
+                                        case Constants_Remote_Endpoint.NM_RE_IP_Address: endpoint.IP = IPAddress.TryParse(entry.Field, out IPAddress ip) ? ip : IPAddress.Any; break;
+                                        case Constants_Remote_Endpoint.NM_RE_UDP_Port: endpoint.UDP_Port = Port(entry.Field, 0); break;
+                                        case Constants_Remote_Endpoint.NM_RE_Dmsg: endpoint.Dmsg = entry.Field == "True"; break;
+                                        case Constants_Remote_Endpoint.NM_RE_Emsg: endpoint.Emsg = entry.Field == "True"; break;
+                                        case Constants_Remote_Endpoint.NM_RE_UserName: endpoint.UserName = entry.Field; break;
+                                        case Constants_Remote_Endpoint.NM_RE_HostName: endpoint.MachineName = entry.Field; break;
+                                    }
+                                }
+                                udp_Params_Item_View.IP_Endpoint_List.Add(endpoint);
+                                break;
                         }
                     }
                 });
@@ -335,8 +360,36 @@ namespace BrineTra
                 new Named_Field(Constants.name_PXMode_Test, PXModeTest.ToString()),
                 new Named_Field(Constants.name_Database_Active, DBActive?.Name ?? ""),
                 new Named_Field("Enable_Item_View", Enable_Item_View.ToString()),
+                new Named_Field(Constants_IPSetup.NM_Local_UDP_Port_Item_View, udp_Params_Item_View.Local_UDP_Port.ToString()),
+                new Named_Field(Constants_IPSetup.NM_Remote_UDP_Port_Item_View, udp_Params_Item_View.Remote_UDP_Port.ToString()),
+                new Named_Field(Constants_IPSetup.NM_IP_Broadcast_Enable_Item_View, udp_Params_Item_View.IP_Broadcast_Enable.ToString()),
+                new Named_Field(Constants_IPSetup.NM_Local_UDP_Port_Item_Input, udp_Params_Item_Input.Local_UDP_Port.ToString()),
+                new Named_Field(Constants_IPSetup.NM_Remote_UDP_Port_Item_Input, udp_Params_Item_Input.Remote_UDP_Port.ToString()),
+                new Named_Field(Constants_IPSetup.NM_Local_UDP_Port_Item_Request, udp_Params_Item_Request.Local_UDP_Port.ToString()),
+                new Named_Field(Constants_IPSetup.NM_Remote_UDP_Port_Item_Request, udp_Params_Item_Request.Remote_UDP_Port.ToString()),
+                new Named_Field(Constants_IPSetup.NM_Local_UDP_Port_Bidding, udp_Params_Bid.Local_UDP_Port.ToString()),
             };
+            // The Item View endpoints, each with the field names 001 writes for its own.
+            foreach (RemoteEndpoint endpoint in udp_Params_Item_View.IP_Endpoint_List.OfType<RemoteEndpoint>())
+            {
+                fields.Add(new Named_Field(Constants_IPSetup.NM_IP_Remote_Entry_Item_View, new ArrayList
+                {
+                    new Named_Field(Constants_Remote_Endpoint.NM_RE_Active, endpoint.Active.ToString()),
+                    new Named_Field(Constants_Remote_Endpoint.NM_RE_IP_Address, endpoint.IP.ToString()),
+                    new Named_Field(Constants_Remote_Endpoint.NM_RE_UDP_Port, endpoint.UDP_Port.ToString()),
+                    new Named_Field(Constants_Remote_Endpoint.NM_RE_Dmsg, endpoint.Dmsg.ToString()),
+                    new Named_Field(Constants_Remote_Endpoint.NM_RE_Emsg, endpoint.Emsg.ToString()),
+                    new Named_Field(Constants_Remote_Endpoint.NM_RE_UserName, endpoint.UserName ?? ""),
+                    new Named_Field(Constants_Remote_Endpoint.NM_RE_HostName, endpoint.MachineName ?? ""),
+                }));
+            }
             configFile.Write_Config(fields);
+        }
+
+        /// <summary>A port read from the configuration; text that is not one keeps the current port.</summary>
+        private static ushort Port(string text, ushort current)
+        {
+            return ushort.TryParse(text, out ushort port) ? port : current;
         }
 
         /// <summary>

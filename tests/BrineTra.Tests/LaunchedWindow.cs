@@ -11,17 +11,21 @@ namespace BrineTra.Tests
 {
     /// <summary>
     /// A new session created in the launcher and its main window, shown as QuarilixContext shows
-    /// it; behind the licence gate. Dispose closes the window and deletes the session.
+    /// it; behind the licence gate. Dispose closes the window, deletes the session and puts the
+    /// machine configuration back as it was.
     /// </summary>
     public sealed class LaunchedWindow : IDisposable
     {
         public readonly MDIParent1 Mdi;
         private readonly string name = "t5w" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        private readonly string config = new WelteVan.Config_File(Constants.Product_Group, Constants.Product_Family, Constants.Product_Name).ConfigFile_FullName;
+        private readonly string configText;
 
         public LaunchedWindow()
         {
             WindowsFormsSynchronizationContext.AutoInstall = false;
             Assert.False(AppLicenseManager.Load().AllowsLiveOutput);
+            configText = File.Exists(config) ? File.ReadAllText(config) : null;
             var launcher = new SelectLayout();
             launcher.Show();
             Find<TextBox>(launcher, "textBoxSessionName").Text = name;
@@ -35,6 +39,7 @@ namespace BrineTra.Tests
         {
             Mdi.SaveLayoutWithoutAsking = true;
             Mdi.Close();
+            if (configText == null) File.Delete(config); else File.WriteAllText(config, configText);
             string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Sessions");
             Directory.Delete(Path.Combine(root, name), true);
             File.Delete(Path.Combine(root, "SavedSessions", name + ".tvg"));

@@ -84,6 +84,31 @@ namespace BrineTra.Tests
         }
 
         [Fact]
+        public void ItemViewEndpointAndBiddingPortOutliveTheWindow()
+        {
+            using (var w = new LaunchedWindow())
+            {
+                PreferencesControl p = w.Preferences("btnNetwork");
+                AddEndpoint(p, "13156", true);
+                Answering(() => Click(p, "btnSaveAll"));
+                WithDialogs<Admin>(() => Click(w.Mdi, "ButtonAdmin"), a =>
+                {
+                    Find<TextBox>(a, "TextBoxLocalUDPBidding").Text = "14138";
+                    Click(a, "ButtonApplyRemote");
+                    a.Close();
+                });
+
+                // The next window reads them from the configuration.
+                using (var next = new LaunchedWindow())
+                {
+                    Assert.Equal(14138, next.Mdi.udp_Params_Bid.Local_UDP_Port);
+                    DataGridViewRow row = Find<DataGridView>(next.Preferences("btnNetwork"), "dataGridItemViewEndpoints").Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow);
+                    Assert.Equal(new object[] { true, "127.0.0.1", "13156" }, new[] { row.Cells["Active"].Value, row.Cells["IPAddress"].Value, row.Cells["UDPPort"].Value });
+                }
+            }
+        }
+
+        [Fact]
         public void ATypedItemGoesToItemViewWithoutTheSkuOfTheLastLookup()
         {
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "t5sku.db");
