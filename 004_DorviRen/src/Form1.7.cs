@@ -30,6 +30,13 @@ namespace DorviRen {
             server.OnLoopList += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; _currentPlayMode = PlayMode.Selected; _isLooping = true; RefreshTransportTally(); AddLog($"{logLabel.ToUpper()} @ {ip}: MODE -> LOOP LIST", Color.Orange); }));
             server.OnLoopAll += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; _currentPlayMode = PlayMode.All; _isLooping = true; RefreshTransportTally(); AddLog($"{logLabel.ToUpper()} @ {ip}: MODE -> LOOP ALL", Color.Orange); }));
             server.OnLoopToggle += (ip) => this.BeginInvoke(new Action(() => { _sessionTriggers++; _isLooping = !_isLooping; RefreshTransportTally(); AddLog($"{logLabel.ToUpper()} @ {ip}: LOOP {(_isLooping ? "ON" : "OFF")}", Color.Orange); }));
+            server.OnShuffle += (ip) => this.BeginInvoke(new Action(() => {
+                _sessionTriggers++;
+                var rnd = new Random(); var shuffled = ActiveManager.Items.OrderBy(i => rnd.Next()).ToList();
+                ActiveManager.Items.Clear(); shuffled.ForEach(ActiveManager.Items.Add); ActiveManager.UpdateStartTimes();
+                ActiveGrid?.Refresh(); SavePlaylists(); RefreshNextItemIndicator();
+                AddLog($"{logLabel.ToUpper()} @ {ip}: PLAYLIST SHUFFLED", Color.Orange);
+            }));
 
             // Both mute flags are inverted on their own, not set to one shared value. If only one
             // output was muted beforehand, the two stay out of step after the toggle.

@@ -70,14 +70,38 @@ namespace DorviRen.Tests
                 Macro("unmute_monitor", () => !Ndi() && !Monitor());
                 Macro("toggle_audio", () => Ndi() && Monitor());
                 Macro("toggle_audio", () => !Ndi() && !Monitor());
-                // Nothing in the program shuffles: the word is known and answered, and changes nothing.
-                Macro("shuffle", () => Mode() == PlayMode.All && !Loop());
             }
             finally
             {
                 _f.Macro(_f.MacroPort, "loop_all");
                 _f.Macro(_f.MacroPort, "toggle_loop");
             }
+        }
+
+        [Fact]
+        public void MacroShuffleReordersTheActivePlaylistAndSavesIt()
+        {
+            string[] titles = { "S1", "S2", "S3", "S4", "S5", "S6", "S7", "S8" };
+            var m = EditTests.Tab(_f, "Shuffle Words", titles);
+            string[] Order() => _f.Ui(() => m.Items.Select(i => i.Title).ToArray());
+            try
+            {
+                // A shuffle may give back the same order (1 in 8!), so the word is sent again,
+                // at most five times, each time after the previous one has run.
+                for (int n = 0; n < 5 && Order().SequenceEqual(titles); n++)
+                {
+                    int triggers = _f.Get<int>("_sessionTriggers");
+                    Macro("shuffle", () => _f.Get<int>("_sessionTriggers") > triggers);
+                }
+                string[] order = Order();
+                Assert.False(order.SequenceEqual(titles), "order unchanged");
+                Assert.Equal(titles, order.OrderBy(t => t).ToArray());
+                Assert.Equal(order, _f.Ui(() => _f.Get<DataGridView>("ActiveGrid").Rows.Cast<DataGridViewRow>().Select(r => ((PlaylistItem)r.DataBoundItem).Title).ToArray()));
+                string saved = Path.Combine(_f.SessionDir, "Playlists.json");
+                PlayoutFixture.WaitFor(() => Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(saved)).Any(p => (string)p["Name"] == m.Name
+                    && p["Items"].Select(i => (string)i["Title"]).SequenceEqual(order)) ? "saved" : null, 10000);
+            }
+            finally { EditTests.Back(_f); }
         }
 
         [Fact]
