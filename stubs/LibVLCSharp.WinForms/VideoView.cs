@@ -1,6 +1,7 @@
 // Stand-in for LibVLCSharp.WinForms.VideoView (package LibVLCSharp.WinForms, not served here).
 // Only the members 004's PreviewForm calls: a Control that is also ISupportInitialize, with a
-// settable MediaPlayer that it binds to its own window once the handle exists (Hwnd on Windows,
+// settable MediaPlayer that it binds to its own window as soon as it is set, creating the handle
+// if need be, so playback started right after never opens a window of its own (Hwnd on Windows,
 // XWindow on X11, as the real control does).
 using System;
 using System.ComponentModel;
@@ -43,7 +44,7 @@ namespace LibVLCSharp.WinForms
 
         private void Attach()
         {
-            if (_mediaPlayer == null || !IsHandleCreated) return;
+            if (_mediaPlayer == null) return;
             if (Environment.OSVersion.Platform == PlatformID.Win32NT) _mediaPlayer.Hwnd = Handle;
             else _mediaPlayer.XWindow = (uint)Handle.ToInt64();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -109,6 +110,38 @@ namespace DorviRen.Tests
             Assert.True(inPoint > 0);
             Assert.Equal(inPoint, _f.Ui(() => item.InPoint));
             Assert.Equal(outPoint, _f.Ui(() => item.OutPoint));
+        }
+
+        [Fact]
+        public void PreviewEditorShowsTheClipInItsVideoArea()
+        {
+            var item = _f.AddClip("Opening Titles.mp4");
+            _f.SelectAndSettle(item);
+            _f.Form.BeginInvoke(new Action(() => _f.Call("PreviewEntry_Click", null, EventArgs.Empty)));
+            var preview = PlayoutFixture.WaitFor(() => Application.OpenForms.OfType<PreviewForm>().FirstOrDefault(), 10000);
+            T Field<T>(string name) => (T)preview.Invoke(new Func<T>(() => (T)typeof(PreviewForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview)));
+            var view = Field<Control>("videoView");
+            try
+            {
+                Assert.Equal((uint)(long)preview.Invoke(new Func<long>(() => view.Handle.ToInt64())), Field<MediaPlayer>("_mediaPlayer").XWindow);
+                // The clip's colour bars reach the screen low in the dialog's video area, away from
+                // 0,0, where VLC opens a window of its own when playback starts without one.
+                var r = (Rectangle)preview.Invoke(new Func<Rectangle>(() => view.RectangleToScreen(new Rectangle(view.Width / 3, view.Height * 9 / 10, view.Width / 3, 2))));
+                PlayoutFixture.WaitFor(() =>
+                {
+                    using (var shot = new Bitmap(r.Width, r.Height))
+                    {
+                        using (var g = Graphics.FromImage(shot)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
+                        int lit = Enumerable.Range(0, r.Width).Count(x => { Color c = shot.GetPixel(x, 1); return c.R + c.G + c.B > 60; });
+                        return lit > r.Width * 3 / 4 ? "shown" : null;
+                    }
+                }, 15000);
+            }
+            finally
+            {
+                preview.Invoke(new Action(() => Field<Button>("btnCancel").PerformClick()));
+                PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<bool>("_isPreviewing")) ? null : "closed", 15000);
+            }
         }
 
         [Fact]
