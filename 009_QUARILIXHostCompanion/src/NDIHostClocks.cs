@@ -411,7 +411,7 @@ namespace QUARILIX.HostCompanion
 
             /// <summary>
             /// A clear drops every clock of this input; any other clock replaces the one of its
-            /// type.
+            /// type. An entry with no clock type (text the parser does not know) is ignored.
             /// </summary>
             private void Listener_MessageReceived(object sender, string message)
             {
@@ -426,7 +426,7 @@ namespace QUARILIX.HostCompanion
                             clocks.Clear();
                             Status = name + " " + port + ": cleared";
                         }
-                        else
+                        else if (!string.IsNullOrEmpty(clock.ClockType))
                         {
                             clocks[clock.ClockType] = clock;
                             string label = !string.IsNullOrEmpty(clock.Title) ? clock.Title : clock.Message;

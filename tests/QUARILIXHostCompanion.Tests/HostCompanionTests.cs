@@ -398,13 +398,17 @@ namespace QUARILIX.HostCompanion.Tests
         }
 
         [Fact]
-        public void Incoming_WelteVan_clock_and_playout_countdown_show_in_status_and_frame()
+        public void Incoming_WelteVan_clock_and_playout_countdown_show_in_status_and_frame_and_stray_text_adds_no_row()
         {
             using (Window w = OpenWindow())
             using (NdiReceiver rx = StartFeed(w))
             using (var sender = new UdpClient())
             {
                 Assert.True(rx.Latest().Clear(BlockX + 2, 2));
+                // Text with no clock in it, to each port first: it adds no row.
+                byte[] stray = Encoding.ASCII.GetBytes("hello garbage");
+                sender.Send(stray, stray.Length, new IPEndPoint(IPAddress.Loopback, ClockPort));
+                sender.Send(stray, stray.Length, new IPEndPoint(IPAddress.Loopback, PlayoutPort));
                 // As 005 sends it: "$" + type + " " + named fields, Fillc applied after the "$".
                 var fields = new ArrayList { new Named_Field("live", "ON AIR"), new Named_Field("tm", "1:23") };
                 byte[] clock = Encoding.ASCII.GetBytes("$ivt1 " + new Named_Field_String().Create_Field_String(fields, "network"));
