@@ -88,6 +88,7 @@ namespace ItemView
             IdleTimer.Tick += new EventHandler(Timer_Tick);
             this.Resize += new EventHandler(Form1_Resize);
             this.FormClosing += new FormClosingEventHandler(Form1_FormClosing);
+            this.MoveBar.DoubleClick += new EventHandler(MoveBar_DoubleClick);
             // The stale-clock watchdog runs from construction onward. HideStaleClock ignores
             // clocks that were never updated.
             _clockWatchdogTimer.Interval = 500;

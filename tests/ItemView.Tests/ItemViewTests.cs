@@ -190,6 +190,23 @@ namespace ItemView.Tests
         }
 
         [Fact]
+        public void Double_click_on_the_title_bar_maximises_and_restores_as_ButtonMax_does()
+        {
+            using (var form = Start(13271, 21271, 21277))
+            {
+                Rectangle max = form.Bounds;
+                Get<Button>(form, "ButtonMax").PerformClick();
+                Rectangle restored = form.Bounds;
+                Assert.NotEqual(max, restored);
+                Control bar = Get<Control>(form, "MoveBar");
+                Call(bar, "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(max, form.Bounds);
+                Call(bar, "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(restored, form.Bounds);
+            }
+        }
+
+        [Fact]
         public void Ndi_picker_lists_the_senders_shows_the_chosen_one_and_none_clears_it()
         {
             using (var sender = new NewTek.NDI.Sender("ItemViewCam", true, false, null, null))
