@@ -18,11 +18,20 @@ using Xunit;
 
 namespace ItemView.Tests
 {
-    public class ItemViewTests
+    public class ItemViewTests : IDisposable
     {
         // Item View's config file, as Config_File names it (CommonApplicationData\ItemView).
         static readonly string ConfigPath = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ItemView", "itemview_item view receiver.ks_cfg");
+
+        // The machine's own config, put back (or the test's file removed) when each test ends.
+        readonly byte[] savedConfig = File.Exists(ConfigPath) ? File.ReadAllBytes(ConfigPath) : null;
+
+        public void Dispose()
+        {
+            if (savedConfig != null) File.WriteAllBytes(ConfigPath, savedConfig);
+            else File.Delete(ConfigPath);
+        }
 
         static T Get<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
