@@ -33,6 +33,8 @@ namespace BrineTra
         public Label labelRemoteBid;
         public Label labelRemoteChat;
         public Label labelComputerName;
+        public Button ButtonBackgroundSource;
+        public ContextMenuStrip contextMenuBackgroundSource;
         public TextBox TextBoxHostMessage;
         public Button ButtonSendHostMessage;
         public TextBox TextBoxArtWidth;
@@ -177,6 +179,8 @@ namespace BrineTra
             this.labelRemoteBid = new System.Windows.Forms.Label();
             this.labelRemoteChat = new System.Windows.Forms.Label();
             this.labelComputerName = new System.Windows.Forms.Label();
+            this.ButtonBackgroundSource = new System.Windows.Forms.Button();
+            this.contextMenuBackgroundSource = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.TextBoxHostMessage = new System.Windows.Forms.TextBox();
             this.ButtonSendHostMessage = new System.Windows.Forms.Button();
             this.TextBoxArtWidth = new System.Windows.Forms.TextBox();
@@ -463,6 +467,15 @@ namespace BrineTra
             this.labelComputerName.Name = "labelComputerName";
             this.labelComputerName.Size = new System.Drawing.Size(500, 18);
             // 
+            // ButtonBackgroundSource (the program background under the preview)
+            // 
+            this.ButtonBackgroundSource.Location = new System.Drawing.Point(515, 756);
+            this.ButtonBackgroundSource.Name = "ButtonBackgroundSource";
+            this.ButtonBackgroundSource.Size = new System.Drawing.Size(110, 24);
+            this.ButtonBackgroundSource.Text = "NDI PROGRAM";
+            this.ButtonBackgroundSource.Click += new System.EventHandler(this.ButtonBackgroundSource_Click);
+            this.contextMenuBackgroundSource.Name = "contextMenuBackgroundSource";
+            // 
             // Host message and art size (to ItemView and the host displays)
             // 
             this.TextBoxHostMessage.Location = new System.Drawing.Point(10, 784);
@@ -702,6 +715,7 @@ namespace BrineTra
             this.Controls.Add(this.labelRemoteBid);
             this.Controls.Add(this.labelRemoteChat);
             this.Controls.Add(this.labelComputerName);
+            this.Controls.Add(this.ButtonBackgroundSource);
             this.Controls.Add(this.TextBoxHostMessage);
             this.Controls.Add(this.ButtonSendHostMessage);
             this.Controls.Add(this.TextBoxArtWidth);

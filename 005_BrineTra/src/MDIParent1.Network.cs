@@ -428,6 +428,30 @@ namespace BrineTra
                 previewControl.SetBackgroundSource(v.Substring(0, open), v.Substring(open + 2, v.Length - open - 3));
         }
 
+        private NewTek.NDI.Finder backgroundFinder;
+
+        /// <summary>
+        /// Lists the sources the NDI finder sees, and None, for the program background under the
+        /// preview; the choice is written to labelComputerName as RestoreNDISource reads it.
+        /// </summary>
+        private void ButtonBackgroundSource_Click(object sender, EventArgs e)
+        {
+            contextMenuBackgroundSource.Items.Clear();
+            contextMenuBackgroundSource.Items.Add("None", null, (s, a) => PickBackgroundSource(""));
+            foreach (NewTek.NDI.Source source in backgroundFinder.Sources)
+                contextMenuBackgroundSource.Items.Add(source.Name, null, (s, a) => PickBackgroundSource(source.Name));
+            contextMenuBackgroundSource.Show(ButtonBackgroundSource, 0, ButtonBackgroundSource.Height);
+        }
+
+        private void PickBackgroundSource(string name)
+        {
+            labelComputerName.Text = name;
+            if (name.Length == 0)
+                previewControl.ClearBackgroundSource();
+            else
+                RestoreNDISource("labelComputerName", name);
+        }
+
         #endregion
 
         #region UDP

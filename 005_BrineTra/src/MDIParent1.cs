@@ -107,6 +107,7 @@ namespace BrineTra
             startupSessionData = sessionData;
             InitializeComponent();
             QUARILIXTheme.ApplyCleanBroadcastButtons(this);
+            backgroundFinder = new NewTek.NDI.Finder(showLocalSources: true);
 
             // Everything ApplyDataToForm touches must exist when the constructor returns.
             ndiBehaviorInstance = new NDIBehavior(this);
@@ -266,6 +267,7 @@ namespace BrineTra
             clockTimer.Stop();
             StopCommandServer();
             StopNetworkServices();
+            backgroundFinder.Dispose();
             artistBump?.StopSendingFrames();
             // Waited for off the UI thread: the loop's continuation must not need this thread.
             Task.Run(() => ndiBehaviorInstance.StopUnifiedLoopAsync()).Wait(6000);

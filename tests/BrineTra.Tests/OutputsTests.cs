@@ -115,8 +115,24 @@ namespace BrineTra.Tests
             Assert.Equal(new[] { 600, 700 }, new[] { mdi.ArtistBumpPositionX, mdi.ArtistBumpPositionY });
         }
 
+        private static bool GreenUnderPreview(MDIParent1 mdi)
+        {
+            using (var shot = new Bitmap(mdi.previewControl.Width, mdi.previewControl.Height))
+            {
+                mdi.previewControl.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+                return Ui.Count(shot, new Rectangle(0, 0, shot.Width, shot.Height), c => c.G > 150 && c.R < 60 && c.B < 60) > shot.Width * shot.Height / 16;
+            }
+        }
+
+        /// <summary>Picks an entry of the window's NDI PROGRAM menu.</summary>
+        private static void PickBackground(MDIParent1 mdi, string entry)
+        {
+            mdi.ButtonBackgroundSource.PerformClick();
+            mdi.contextMenuBackgroundSource.Items.Cast<ToolStripItem>().Single(i => i.Text == entry).PerformClick();
+        }
+
         [Fact]
-        public void PreviewComposesTheNdiBackgroundSourceTheSessionNames()
+        public void PreviewComposesTheNdiBackgroundSourcePickedInTheWindowAndKeptWithTheSession()
         {
             // A source on the NDI stand-in: one green 320x180 BGRA frame.
             var create = new NDIlib.send_create_t { p_ndi_name = NDIlib.StringToNative("T9 BACKGROUND") };
@@ -132,23 +148,27 @@ namespace BrineTra.Tests
                     p_data = pixels, line_stride_in_bytes = 320 * 4,
                 };
                 NDIlib.send_send_video_v2(sender, ref video);
+                string source = System.Net.Dns.GetHostName().ToUpperInvariant() + " (T9 BACKGROUND)";
 
-                // A session that was using it: reopened from the launcher, the preview reconnects.
                 MDIParent1 mdi = window = Ui.CreateSession(name);
-                mdi.labelComputerName.Text = System.Net.Dns.GetHostName().ToUpperInvariant() + " (T9 BACKGROUND)";
+                PickBackground(mdi, source);
+                Ui.Pump(() => GreenUnderPreview(mdi));
+                Assert.True(GreenUnderPreview(mdi), "picked source under the preview");
+                Assert.Equal(source, mdi.labelComputerName.Text);
+
+                // Saved with the session: reopened from the launcher, the preview reconnects; None takes it away.
                 Ui.CloseWindow(mdi);
                 var launcher = new SelectLayout();
                 launcher.Show();
                 Ui.Call(launcher, "LoadAndLaunchSession", mdi.GetSessionFilePath());
                 mdi = window = (MDIParent1)launcher.NextForm;
                 mdi.Show();
-                Ui.Pump(() => Ui.Field(mdi.previewControl, "lastBackgroundBmp") != null);
-
-                using (var shot = new Bitmap(mdi.previewControl.Width, mdi.previewControl.Height))
-                {
-                    mdi.previewControl.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
-                    Assert.True(Ui.Count(shot, new Rectangle(0, 0, shot.Width, shot.Height), c => c.G > 150 && c.R < 60 && c.B < 60) > shot.Width * shot.Height / 16, "green background");
-                }
+                Ui.Pump(() => GreenUnderPreview(mdi));
+                Assert.True(GreenUnderPreview(mdi), "source back after reopening");
+                PickBackground(mdi, "None");
+                Ui.Pump(() => !GreenUnderPreview(mdi));
+                Assert.False(GreenUnderPreview(mdi), "no background after None");
+                Assert.Equal("", mdi.labelComputerName.Text);
             }
             finally
             {
