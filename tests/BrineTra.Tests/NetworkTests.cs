@@ -142,10 +142,6 @@ namespace BrineTra.Tests
                 Assert.Contains(got, g => g.Contains("item=M-4") && g.Contains("vsku=MSKU-4"));
                 string typed = got.Last(g => g.Contains("item=IV-777"));
                 Assert.DoesNotContain("MSKU-4", typed);
-                m.Enable_Item_View = false;
-                m.DBActive = new DBProfile();
-                m.ApplyActiveDatabaseConnection();
-                m.UpdateConfiguration();
             }
         }
 
