@@ -509,7 +509,7 @@ namespace BrineTra
             this.TextBoxDescription.Size = new System.Drawing.Size(440, 48);
             this.AddEntryRow(this.TextBoxPriceHeader, "TextBoxPriceHeader", "Price header", 3, 200);
             this.AddEntryRow(this.TextBoxPrice, "TextBoxPrice", "Price", 4, 200);
-            this.AddEntryRow(this.TextBoxListPrice, "TextBoxListPrice", "List price", 5, 200);
+            this.AddEntryRow(this.TextBoxListPrice, "TextBoxListPriceMdi", "List price", 5, 200);
             this.AddEntryRow(this.TextBoxSpecialHeader, "TextBoxSpecialHeader", "Special header", 6, 200);
             this.AddEntryRow(this.TextBoxSpecialPrice, "TextBoxSpecialPrice", "Special price", 7, 200);
             this.AddEntryRow(this.TextBoxIncrement1, "TextBoxIncrement1", "Increments 1", 8, 440);

@@ -28,19 +28,21 @@ namespace BrineTra.Tests
         }
 
         [Fact]
-        public void ReopenedSessionKeepsTheItemNumberAndDescriptionWithPreferencesOpened()
+        public void ReopenedSessionKeepsTheItemNumberDescriptionAndListPriceWithPreferencesOpened()
         {
             WindowsFormsSynchronizationContext.AutoInstall = false;
             MDIParent1 mdi = window = Ui.CreateSession(name);
-            // Preferences hosts the profile editor, whose column-name boxes hold "ItemNumber" and "Description".
+            // Preferences hosts the profile editor, whose column-name boxes hold "ItemNumber", "Description" and "ListPrice".
             mdi.ButtonPreferences.PerformClick();
             mdi.TextBoxItemNumber.Text = "SESS-1";
             mdi.TextBoxDescription.Text = "Session item";
+            mdi.TextBoxListPrice.Text = "$99.00";
             mdi.ButtonTakeItem.PerformClick();
 
             mdi = Open(mdi.GetSessionFilePath());
             Assert.Equal("SESS-1", mdi.TextBoxItemNumber.Text);
             Assert.Equal("Session item", mdi.TextBoxDescription.Text);
+            Assert.Equal("$99.00", mdi.TextBoxListPrice.Text);
         }
 
         [Fact]
