@@ -100,6 +100,8 @@ namespace DorviRen.Tests
                 string saved = Path.Combine(_f.SessionDir, "Playlists.json");
                 PlayoutFixture.WaitFor(() => Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(saved)).Any(p => (string)p["Name"] == m.Name
                     && p["Items"].Select(i => (string)i["Title"]).SequenceEqual(order)) ? "saved" : null, 10000);
+                // The new first row is selected, which may cue it: let the player settle.
+                _f.SelectAndSettle(_f.Ui(() => m.Items[0]));
             }
             finally { EditTests.Back(_f); }
         }

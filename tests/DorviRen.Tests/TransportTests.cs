@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -113,34 +112,34 @@ namespace DorviRen.Tests
         }
 
         [Fact]
-        public void PreviewEditorShowsTheClipInItsVideoArea()
+        public void PreviewEditorHasItsVideoViewWindowWhenPlaybackStarts()
         {
             var item = _f.AddClip("Opening Titles.mp4");
             _f.SelectAndSettle(item);
-            _f.Form.BeginInvoke(new Action(() => _f.Call("PreviewEntry_Click", null, EventArgs.Empty)));
-            var preview = PlayoutFixture.WaitFor(() => Application.OpenForms.OfType<PreviewForm>().FirstOrDefault(), 10000);
-            T Field<T>(string name) => (T)preview.Invoke(new Func<T>(() => (T)typeof(PreviewForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview)));
-            var view = Field<Control>("videoView");
+            T Field<T>(PreviewForm p, string name) => (T)typeof(PreviewForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p);
+            // Made as Preview Entry makes it: the constructor starts playback, so by its end, before
+            // the dialog shows, the player must already draw into the dialog's video view.
+            var (preview, created, bound) = _f.Ui(() =>
+            {
+                var p = new PreviewForm(_f.Get<LibVLC>("_libVLC"), item);
+                return (p, Field<Control>(p, "videoView").IsHandleCreated, Field<MediaPlayer>(p, "_mediaPlayer").XWindow);
+            });
+            var player = Field<MediaPlayer>(preview, "_mediaPlayer");
+            var view = Field<Control>(preview, "videoView");
+            _f.Form.BeginInvoke(new Action(() => { using (preview) preview.ShowDialog(); }));
             try
             {
-                Assert.Equal((uint)(long)preview.Invoke(new Func<long>(() => view.Handle.ToInt64())), Field<MediaPlayer>("_mediaPlayer").XWindow);
-                // The clip's colour bars reach the screen low in the dialog's video area, away from
-                // 0,0, where VLC opens a window of its own when playback starts without one.
-                var r = (Rectangle)preview.Invoke(new Func<Rectangle>(() => view.RectangleToScreen(new Rectangle(view.Width / 3, view.Height * 9 / 10, view.Width / 3, 2))));
-                PlayoutFixture.WaitFor(() =>
-                {
-                    using (var shot = new Bitmap(r.Width, r.Height))
-                    {
-                        using (var g = Graphics.FromImage(shot)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
-                        int lit = Enumerable.Range(0, r.Width).Count(x => { Color c = shot.GetPixel(x, 1); return c.R + c.G + c.B > 60; });
-                        return lit > r.Width * 3 / 4 ? "shown" : null;
-                    }
-                }, 15000);
+                Assert.True(created, "the video view had no window");
+                Assert.Equal((uint)_f.Ui(() => view.Handle.ToInt64()), bound);
+                // A second of playback: the dialog's own half-second volume and mute calls have run,
+                // so closing it afterwards cannot leave them a disposed player.
+                PlayoutFixture.WaitFor(() => player.Time > 1000 ? "t" : null, 15000);
             }
             finally
             {
-                preview.Invoke(new Action(() => Field<Button>("btnCancel").PerformClick()));
-                PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<bool>("_isPreviewing")) ? null : "closed", 15000);
+                PlayoutFixture.WaitFor(() => _f.Ui(() => preview.Visible) ? "shown" : null, 10000);
+                _f.Ui(() => Field<Button>(preview, "btnCancel").PerformClick());
+                PlayoutFixture.WaitFor(() => preview.IsDisposed ? "closed" : null, 15000);
             }
         }
 
