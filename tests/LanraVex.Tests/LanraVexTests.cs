@@ -103,10 +103,11 @@ namespace LanraVex.Tests
         public void LaunchStartsInstalledComponentWithItsOwnDlls()
         {
             // Host Companion installed as the catalogue names it, with the DLLs it loads (WelteVan, VelleRia) beside it.
-            var exe = InstallFile("Host Companion/QUARILIXHostCompanion.exe", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QUARILIXHostCompanion.exe"));
-            foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(file => !File.Exists(Path.Combine(Path.GetDirectoryName(exe), Path.GetFileName(file)))))
+            var dir = Path.Combine(InstallRoot, "Host Companion");
+            Directory.CreateDirectory(dir);
+            foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
             {
-                File.Copy(file, Path.Combine(Path.GetDirectoryName(exe), Path.GetFileName(file)));
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
             }
 
             using var form = new MainForm(SuiteManagerDir, "");
@@ -125,7 +126,7 @@ namespace LanraVex.Tests
                     Thread.Sleep(100);
                     try
                     {
-                        loaded = File.ReadAllText($"/proc/{process.Id}/maps").Contains(Path.Combine(Path.GetDirectoryName(exe), "WelteVan.exe"));
+                        loaded = File.ReadAllText($"/proc/{process.Id}/maps").Contains(Path.Combine(dir, "WelteVan.exe"));
                     }
                     catch (IOException)
                     {
