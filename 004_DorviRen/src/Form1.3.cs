@@ -282,6 +282,7 @@ namespace DorviRen
 
             control.PlaylistChanged += (s, e) =>
             {
+                control.Manager.UpdateStartTimes();
                 SavePlaylists();
             };
 

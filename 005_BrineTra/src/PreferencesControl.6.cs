@@ -33,8 +33,8 @@ namespace BrineTra
                 ComboBox comboBox2 = array2[0] as ComboBox;
                 if (comboBox2 != null && comboBox2.SelectedItem != null)
                 {
-                    // Only the exact item text "4:3" passes true. Every other format passes false.
-                    this.mainForm.ApplyFormatState(comboBox2.SelectedItem.ToString() == "4:3");
+                    if (comboBox2.SelectedItem.ToString() == "9:16") this.mainForm.ApplyVerticalFormatState();
+                    else this.mainForm.ApplyFormatState(comboBox2.SelectedItem.ToString() == "4:3");
                 }
             }
 

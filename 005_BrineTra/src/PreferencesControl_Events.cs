@@ -153,7 +153,8 @@ namespace BrineTra
             var comboFormat = Controls.Find("ComboBoxGeneralFormat", true);
             if (comboFormat.Length > 0 && comboFormat[0] is ComboBox cbFormat && cbFormat.SelectedItem != null)
             {
-                mainForm.ApplyFormatState(cbFormat.SelectedItem.ToString() == "4:3");
+                if (cbFormat.SelectedItem.ToString() == "9:16") mainForm.ApplyVerticalFormatState();
+                else mainForm.ApplyFormatState(cbFormat.SelectedItem.ToString() == "4:3");
             }
 
             // Matches typed text to a list item first. With no match, the main form gets an empty

@@ -60,5 +60,22 @@ namespace BrineTra.Tests
                 m.UpdateConfiguration();
             }
         }
+
+        [Fact]
+        public void SaveAllAndGeneralApplyKeepAVerticalSession()
+        {
+            using (var w = new LaunchedWindow())
+            {
+                MDIParent1 m = w.Mdi;
+                m.ApplyVerticalFormatState();
+                PreferencesControl p = w.Preferences("btnGeneral");
+                Assert.Contains("saved successfully", Answering(() => Click(p, "btnSaveAll")).Single());
+                Assert.Equal("9:16", m.CurrentPreviewFormatText);
+                Assert.Contains("\"SessionFormat\": \"9:16\"", File.ReadAllText(m.GetSessionFilePath()));
+                Answering(() => Click(p, "ButtonGeneralApply"));
+                Assert.Equal("9:16", m.CurrentPreviewFormatText);
+                Assert.True(m.ndiBehaviorInstance.PreviewVertical9x16);
+            }
+        }
     }
 }

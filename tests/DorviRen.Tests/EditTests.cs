@@ -169,6 +169,11 @@ namespace DorviRen.Tests
                         .Invoke(control, new object[] { grid, new DragEventArgs(new DataObject(grid.Rows[0]), 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move) });
                 });
                 Assert.Equal(new[] { "R2", "R3", "R1" }, Titles(m));
+                // ENTRY follows the new order: each start is the sum of the durations above it.
+                var entries = _f.Ui(() => _f.Get<PlaylistUserControl>("_activeControl").Grid.Rows.Cast<DataGridViewRow>().Select(r => TimeSpan.Parse((string)r.Cells["Entry"].Value)).ToArray());
+                var lengths = _f.Ui(() => m.Items.Select(i => TimeSpan.Parse(i.PlayDuration)).ToArray());
+                Assert.True(lengths[0] > TimeSpan.Zero);
+                Assert.Equal(new[] { TimeSpan.Zero, lengths[0], lengths[0] + lengths[1] }, entries);
                 PlayoutFixture.WaitFor(() => Saved.Contains("R3.mp4\"") && Saved.IndexOf("R3.mp4\"") < Saved.IndexOf("R1.mp4\"") ? "saved" : null, 10000);
             }
             finally { Back(); }
