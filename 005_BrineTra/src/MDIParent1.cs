@@ -745,6 +745,15 @@ namespace BrineTra
             ndiBehaviorInstance.MarkGraphicsDataDirty();
         }
 
+        /// <summary>Applies a format by its text: "9:16" vertical, "4:3" safe area, anything else 16:9.</summary>
+        public void ApplyFormatText(string format)
+        {
+            if (format == "9:16")
+                ApplyVerticalFormatState();
+            else
+                ApplyFormatState(format == "4:3");
+        }
+
         public void ApplyVerticalFormatState()
         {
             CurrentPreviewFormatText = "9:16";

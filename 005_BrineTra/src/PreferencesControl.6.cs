@@ -33,8 +33,7 @@ namespace BrineTra
                 ComboBox comboBox2 = array2[0] as ComboBox;
                 if (comboBox2 != null && comboBox2.SelectedItem != null)
                 {
-                    if (comboBox2.SelectedItem.ToString() == "9:16") this.mainForm.ApplyVerticalFormatState();
-                    else this.mainForm.ApplyFormatState(comboBox2.SelectedItem.ToString() == "4:3");
+                    this.mainForm.ApplyFormatText(comboBox2.SelectedItem.ToString());
                 }
             }
 

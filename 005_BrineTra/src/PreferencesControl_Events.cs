@@ -153,8 +153,7 @@ namespace BrineTra
             var comboFormat = Controls.Find("ComboBoxGeneralFormat", true);
             if (comboFormat.Length > 0 && comboFormat[0] is ComboBox cbFormat && cbFormat.SelectedItem != null)
             {
-                if (cbFormat.SelectedItem.ToString() == "9:16") mainForm.ApplyVerticalFormatState();
-                else mainForm.ApplyFormatState(cbFormat.SelectedItem.ToString() == "4:3");
+                mainForm.ApplyFormatText(cbFormat.SelectedItem.ToString());
             }
 
             // Matches typed text to a list item first. With no match, the main form gets an empty

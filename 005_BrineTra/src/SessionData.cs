@@ -982,14 +982,7 @@ namespace BrineTra
                 // after later steps may have changed layout.
                 if (!string.IsNullOrEmpty(SessionFormat))
                 {
-                    if (SessionFormat == "9:16")
-                    {
-                        mdiParentForSession.ApplyVerticalFormatState();
-                    }
-                    else
-                    {
-                        mdiParentForSession.ApplyFormatState(SessionFormat == "4:3");
-                    }
+                    mdiParentForSession.ApplyFormatText(SessionFormat);
                 }
             }
 
@@ -1436,14 +1429,7 @@ namespace BrineTra
             // Apply format state if relevant
             if (form is MDIParent1 mdiParentForFinal && !string.IsNullOrEmpty(SessionFormat))
             {
-                if (SessionFormat == "9:16")
-                {
-                    mdiParentForFinal.ApplyVerticalFormatState();
-                }
-                else
-                {
-                    mdiParentForFinal.ApplyFormatState(SessionFormat == "4:3");
-                }
+                mdiParentForFinal.ApplyFormatText(SessionFormat);
             }
 
             // Font settings restoration
