@@ -310,6 +310,8 @@ private void CueItem(PlaylistItem item)
             WriteSessionSummary();
             _macroServer?.Stop();
             _streamlabsServer?.Stop();
+            _mediaPlayer?.Stop();
+            _monitorPlayer?.Stop();
         }
 
         private void PlayItem(PlaylistItem item)

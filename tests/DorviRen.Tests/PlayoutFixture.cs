@@ -191,7 +191,7 @@ namespace DorviRen.Tests
         {
             try
             {
-                Ui(() => { Call("StopItem"); Form.Close(); });
+                Ui(() => Form.Close());
                 _ui.Join(10000);
             }
             catch { }
