@@ -262,10 +262,10 @@ namespace DrabeTec
         {
             groupBoxItemInput.Visible = false;
             groupBoxItemInput.Enabled = false;
-            // Moves the Close button to 18 px below the database group and trims the form to 14 px
-            // below that button. Example: the group ends at 47 + 83 = 130, so Close moves to 148
-            // and ends at 171, and the client height becomes 185.
-            buttonClose.Location = new Point(buttonClose.Left, groupBoxDatabase.Bottom + 18);
+            // Moves the Close button beside the Apply button, 6 px to its left, and trims the form
+            // to 14 px below that button. Example: Apply spans 149 to 172, so Close does too, and
+            // the client height becomes 186.
+            buttonClose.Location = new Point(ButtonDatabaseApply.Left - buttonClose.Width - 6, ButtonDatabaseApply.Top);
             ClientSize = new Size(ClientSize.Width, buttonClose.Bottom + 14);
         }
 
