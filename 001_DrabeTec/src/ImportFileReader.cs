@@ -369,7 +369,7 @@ namespace DrabeTec
         {
             // These built-in format ids are treated as dates. Any other id is a date only when its
             // custom format code looks like one.
-            int[] builtInDateFormats = new[] { 14, 15, 16, 17, 22, 27, 30, 36, 45, 46, 47, 50, 57 };
+            int[] builtInDateFormats = new[] { 14, 15, 16, 17, 22, 27, 30, 36, 50, 57 };
             if (builtInDateFormats.Contains(numberFormatId))
             {
                 return true;
@@ -507,8 +507,8 @@ namespace DrabeTec
         {
             string name = worksheet.Name.ToString();
             dynamic usedRange = worksheet.UsedRange;
-            int rowCount = Convert.ToInt32(usedRange.Rows.Count);
-            int columnCount = Convert.ToInt32(usedRange.Columns.Count);
+            int rowCount = Convert.ToInt32(usedRange.Row) + Convert.ToInt32(usedRange.Rows.Count) - 1;
+            int columnCount = Convert.ToInt32(usedRange.Column) + Convert.ToInt32(usedRange.Columns.Count) - 1;
             int maxRows = Math.Min(rowCount, 20000);
             int maxColumns = Math.Min(columnCount, 80);
             var sheet = new ImportSheet { Name = name };
