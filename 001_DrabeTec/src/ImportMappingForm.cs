@@ -266,8 +266,11 @@ namespace DrabeTec
             }
 
             int bestRow = DetectHeaderRow(sheet);
-            // Clamped so an empty sheet never gets an out-of-range index.
-            comboHeaderRow.SelectedIndex = Math.Max(0, Math.Min(bestRow, comboHeaderRow.Items.Count - 1));
+            // An empty sheet has no rows to select, so the field combos are refreshed directly.
+            if (comboHeaderRow.Items.Count > 0)
+                comboHeaderRow.SelectedIndex = Math.Max(0, Math.Min(bestRow, comboHeaderRow.Items.Count - 1));
+            else
+                RefreshHeaders();
         }
 
         private ImportSheet SelectedSheet
