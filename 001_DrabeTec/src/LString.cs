@@ -84,6 +84,12 @@ namespace DrabeTec
                 switch (x)
                 {
                     case "":
+                        if (e.Length > 0)
+                        {
+                            AddVal(e);
+                            ret_val = true;
+                        }
+
                         return ret_val;
                     case " ":
                         line += x;
