@@ -81,9 +81,9 @@ namespace DrabeTec
         private static void StyleControl(Control control)
         {
             // Every control gets LabelFont first, and the cases below override it for groups,
-            // buttons and labels. Because ApplyTheme sets LabelFont on labels, a second call finds
-            // no bold label and turns every header into plain text.
-            control.Font = LabelFont;
+            // buttons and labels. A label with a bold font of its own keeps it until StyleLabel
+            // has read its Bold flag; one that only inherits its group's bold font does not.
+            if (!(control is Label && control.Font.Bold && !ReferenceEquals(control.Font, control.Parent?.Font))) control.Font = LabelFont;
 
             switch (control)
             {
