@@ -85,9 +85,20 @@ namespace VelleRia.Networking
             }
             catch (Exception ex)
             {
-                // After any other error no further BeginReceive is issued, so the listener stops
-                // receiving while _isRunning stays true.
+                // After any other error the next receive is still queued while the listener runs.
                 System.Diagnostics.Debug.WriteLine("Error in RemoteEntryListener: " + ex.Message);
+                UdpClient client = _udpClient;
+                if (_isRunning && client != null)
+                {
+                    try
+                    {
+                        client.BeginReceive(ReceiveCallback, null);
+                    }
+                    catch (Exception restartEx)
+                    {
+                        System.Diagnostics.Debug.WriteLine("Error in RemoteEntryListener: " + restartEx.Message);
+                    }
+                }
             }
         }
 
