@@ -206,13 +206,14 @@ namespace DorviRen
         private void InitializeCore()
         {
             // If the default libvlc lookup fails, a second attempt loads it from the bundled
-            // libvlc\win-x64 folder next to the executable. Only a failure on that second attempt
-            // is shown to the user.
+            // libvlc\win-x64 folder next to the executable. A failure on that second attempt, or a
+            // missing bundled folder, is shown to the user.
             try { Core.Initialize(); InitializeVlcCore(); }
-            catch (Exception) { 
+            catch (Exception ex1) { 
                 try { 
                     string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libvlc", "win-x64");
                     if (Directory.Exists(path)) { Core.Initialize(path); InitializeVlcCore(); }
+                    else MessageBox.Show("Engine Error: " + ex1.Message);
                 } catch (Exception ex2) { MessageBox.Show("Engine Error: " + ex2.Message); }
             }
         }
