@@ -332,10 +332,12 @@ namespace DorviRen
                     }
                     if (_isMonitoringNDI && !_ndiMuted)
                     {
-                        // When both monitor paths are on, the larger value is taken per sample
-                        // instead of adding them together.
-                        outL = Math.Max(outL, floatL * _gainNDIL);
-                        outR = Math.Max(outR, floatR * _gainNDIR);
+                        // When both monitor paths are on, the value with the larger magnitude is
+                        // taken per sample instead of adding them together.
+                        float monL = floatL * _gainNDIL;
+                        float monR = floatR * _gainNDIR;
+                        outL = Math.Abs(monL) > Math.Abs(outL) ? monL : outL;
+                        outR = Math.Abs(monR) > Math.Abs(outR) ? monR : outR;
                     }
                 }
                 
