@@ -442,7 +442,7 @@ private void CueItem(PlaylistItem item)
             
             // RESTORE mirror player state if we are currently playing
             var currentPlaying = ActiveManager?.Items.FirstOrDefault(i => i.Status == PlayStatus.Playing);
-            if (currentPlaying != null && _mediaPlayer.IsPlaying)
+            if (currentPlaying != null && _monitorPlayer != null && _mediaPlayer.IsPlaying)
             {
                 var monimedia = new Media(_libVLC, currentPlaying.FilePath, FromType.FromPath);
                 monimedia.AddOption(":no-video");
