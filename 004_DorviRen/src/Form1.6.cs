@@ -548,7 +548,7 @@ namespace DorviRen
 
             if (_mediaPlayer != null && (_mediaPlayer.IsPlaying || _mediaPlayer.State == LibVLCSharp.Shared.VLCState.Paused))
             {
-                var activeItem = ActiveManager?.Items.FirstOrDefault(i => i.Status == PlayStatus.Playing);
+                var activeItem = _playlistManagers.SelectMany(mgr => mgr.Items).FirstOrDefault(i => i.Status == PlayStatus.Playing);
 
                 long currentMs = _mediaPlayer.Time;
                 // Respect the Out Point if it exists
@@ -644,7 +644,7 @@ namespace DorviRen
                 {
                     _activeControl.PlaybackTime = currentMs;
 
-                    int rowIdx = ActiveManager.Items.IndexOf(activeItem);
+                    int rowIdx = ActiveManager?.Items.IndexOf(activeItem) ?? -1;
                     // The bound check guards against the grid holding fewer rows than the manager,
                     // for example while rebinding.
                     if (rowIdx >= 0 && rowIdx < ActiveGrid.RowCount)
