@@ -198,11 +198,10 @@ namespace DorviRen {
             if (e.Control && e.KeyCode == Keys.O) { btnAdd_Click(null, null!); e.Handled = true; }
             if (e.Control && e.KeyCode == Keys.L) { btnAdd_Click(null, null!); e.Handled = true; }
 
-            // Custom bindings are looked up by the raw KeyCode, so a binding stored with modifier
-            // bits (such as Ctrl+K) never matches here; it can only fire through the global hotkey
-            // path. When global mode is on, this local lookup is skipped so one press does not run
-            // the action twice.
-            if (!_shortcutsGlobal && _customShortcuts.ContainsKey(e.KeyCode)) { ExecuteShortcutAction(_customShortcuts[e.KeyCode]); e.Handled = true; }
+            // Custom bindings are looked up by KeyData, so a binding stored with modifier bits
+            // (such as Ctrl+K) matches here as well. When global mode is on, this local lookup is
+            // skipped so one press does not run the action twice.
+            if (!_shortcutsGlobal && _customShortcuts.ContainsKey(e.KeyData)) { ExecuteShortcutAction(_customShortcuts[e.KeyData]); e.Handled = true; }
         }
 
         private void ShortcutsMenuItem_Click(object? sender, EventArgs e) { ShowShortcutMapper(); }
@@ -217,7 +216,7 @@ namespace DorviRen {
             // Hotkey ids 0 to 99 are released while the dialog is open, so pressing a key to
             // capture it is not swallowed by an existing global binding. Both Save and Cancel call
             // ApplyGlobalShortcuts to register them again. Closing the dialog with the window's
-            // close box skips both buttons.
+            // close box skips both buttons, so they are also registered again after it closes.
             for (int i = 0; i < 100; i++) UnregisterHotKey(this.Handle, i);
 
             string[] actions = new string[] {
@@ -344,6 +343,7 @@ namespace DorviRen {
             dialog.Controls.Add(btnReset);
 
             dialog.ShowDialog();
+            ApplyGlobalShortcuts();
         }
 
         private string FormatKeyString(Keys key) {
