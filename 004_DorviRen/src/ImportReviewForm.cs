@@ -447,8 +447,11 @@ namespace DorviRen
 
         private void ImportReviewForm_FormClosing(object? sender, FormClosingEventArgs e)
         {
-            // The shared LibVLC instance is disposed here, while probes that are still running may
-            // use it.
+            // Pending probes are cancelled and both player slots are taken back before the shared
+            // LibVLC instance is disposed.
+            _cts?.Cancel();
+            _mediaLock.Wait();
+            _mediaLock.Wait();
             _probeVLC?.Dispose();
         }
 
@@ -1070,8 +1073,9 @@ namespace DorviRen
             if (digits.StartsWith("905") && digits.Length > 3)
                 yield return digits.Substring(3);
 
-            var withoutLeadingZeros = digits.TrimStart('0');
-            if (!string.IsNullOrEmpty(withoutLeadingZeros) && withoutLeadingZeros != digits)
+            var stripped = digits.StartsWith("905") && digits.Length > 3 ? digits.Substring(3) : digits;
+            var withoutLeadingZeros = stripped.TrimStart('0');
+            if (!string.IsNullOrEmpty(withoutLeadingZeros) && withoutLeadingZeros != stripped)
                 yield return withoutLeadingZeros;
         }
 
@@ -1602,14 +1606,13 @@ namespace DorviRen
                                 // opened by FromFile is released before the finally block deletes
                                 // the file.
                                 var bmp = new Bitmap(img);
+                                // The cache file is written from the copy, not from the temp file,
+                                // before the Bitmap is handed to the UI thread.
+                                try { if (!string.IsNullOrEmpty(cacheStart)) bmp.Save(cacheStart, System.Drawing.Imaging.ImageFormat.Png); } catch { }
                                 this.BeginInvoke(new Action(() => {
                                     if (token.IsCancellationRequested) return;
                                     if (rowIndex < dgvReview.Rows.Count) dgvReview.Rows[rowIndex].Cells["ThumbStart"].Value = bmp;
                                 }));
-                                // The cache file is written from the copy, not from the temp file.
-                                // The UI may already hold this same Bitmap, and Save only reads
-                                // from it.
-                                if (!string.IsNullOrEmpty(cacheStart)) bmp.Save(cacheStart, System.Drawing.Imaging.ImageFormat.Png);
                             }
                         }
 
@@ -1637,11 +1640,11 @@ namespace DorviRen
                             {
                                 using var img = Image.FromFile(tempMiddle);
                                 var bmp = new Bitmap(img);
+                                try { if (!string.IsNullOrEmpty(cacheMiddle)) bmp.Save(cacheMiddle, System.Drawing.Imaging.ImageFormat.Png); } catch { }
                                 this.BeginInvoke(new Action(() => {
                                     if (token.IsCancellationRequested) return;
                                     if (rowIndex < dgvReview.Rows.Count) dgvReview.Rows[rowIndex].Cells["Thumb2Min"].Value = bmp;
                                 }));
-                                if (!string.IsNullOrEmpty(cacheMiddle)) bmp.Save(cacheMiddle, System.Drawing.Imaging.ImageFormat.Png);
                             }
                         }
                     }
