@@ -52,12 +52,13 @@ namespace DorviRen
 
         public void SendFrame(int width, int height, IntPtr buffer, int stride, NDIlib.FourCC_type_e fourCC = NDIlib.FourCC_type_e.FourCC_type_UYVY)
         {
-            // Checked before taking the lock as a fast exit; Dispose may still race past it, which
-            // the instance check inside the locked section does not repeat.
+            // Checked before taking the lock as a fast exit; Dispose may still race past it, so
+            // the locked section repeats the instance check.
             if (!IsAvailable || _isDisposed || _ndiInstance == IntPtr.Zero) return;
 
             lock (_lock)
             {
+                if (_isDisposed || _ndiInstance == IntPtr.Zero) return;
                 try
                 {
                     // Rate is fixed at 30000/1001 (29.97 fps) whatever the caller delivers; with
