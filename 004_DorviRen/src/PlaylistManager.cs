@@ -129,8 +129,7 @@ namespace DorviRen
             {
                 item.RelativeStartTime = current;
                 // Cộng dồn
-                if (TimeSpan.TryParse(item.PlayDuration, out TimeSpan d))
-                    current = current.Add(d);
+                current = current.Add(TimeSpan.FromMilliseconds(item.OutPoint > item.InPoint ? item.OutPoint - item.InPoint : 0));
             }
         }
 
