@@ -238,8 +238,8 @@ namespace DorviRen
 
                         int left = inX;
                         // The progress fill runs from the in mark to the playhead and stops at the
-                        // out mark.
-                        int right = Math.Min(curX, outX);
+                        // out mark when one is set.
+                        int right = item.OutPoint > 0 ? Math.Min(curX, outX) : curX;
                         if (right > left)
                         {
                             using (var brush = new SolidBrush(barColor))
@@ -424,6 +424,11 @@ namespace DorviRen
                     _dragBoxFromMouseDown = new Rectangle(new Point(e.X - (dragSize.Width / 2), e.Y - (dragSize.Height / 2)), dragSize);
                     _lastMouseDownHit = hit;
                 }
+                else
+                {
+                    _dragBoxFromMouseDown = Rectangle.Empty;
+                    _lastMouseDownHit = null;
+                }
             }
         }
 
@@ -492,7 +497,7 @@ namespace DorviRen
             var clientPoint = Grid.PointToClient(new Point(e.X, e.Y));
             var hit = Grid.HitTest(clientPoint.X, clientPoint.Y);
             
-            if (e.Data.GetDataPresent(typeof(DataGridViewRow)))
+            if (e.Data.GetDataPresent(typeof(DataGridViewRow)) && (e.Data.GetData(typeof(DataGridViewRow)) as DataGridViewRow)?.DataGridView == Grid)
             {
                 int oldIndex = (e.Data.GetData(typeof(DataGridViewRow)) as DataGridViewRow).Index;
                 int targetIndex = hit.RowIndex;
