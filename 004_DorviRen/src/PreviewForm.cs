@@ -74,6 +74,7 @@ namespace DorviRen
                 _uiTimer.Stop();
                 _mediaPlayer.Stop();
                 _mediaPlayer.Dispose();
+                _mediaPlayer = null;
                 _libVLC.Dispose();
             };
 
@@ -150,22 +151,24 @@ namespace DorviRen
                 // Mute and volume are applied again after half a second, on the UI thread via
                 // Invoke, once playback has had time to start.
                 System.Threading.Tasks.Task.Delay(500).ContinueWith(t => {
+                    if (this.IsDisposed || !this.IsHandleCreated) return;
                     this.Invoke(new Action(() => {
                         if (_mediaPlayer != null) {
                             _mediaPlayer.Mute = false;
                             _mediaPlayer.Volume = trackVol.Value;
                         }
                     }));
-                });
+                }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                 
                 // A zero in point needs no seek, since playback already starts at the beginning.
                 if (this.SelectedInPoint > 0)
                 {
                     System.Threading.Tasks.Task.Delay(500).ContinueWith(t => {
+                        if (this.IsDisposed || !this.IsHandleCreated) return;
                         this.Invoke(new Action(() => {
-                            _mediaPlayer.Time = this.SelectedInPoint;
+                            if (_mediaPlayer != null) _mediaPlayer.Time = this.SelectedInPoint;
                         }));
-                    });
+                    }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                 }
             }
         }
