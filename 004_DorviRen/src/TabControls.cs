@@ -62,7 +62,7 @@ namespace DorviRen
 
             Alignment = TabAlignment.Left;
             SizeMode = TabSizeMode.Fixed;
-            ItemSize = new Size(120, 35);
+            ItemSize = new Size(35, 120);
 
             this.AllowDrop = true;
             Multiline = true; // Helps with clean edge layouts
@@ -112,9 +112,9 @@ namespace DorviRen
             using (SolidBrush b = new SolidBrush(Color.FromArgb(30, 30, 30)))
                 g.FillRectangle(b, ClientRectangle);
 
-            // Assumes the tab strip width equals ItemSize.Width, which holds for left alignment
+            // Assumes the tab strip width equals ItemSize.Height, which holds for left alignment
             // with fixed sizing.
-            Rectangle tabArea = new Rectangle(0, 0, ItemSize.Width, Height);
+            Rectangle tabArea = new Rectangle(0, 0, ItemSize.Height, Height);
             using (SolidBrush b = new SolidBrush(Color.FromArgb(20, 20, 20)))
                 g.FillRectangle(b, tabArea);
         }
