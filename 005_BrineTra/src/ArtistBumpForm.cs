@@ -236,8 +236,12 @@ namespace BrineTra
             // Load lists
             if (mainForm != null)
             {
+                // The bottom values are read first, because restoring the top selection saves both
+                // lists back to the parent.
+                var savedBottomMessages = mainForm.ArtistBumpBottomMessages?.ToList();
+                string savedSelectedBottom = mainForm.ArtistBumpSelectedBottomMessage;
                 LoadListBoxItems(ListBoxLiveText, mainForm.ArtistBumpTopMessages, mainForm.ArtistBumpSelectedTopMessage);
-                LoadListBoxItems(ListBoxLiveText2, mainForm.ArtistBumpBottomMessages, mainForm.ArtistBumpSelectedBottomMessage);
+                LoadListBoxItems(ListBoxLiveText2, savedBottomMessages, savedSelectedBottom);
             }
 
             // Start sending automatically
