@@ -22,6 +22,7 @@ namespace BrineTra
     {
         // NDI Receivers
         private IntPtr backgroundReceiverHandle = IntPtr.Zero;
+        private readonly object recvLock = new object();
         
         // Finder for browsing NDI sources
         private Finder ndiFinder;
@@ -348,10 +349,13 @@ namespace BrineTra
 
         private void StopBackgroundReceiver()
         {
-            if (backgroundReceiverHandle != IntPtr.Zero)
+            lock (recvLock)
             {
-                NDIlib.recv_destroy(backgroundReceiverHandle);
-                backgroundReceiverHandle = IntPtr.Zero;
+                if (backgroundReceiverHandle != IntPtr.Zero)
+                {
+                    NDIlib.recv_destroy(backgroundReceiverHandle);
+                    backgroundReceiverHandle = IntPtr.Zero;
+                }
             }
         }
 
@@ -378,7 +382,7 @@ namespace BrineTra
                 try
                 {
                      // Capture Frame
-                     CaptureBackgroundFrame();
+                     lock (recvLock) { CaptureBackgroundFrame(); }
                      
                      await Task.Delay(targetDelay, token);
                 }
