@@ -248,6 +248,10 @@ namespace BrineTra
                 }
                 else
                 {
+                    if (!NewProfileFlag)
+                    {
+                        MDP.DBProfiles.Remove(OldProfile);
+                    }
                     MDP.DBProfiles.Add(NewProfile);
                 }
 
@@ -510,9 +514,13 @@ namespace BrineTra
             {
                 MySqlConnectionStringBuilder MySQLSettings = new MySqlConnectionStringBuilder();
                 MySQLSettings.Server = TextBoxServer.Text;
-                // uint.Parse sits outside the try block, so an empty or non-numeric port throws
-                // here instead of showing the failure dialog.
-                MySQLSettings.Port = uint.Parse(TextBoxPort.Text);
+                // An empty or non-numeric port shows the failure dialog instead of connecting.
+                if (!uint.TryParse(TextBoxPort.Text, out uint port))
+                {
+                    QUARILIXMessageDialog.Show("Connection Failed: The port must be a number.", "Database Error", MessageBoxButtons.OK, MessageBoxIcon.Error, this);
+                    return;
+                }
+                MySQLSettings.Port = port;
                 MySQLSettings.UserID = TextBoxUsername.Text;
                 MySQLSettings.Password = TextBoxPassword.Text;
                 MySQLSettings.Database = TextBoxDatabase.Text;
