@@ -44,6 +44,7 @@ namespace BrineTra
             // Reference area, never added to Controls, so the broadcast setters below do not reach
             // it.
             iirRef = new IIRect(this, "Ref", MDP.island);
+            CreateItemRectangles();
         }
         private void InitializeComponent()
         {
