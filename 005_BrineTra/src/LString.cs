@@ -92,6 +92,11 @@ namespace BrineTra
                 switch (c)
                 {
                     case "":
+                        if (token.Length > 0)
+                        {
+                            AddVal(token);
+                            foundOne = true;
+                        }
                         return foundOne;
 
                     case " ":
