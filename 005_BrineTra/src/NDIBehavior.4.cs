@@ -378,7 +378,7 @@ namespace BrineTra
             else
             {
                 string formatted = FormatDescription(topItemText, GetFontBySize(CTIFontSize), graphics, maxWidth, true);
-                size = MeasureDescriptionSize(formatted, GetFontBySize(CTIFontSize), graphics);
+                size = MeasureDescriptionSize(formatted, GetFontBySize(CTIFontSize), graphics, maxWidth);
             }
             // Height is the text height plus 4 px, never below 40 px; DrawTopItem uses the same
             // rule so both rects agree.
@@ -436,7 +436,7 @@ namespace BrineTra
             else
             {
                 string formatted = FormatDescription(topItemText, GetFontBySize(CTIFontSize), graphics, maxWidth, true);
-                size = MeasureDescriptionSize(formatted, GetFontBySize(CTIFontSize), graphics);
+                size = MeasureDescriptionSize(formatted, GetFontBySize(CTIFontSize), graphics, maxWidth);
             }
 
             elementHeight = Math.Max(40, (int)Math.Ceiling(size.Height) + 4);
