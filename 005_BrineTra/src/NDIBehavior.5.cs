@@ -185,16 +185,15 @@ namespace BrineTra
         }
 
         /// <summary>
-        /// Clears RunLoop and waits up to 500 ms for the thread to finish its current frame. If it
-        /// is still running after that, Dispose proceeds anyway while the thread may still be
-        /// drawing.
+        /// Clears RunLoop and waits for the thread to finish its current frame and exit before
+        /// Dispose runs, so nothing is disposed while the thread may still be drawing.
         /// </summary>
         private void StopCrawlLoop(SeparateCrawlContext context)
         {
             if (context == null) return;
             context.RunLoop = false;
             if (context.Thread != null && context.Thread.IsAlive)
-                context.Thread.Join(500);
+                context.Thread.Join();
             context.Dispose();
         }
 
