@@ -393,8 +393,9 @@ namespace BrineTra
             using SolidBrush textBrush = new SolidBrush(renderPen.Color);
             float fontSize = GetVerticalFontSize(baseFontSize, multiplier, minSize, maxSize);
             // The text width leaves 20 px of padding inside the panel, and is at least 1 px.
-            string formattedText = FormatDescription(text, GetFontBySize(fontSize), graphics, Math.Max(1, rect.Width - 20), false);
-            SizeF measured = MeasureDescriptionSize(formattedText, GetFontBySize(fontSize), graphics, Math.Max(1, rect.Width - 20));
+            using Font measureFont = GetFontBySize(fontSize);
+            string formattedText = FormatDescription(text, measureFont, graphics, Math.Max(1, rect.Width - 20), false);
+            SizeF measured = MeasureDescriptionSize(formattedText, measureFont, graphics, Math.Max(1, rect.Width - 20));
 
             Point startPoint = format.Alignment == StringAlignment.Center
                 ? new Point(rect.X + rect.Width / 2, rect.Y + Math.Max(0, (rect.Height - (int)Math.Ceiling(measured.Height)) / 2))
@@ -780,7 +781,12 @@ namespace BrineTra
                     crawlAdvancedThisFrame = liveOutputAllowed;
                 // The vertical output never advances the shared crawl. It moves its own offset
                 // inside RenderVerticalFrame instead.
+                // When the vertical preview has already moved the vertical crawl this frame, its
+                // offset is kept so the output does not move it a second time.
+                double verticalCrawlOffsetPx = _verticalDescriptionCrawlOffsetPx;
                 RenderAndSendOutput(_output9x16, liveOutputAllowed, advanceCrawl: false);
+                if (PreviewVertical9x16)
+                    _verticalDescriptionCrawlOffsetPx = verticalCrawlOffsetPx;
 
                         AdvanceLogoSequenceFrame();
                     }
