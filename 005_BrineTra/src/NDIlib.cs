@@ -90,7 +90,7 @@ namespace BrineTra
         public static extern int send_get_no_connections(IntPtr p_instance, int timeout_ms);
         #endregion
         #region -- Helper Functions --
-        [DllImport("kernel32.dll", EntryPoint = "CopyMemory")]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
         public static extern void CopyMemory(IntPtr dest /* System.IntPtr */, IntPtr src /* System.IntPtr */, uint count);
 
         /// <summary>
@@ -259,7 +259,9 @@ namespace BrineTra
             /// When true, sending blocks to pace frames at their stated rate; when false the call
             /// returns at once.
             /// </summary>
+            [MarshalAs(UnmanagedType.U1)]
             public bool clock_video;
+            [MarshalAs(UnmanagedType.U1)]
             public bool clock_audio;
         }
         // A frame of video for NDI
