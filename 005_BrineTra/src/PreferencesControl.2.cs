@@ -428,14 +428,14 @@ namespace BrineTra
 
         /// <summary>
         /// The invariant culture is tried first. The current culture is used only when invariant
-        /// parsing fails. NumberStyles.Any also accepts signs, spaces, group separators and
-        /// currency symbols.
+        /// parsing fails. Signs, spaces and currency symbols are accepted; group separators are
+        /// accepted only by the current-culture parse.
         /// </summary>
         private static bool TryParseDecimal(string value, out decimal result)
         {
             return decimal.TryParse(
                 value,
-                NumberStyles.Any,
+                NumberStyles.Any & ~NumberStyles.AllowThousands,
                 CultureInfo.InvariantCulture,
                 out result) ||
                 decimal.TryParse(
