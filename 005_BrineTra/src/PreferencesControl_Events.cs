@@ -89,7 +89,7 @@ namespace BrineTra
         }
 
         /// <summary>
-        /// Returns false only on Cancel. Yes saves without a log line. No drops the edits by
+        /// Returns false on Cancel or when saving on Yes fails. Yes saves without a log line. No drops the edits by
         /// reloading every control from the main form. With no main form, No leaves the edited
         /// values on screen but marks them clean.
         /// </summary>
@@ -101,7 +101,15 @@ namespace BrineTra
             if (result == DialogResult.Cancel) return false;
             if (result == DialogResult.Yes)
             {
-                SaveAllPreferences(false);
+                try
+                {
+                    SaveAllPreferences(false);
+                }
+                catch (InvalidOperationException ex)
+                {
+                    QUARILIXMessageDialog.Show(ex.Message, "Unsaved Preferences", MessageBoxButtons.OK, MessageBoxIcon.Warning, this);
+                    return false;
+                }
                 return true;
             }
 
