@@ -122,6 +122,12 @@ namespace BrineTra
 
             base.OnPaint(e);
 
+            for (int i = 0; i < TabPages.Count; i++)
+            {
+                OnDrawItem(new DrawItemEventArgs(e.Graphics, Font, GetTabRect(i), i,
+                    SelectedIndex == i ? DrawItemState.Selected : DrawItemState.None));
+            }
+
             Rectangle pageRect = DisplayRectangle;
             // Growing the display rectangle by one pixel puts the page border just outside the
             // page area so the page does not cover it.
