@@ -17,9 +17,9 @@ namespace BrineTra
         {
             mainForm = parent;
             QUARILIXTheme.ApplyTheme(this);
-            // Closing is cancelled and the form hidden instead, so the same instance can be shown
+            // Closing by the user is cancelled and the form hidden instead, so the same instance can be shown
             // again.
-            this.FormClosing += (s, e) => { e.Cancel = true; this.Hide(); };
+            this.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; this.Hide(); } };
         }
 
         public void REProcessHB()
