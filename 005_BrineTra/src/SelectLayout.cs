@@ -1782,7 +1782,17 @@ The tool is intended to stay separate from show/session preferences. Use it for 
                 // paths are left as they were.
                 if (Directory.Exists(oldSessionDir))
                 {
-                    Directory.Move(oldSessionDir, newSessionDir);
+                    try
+                    {
+                        Directory.Move(oldSessionDir, newSessionDir);
+                    }
+                    catch
+                    {
+                        // The folder stayed in place, so the file is moved back to keep both names
+                        // matching.
+                        File.Move(newSessionFile, oldSessionFile);
+                        throw;
+                    }
                     RewriteSessionFilePaths(newSessionFile, oldSessionDir, newSessionDir);
                 }
 
@@ -2315,6 +2325,13 @@ The tool is intended to stay separate from show/session preferences. Use it for 
             if (string.IsNullOrWhiteSpace(sessionName))
             {
                 QUARILIXMessageDialog.Show("Please enter a session name.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, this);
+                return;
+            }
+
+            sessionName = NormalizeSessionName(sessionName, out string validationMessage);
+            if (!string.IsNullOrWhiteSpace(validationMessage))
+            {
+                QUARILIXMessageDialog.Show(validationMessage, "Invalid Session Name", MessageBoxButtons.OK, MessageBoxIcon.Warning, this);
                 return;
             }
 
