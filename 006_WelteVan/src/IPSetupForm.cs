@@ -148,9 +148,11 @@ namespace WelteVan
 				checkBoxDmsg_Remote.Enabled = false;
 				checkBoxEmsg_Remote.Checked = true;
 				checkBoxEmsg_Remote.Enabled = false;
-				dataGridViewRemote.Columns["RE_Dmsg"].Selected = true;
+				bool columnSelect = dataGridViewRemote.SelectionMode == DataGridViewSelectionMode.FullColumnSelect
+					|| dataGridViewRemote.SelectionMode == DataGridViewSelectionMode.ColumnHeaderSelect;
+				if (columnSelect) dataGridViewRemote.Columns["RE_Dmsg"].Selected = true;
 				dataGridViewRemote.Columns["RE_Dmsg"].ReadOnly = true;
-				dataGridViewRemote.Columns["RE_Emsg"].Selected = true;
+				if (columnSelect) dataGridViewRemote.Columns["RE_Emsg"].Selected = true;
 				dataGridViewRemote.Columns["RE_Emsg"].ReadOnly = true;
 			}
 			
