@@ -122,10 +122,12 @@ namespace WelteVan {
                 try {
                     IPAddress newIP;
                     newIP = IPAddress.Parse((string)e.FormattedValue);
-                    // A valid address also marks the row active and overwrites its port with the
-                    // current default remote port text.
-                    dataGridViewRemote.Rows[e.RowIndex].Cells["RE_Active"].Value = (bool)true;
-                    dataGridViewRemote.Rows[e.RowIndex].Cells[dataGridViewRemote.Columns["RE_UDP_Port"].Index].Value = textBoxUDP_Port_Remote.Text;
+                    // A changed valid address also marks the row active and overwrites its port with
+                    // the current default remote port text.
+                    if (!e.FormattedValue.Equals(Convert.ToString(dataGridViewRemote.Rows[e.RowIndex].Cells[e.ColumnIndex].Value))) {
+                        dataGridViewRemote.Rows[e.RowIndex].Cells["RE_Active"].Value = (bool)true;
+                        dataGridViewRemote.Rows[e.RowIndex].Cells[dataGridViewRemote.Columns["RE_UDP_Port"].Index].Value = textBoxUDP_Port_Remote.Text;
+                    }
                 } //end try
                 catch {
                     MessageBox.Show("Please enter valid IP Address", "Error");
