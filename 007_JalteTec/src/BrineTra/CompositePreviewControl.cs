@@ -33,6 +33,7 @@ namespace BrineTra
         /// </summary>
         private readonly object bgLock = new();
         private readonly object ovLock = new(); // Lock for internal overlay
+        private readonly object recvLock = new(); // Guards use and destruction of the receiver handle
 
         // State
         private bool isRunning = false;
@@ -215,7 +216,7 @@ namespace BrineTra
             // 1. Background
             lock (bgLock)
             {
-                if (!string.IsNullOrEmpty(backgroundSourceName) && lastBackgroundBmp != null)
+                if (showBackground && !string.IsNullOrEmpty(backgroundSourceName) && lastBackgroundBmp != null)
                 {
                     // Stretched to the control size regardless of the source aspect ratio. The
                     // overlay is drawn after it and blended with SourceOver, so it always sits on
@@ -292,7 +293,7 @@ namespace BrineTra
 
         public void ToggleBackgroundVisibility(bool show)
         {
-            showBackground = show || !string.IsNullOrEmpty(backgroundSourceName);
+            showBackground = show;
             needsRepaint = true; // FORCE UPDATE EVEN IF STATIC
         }
 
@@ -379,10 +380,13 @@ namespace BrineTra
 
         private void StopBackgroundReceiver()
         {
-            if (backgroundReceiverHandle != IntPtr.Zero)
+            lock (recvLock)
             {
-                NDIlib.recv_destroy(backgroundReceiverHandle);
-                backgroundReceiverHandle = IntPtr.Zero;
+                if (backgroundReceiverHandle != IntPtr.Zero)
+                {
+                    NDIlib.recv_destroy(backgroundReceiverHandle);
+                    backgroundReceiverHandle = IntPtr.Zero;
+                }
             }
         }
 
@@ -405,7 +409,7 @@ namespace BrineTra
             {
                 try
                 {
-                    CaptureBackgroundFrame();
+                    lock (recvLock) { CaptureBackgroundFrame(); }
                     // Passing the token makes cancellation end the delay at once with
                     // OperationCanceledException, which exits the loop.
                     await Task.Delay(targetDelay, token);
