@@ -811,7 +811,7 @@ public partial class Form1 : Form
 
     /// <summary>
     /// Calls from other threads are marshaled to the UI thread. Repaints are limited to one every
-    /// 250 ms per route.
+    /// 250 ms per route, except that a status change repaints at once.
     /// </summary>
     private void RefreshRouteRow(EncoderRoute route)
     {
@@ -822,7 +822,9 @@ public partial class Form1 : Form
         }
 
         long now = Environment.TickCount64;
-        if (_routeProgressPaintTicks.TryGetValue(route, out long lastPaintTick) && now - lastPaintTick < 250)
+        if (_routeProgressPaintTicks.TryGetValue(route, out long lastPaintTick) && now - lastPaintTick < 250
+            && _routeStatusPaintSnapshot.TryGetValue(route, out var paintedStatus)
+            && string.Equals(paintedStatus, route.Status ?? string.Empty, StringComparison.Ordinal))
         {
             return;
         }
