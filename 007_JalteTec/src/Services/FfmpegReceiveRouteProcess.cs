@@ -182,6 +182,13 @@ public sealed class FfmpegReceiveRouteProcess : IRouteProcess
                 _process = process;
             }
 
+            // A Stop that ran before publication found no process, so the process is ended here.
+            if (Interlocked.CompareExchange(ref _stopRequested, 0, 0) == 1)
+            {
+                StopFfmpegProcess();
+                return;
+            }
+
             _route.Status = _route.Mode == SrtConnectionMode.Listener ? "Waiting for caller" : "Connecting";
             _route.EncoderProgress = _route.Mode == SrtConnectionMode.Listener
                 ? FormatReceiveProgress() + " | listening " + FormatListenEndpoint()
