@@ -311,7 +311,12 @@ public sealed class RouterEngine
     /// </summary>
     private void RouteCompleted(EncoderRoute route)
     {
-        lock (_sync) _runningRoutes.Remove(route);
+        // A route no longer registered was stopped on purpose by StopRoute or StopAll.
+        lock (_sync)
+        {
+            if (!_runningRoutes.Remove(route)) return;
+        }
+
         if (_stopRequested || !route.Enabled) return;
 
         var restartNdiSourceName = ResolveRouteNdiSource(route, _activeNdiSourceName);
