@@ -872,6 +872,7 @@ namespace QUARILIX.HostCompanion
             {
                 int dx = e.X - startPoint.X;
                 int dy = e.Y - startPoint.Y;
+                startPoint = e.Location;
 
                 int currentX = int.TryParse(TextBoxHCX.Text, out int x) ? x : 0;
                 int currentY = int.TryParse(TextBoxHCY.Text, out int y) ? y : 0;
@@ -1135,10 +1136,10 @@ namespace QUARILIX.HostCompanion
                             oldImage.Dispose();
                         }
 
-                        customBGPath = ofd.FileName;
                         // Image.FromFile keeps the file open until the image is disposed, which is
                         // why the old image is disposed above.
                         Image newImage = Image.FromFile(ofd.FileName);
+                        customBGPath = ofd.FileName;
                         picHostMsgBG.Image = newImage;
                         hostClocks.CustomBannerImage = newImage;
                         SaveSessionState();
@@ -1694,10 +1695,17 @@ namespace QUARILIX.HostCompanion
                 return;
             }
 
-            customBGPath = bgPath;
-            Image image = Image.FromFile(bgPath);
-            picHostMsgBG.Image = image;
-            hostClocks.CustomBannerImage = image;
+            try
+            {
+                Image image = Image.FromFile(bgPath);
+                customBGPath = bgPath;
+                picHostMsgBG.Image = image;
+                hostClocks.CustomBannerImage = image;
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Error restoring background image: " + ex.Message);
+            }
         }
 
         /// <summary>
