@@ -353,12 +353,14 @@ namespace QUARILIX.HostCompanion
             /// at. If they do not match then either the audio or the video will end up being resampled.
             /// This is what you want the vast majority of times to prevent tearing.
             /// </summary>
+            [MarshalAs(UnmanagedType.U1)]
             public bool clock_video;
             /// <summary>
             /// Do you want the audio to automatically match the rate that you are submitting frames 
             /// at. If they do not match then either the audio or the video will end up being resampled.
             /// This is what you want the vast majority of times to prevent tearing.
             /// </summary>
+            [MarshalAs(UnmanagedType.U1)]
             public bool clock_audio;
             };
 
@@ -636,7 +638,7 @@ namespace QUARILIX.HostCompanion
         /// .NET interop method
         /// Typically for copying memory between unmanaged / managed objects
         /// </summary>
-        [DllImport("kernel32.dll", EntryPoint = "CopyMemory")]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
         public static extern void CopyMemory(IntPtr dest, IntPtr src, uint count);
         #endregion
         }
