@@ -497,6 +497,7 @@ namespace ItemView
             ItemData data = _messageParser.ParseItemData(msg);
 
             labelItemNumber_Main.Text = data.ItemNumber;
+            labelDescription_Main.Text = "";
             _baseDescription = NormalizeDescriptionText(data.Description);
             UpdateIntegratedDescription();
             labelListHeader_Main.Text = data.HeaderListPrice;
