@@ -75,7 +75,9 @@ namespace NewTek
         {
             public IntPtr p_ndi_name;
             public IntPtr p_groups;
+            [MarshalAs(UnmanagedType.U1)]
             public bool clock_video;
+            [MarshalAs(UnmanagedType.U1)]
             public bool clock_audio;
         }
 

@@ -29,7 +29,7 @@
  *          48  the full NDI name "HOST (name)", UTF-8, NUL-padded to 256 bytes
  *         304  the pixel data as sent (for UYVA: the UYVY lines, then the alpha plane)
  *
- * The structs follow the callers' declarations: their C# bool fields are 4-byte BOOLs.
+ * The structs follow the SDK's layout: its bool fields are one byte.
  */
 #define _GNU_SOURCE
 #include <ctype.h>
@@ -63,13 +63,13 @@ enum { frame_type_none = 0, frame_type_video = 1 };
 enum { color_BGRX_BGRA = 0, color_UYVY_BGRA = 1, color_RGBX_RGBA = 2, color_UYVY_RGBA = 3, color_fastest = 100 };
 
 typedef struct { const char *p_ndi_name; const char *p_url_address; } NDIlib_source_t;
-typedef struct { int32_t show_local_sources; const char *p_groups; const char *p_extra_ips; } NDIlib_find_create_t;
-typedef struct { const char *p_ndi_name; const char *p_groups; int32_t clock_video; int32_t clock_audio; } NDIlib_send_create_t;
+typedef struct { uint8_t show_local_sources; const char *p_groups; const char *p_extra_ips; } NDIlib_find_create_t;
+typedef struct { const char *p_ndi_name; const char *p_groups; uint8_t clock_video; uint8_t clock_audio; } NDIlib_send_create_t;
 typedef struct {
     NDIlib_source_t source_to_connect_to;
     int32_t color_format;
     int32_t bandwidth;
-    int32_t allow_video_fields;
+    uint8_t allow_video_fields;
     const char *p_ndi_recv_name;
 } NDIlib_recv_create_v3_t;
 typedef struct {
