@@ -474,10 +474,16 @@ namespace DrabeTec
             }
             else if (RadioButtonMySQL.Checked)
             {
+                // An empty or non-numeric port shows the failure dialog instead of connecting.
+                if (!uint.TryParse(TextBoxPort.Text, out uint port))
+                {
+                    QUARILIXMessageDialog.Show("Connection Failed: The port must be a number.", "Database Error: ");
+                    return;
+                }
                 MySql.Data.MySqlClient.MySqlConnectionStringBuilder cs = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder
                 {
                     Server = TextBoxServer.Text,
-                    Port = uint.Parse(TextBoxPort.Text),
+                    Port = port,
                     UserID = TextBoxUsername.Text,
                     Password = TextBoxPassword.Text,
                     Database = TextBoxDatabase.Text,
