@@ -40,7 +40,15 @@ namespace BrineTra
             {
                 if (mainForm != null)
                 {
-                    SaveAllPreferences(true);
+                    try
+                    {
+                        SaveAllPreferences(true);
+                    }
+                    catch (System.InvalidOperationException ex)
+                    {
+                        QUARILIXMessageDialog.Show(ex.Message, "Preferences", MessageBoxButtons.OK, MessageBoxIcon.Warning, this);
+                        return;
+                    }
                     QUARILIXMessageDialog.Show("All preferences and session configurations saved successfully!", "Preferences Saved", MessageBoxButtons.OK, MessageBoxIcon.Information, this);
                 }
                 else
