@@ -178,9 +178,9 @@ namespace WelteVan
 		}
 
 		/// <summary>
-		/// An empty address is accepted so a new row can be abandoned; a valid address fills the
-		/// rest of the row from the current defaults, overwriting any port or flags already typed
-		/// in that row.
+		/// An empty address is accepted so a new row can be abandoned; a changed valid address
+		/// fills the rest of the row from the current defaults, overwriting any port or flags
+		/// already typed in that row.
 		/// </summary>
 		private void dataGridViewRemote_CellValidating(object Sender, DataGridViewCellValidatingEventArgs e)
 		{
@@ -192,13 +192,16 @@ namespace WelteVan
 				{
 					// Test IP address
 					System.Net.IPAddress.Parse((string)e.FormattedValue);
-					dataGridViewRemote.Rows[e.RowIndex].Cells["RE_Active"].Value = true;
-					dataGridViewRemote.Rows[e.RowIndex].Cells[dataGridViewRemote.Columns["RE_UDP_Port"].Index].Value = 
-						textBoxUDP_Port_Remote.Text;
-					dataGridViewRemote.Rows[e.RowIndex].Cells[dataGridViewRemote.Columns["RE_Dmsg"].Index].Value = 
-						checkBoxDmsg_Remote.Checked.ToString();
-					dataGridViewRemote.Rows[e.RowIndex].Cells[dataGridViewRemote.Columns["RE_Emsg"].Index].Value = 
-						checkBoxEmsg_Remote.Checked.ToString();
+					if(!e.FormattedValue.Equals(Convert.ToString(dataGridViewRemote.Rows[e.RowIndex].Cells[e.ColumnIndex].Value)))
+					{
+						dataGridViewRemote.Rows[e.RowIndex].Cells["RE_Active"].Value = true;
+						dataGridViewRemote.Rows[e.RowIndex].Cells[dataGridViewRemote.Columns["RE_UDP_Port"].Index].Value = 
+							textBoxUDP_Port_Remote.Text;
+						dataGridViewRemote.Rows[e.RowIndex].Cells[dataGridViewRemote.Columns["RE_Dmsg"].Index].Value = 
+							checkBoxDmsg_Remote.Checked.ToString();
+						dataGridViewRemote.Rows[e.RowIndex].Cells[dataGridViewRemote.Columns["RE_Emsg"].Index].Value = 
+							checkBoxEmsg_Remote.Checked.ToString();
+					}
 				}
 				catch
 				{
