@@ -86,9 +86,12 @@ namespace BrineTra.Tests
             MDIParent1 mdi = window = Ui.CreateSession(name);
             mdi.ArtistBumpTopMessages = new List<string> { "Tonight: Blue Vase", "Next: Silver Teapot" };
             mdi.ArtistBumpBottomMessages = new List<string> { "Call 555 0100" };
+            mdi.ArtistBumpSelectedTopMessage = "Tonight: Blue Vase";
             mdi.ArtistBumpFontColor = "#FF0000";
             mdi.ButtonArtistBump.PerformClick();
             var form = Application.OpenForms.OfType<ArtistBumpForm>().Single();
+            // Restoring the saved top selection keeps the bottom messages.
+            Assert.Equal(new object[] { "Call 555 0100" }, Ui.Field<ListBox>(form, "ListBoxLiveText2").Items.Cast<object>());
             Ui.Field<ListBox>(form, "ListBoxLiveText").SelectedIndex = 1;
             Ui.Field<ListBox>(form, "ListBoxLiveText2").SelectedIndex = 0;
             var fonts = Ui.Field<ComboBox>(form, "comboBoxHCFont");

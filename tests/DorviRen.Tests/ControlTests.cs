@@ -39,6 +39,11 @@ namespace DorviRen.Tests
                 key.PerformClick();
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(key, new object[] { new KeyEventArgs(Keys.F8) });
                 Assert.Equal("F8", key.Text);
+                var monitorRow = mapper.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Panel>()).First(p => p.Controls.OfType<Label>().Any(l => l.Text == "Toggle Monitor"));
+                var monitorKey = monitorRow.Controls.OfType<Button>().First(b => b.Text != "X");
+                monitorKey.PerformClick();
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(monitorKey, new object[] { new KeyEventArgs(Keys.Control | Keys.F8) });
+                Assert.Equal("Ctrl+F8", monitorKey.Text);
                 // The RegisterHotKey stand-in registers nothing, so the bindings work as local keys.
                 mapper.Controls.OfType<CheckBox>().First().Checked = false;
                 mapper.Controls.OfType<Button>().First(b => b.Text == "SAVE SHORTCUTS").PerformClick();
@@ -48,6 +53,13 @@ namespace DorviRen.Tests
             Until(() => _f.Get<bool>("_isLooping") != loop, "toggled");
             _f.Call("Form1_KeyDown", _f.Form, new KeyEventArgs(Keys.F8));
             Until(() => _f.Get<bool>("_isLooping") == loop, "toggled back");
+            // A binding with a modifier runs its own action, not the one bound to the bare key.
+            bool monitoring = _f.Get<bool>("_isMonitoringNDI");
+            _f.Call("Form1_KeyDown", _f.Form, new KeyEventArgs(Keys.Control | Keys.F8));
+            Until(() => _f.Get<bool>("_isMonitoringNDI") != monitoring, "Ctrl+F8 toggles the monitor");
+            Assert.Equal(loop, _f.Get<bool>("_isLooping"));
+            _f.Call("Form1_KeyDown", _f.Form, new KeyEventArgs(Keys.Control | Keys.F8));
+            Until(() => _f.Get<bool>("_isMonitoringNDI") == monitoring, "toggled back");
             Assert.Contains("Toggle Loop", File.ReadAllText(Path.Combine(_f.Root, "config", "QUARILIX", "Playout", "Config", "shortcuts.json")));
         }
 

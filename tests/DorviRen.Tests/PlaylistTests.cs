@@ -45,6 +45,37 @@ namespace DorviRen.Tests
         }
 
         [Fact]
+        public void OutPointEndsTheClipWhileAnotherPlaylistIsOpen()
+        {
+            var item = _f.AddClip("Closing Credits.mp4");
+            long outPoint = _f.Ui(() => item.OutPoint);
+            _f.SelectAndSettle(item);
+            _f.Call("btnPlay_Click", null, EventArgs.Empty);
+            PlayoutFixture.WaitFor(() => _f.Ui(() => Player.IsPlaying && item.Status == PlayStatus.Playing) ? "playing" : null, 15000);
+            int count = _f.Ui(() => _f.Get<List<PlaylistManager>>("_playlistManagers").Count);
+            _f.Call("btnNewPlaylist_Click", null, EventArgs.Empty);
+            var created = PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<List<PlaylistManager>>("_playlistManagers").ElementAtOrDefault(count)), 10000);
+            _f.Ui(() => _f.Get<Dictionary<PlaylistManager, PlaylistTabButton>>("_playlistButtons")[created].PerformClick());
+            try
+            {
+                // The 10 s clip, playing from the first playlist, stops at an out point 1.5 s
+                // ahead, not at its end.
+                long time = _f.Ui(() => item.OutPoint = Player.Time + 1500);
+                Assert.InRange(time, 1500, 6000);
+                PlayoutFixture.WaitFor(() => _f.Ui(() => item.Status != PlayStatus.Playing) ? "ended" : null, 4000);
+            }
+            finally
+            {
+                _f.Ui(() => item.OutPoint = outPoint);
+                _f.Form.BeginInvoke(new Action(() => _f.Call("DeleteActivePlaylist")));
+                var box = PlayoutFixture.WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Confirm Delete"), 10000);
+                box.Invoke(new Action(() => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick()));
+                PlayoutFixture.WaitFor(() => _f.Ui(() => _f.Get<List<PlaylistManager>>("_playlistManagers").Count) == count ? "deleted" : null, 10000);
+                _f.Call("btnStop_Click", null, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
         public void AddToNextMovesTheSelectionUpAndNextPlaysIt()
         {
             _f.AddClip("Opening Titles.mp4");

@@ -170,6 +170,10 @@ namespace ItemView.Tests
                 SendMain(13241, "ivz1", "asx", "40", "asy", "25");
                 Assert.True(PumpUntil(() => Text(form, "labelDescription_Main").Contains("Dimensions: 40 W x 25 H")), Text(form, "labelDescription_Main"));
                 Assert.StartsWith("Vase", Text(form, "labelDescription_Main"));
+                // The next item has no description: the label stays blank, without the last one's.
+                SendMain(13241, "ivm1", "item", "C2");
+                Assert.True(PumpUntil(() => Text(form, "labelItemNumber_Main") == "C2"));
+                Assert.Equal("", Text(form, "labelDescription_Main"));
             }
         }
 

@@ -163,6 +163,11 @@ namespace WelteVan.Tests
                 Member<TextBox>(form, "textBoxUDP_Port_Remote").Text = "21107";
                 var table = (System.Data.DataTable)Member<DataGridView>(form, "dataGridViewRemote").DataSource;
                 table.Rows.Add(true, "127.0.0.1", "21110", "", "");
+                // Moving through the unchanged address keeps the row's own port.
+                var grid = Member<DataGridView>(form, "dataGridViewRemote");
+                grid.CurrentCell = grid.Rows[0].Cells["RE_IP_Address"];
+                grid.BeginEdit(false);
+                grid.CurrentCell = grid.Rows[0].Cells["RE_UDP_Port"];
                 form.DialogResult = DialogResult.OK;
                 form.Close();
             }
@@ -185,19 +190,26 @@ namespace WelteVan.Tests
         [Fact]
         public void IPSetupForm_returns_the_edited_values_on_OK()
         {
-            using (var form = new IPSetupForm { Local_UDP_Port = 13132, Remote_UDP_Port = 13134 })
+            var endpoints = new System.Collections.ArrayList { new RemoteEndpoint(IPAddress.Loopback, 13150) };
+            using (var form = new IPSetupForm { Local_UDP_Port = 13132, Remote_UDP_Port = 13134, IP_Endpoint_List = endpoints })
             {
                 form.Show();
                 Member<CheckBox>(form, "checkBoxBroadcast").Checked = false;
                 Member<TextBox>(form, "textBoxUDP_Port_Local").Text = "13140";
                 Member<TextBox>(form, "textBoxUDP_Port_Remote").Text = "13141";
                 Member<CheckBox>(form, "checkBoxDmsg_Remote").Checked = false;
+                // Moving through the endpoint's unchanged address keeps its own port.
+                var grid = Member<DataGridView>(form, "dataGridViewRemote");
+                grid.CurrentCell = grid.Rows[0].Cells["RE_IP_Address"];
+                grid.BeginEdit(false);
+                grid.CurrentCell = grid.Rows[0].Cells["RE_UDP_Port"];
                 form.DialogResult = DialogResult.OK;
                 form.Close();
                 Assert.False(form.IP_Broadcast_Enable);
                 Assert.Equal(13140, form.Local_UDP_Port);
                 Assert.Equal(13141, form.Remote_UDP_Port);
                 Assert.False(form.Remote_Dmsg);
+                Assert.Equal(13150, ((RemoteEndpoint)Assert.Single(form.IP_Endpoint_List)).UDP_Port);
             }
         }
     }
