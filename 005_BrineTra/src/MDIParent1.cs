@@ -903,7 +903,7 @@ namespace BrineTra
 namespace BrineTra_NDI
 {
     /// <summary>
-    /// NDIBehavior.3.cs imports this name (using static BrineTra_NDI.MDIParent1); nothing is used
+    /// NDIBehavior.Bugs.cs imports this name (using static BrineTra_NDI.MDIParent1); nothing is used
     /// through it.
     /// </summary>
     public static class MDIParent1
