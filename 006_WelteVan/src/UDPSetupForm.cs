@@ -125,7 +125,7 @@ namespace WelteVan {
                     // A changed valid address also marks the row active and overwrites its port with
                     // the current default remote port text.
                     if (!e.FormattedValue.Equals(Convert.ToString(dataGridViewRemote.Rows[e.RowIndex].Cells[e.ColumnIndex].Value))) {
-                        dataGridViewRemote.Rows[e.RowIndex].Cells["RE_Active"].Value = (bool)true;
+                        dataGridViewRemote.Rows[e.RowIndex].Cells["RE_Active"].Value = true;
                         dataGridViewRemote.Rows[e.RowIndex].Cells[dataGridViewRemote.Columns["RE_UDP_Port"].Index].Value = textBoxUDP_Port_Remote.Text;
                     }
                 } //end try
