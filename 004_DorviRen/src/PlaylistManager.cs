@@ -38,7 +38,9 @@ namespace DorviRen
         /// Zero when OutPoint is not past InPoint. For example, in 1000 and out 61000 gives
         /// 00:01:00.
         /// </summary>
-        public string PlayDuration => TimeSpan.FromMilliseconds(OutPoint > InPoint ? OutPoint - InPoint : 0).ToString(@"hh\:mm\:ss");
+        public TimeSpan PlayLength => TimeSpan.FromMilliseconds(OutPoint > InPoint ? OutPoint - InPoint : 0);
+
+        public string PlayDuration => PlayLength.ToString(@"hh\:mm\:ss");
 
         private PlayStatus _status = PlayStatus.Waiting;
         public PlayStatus Status { get => _status; set { _status = value; OnPropertyChanged(nameof(Status)); } }
@@ -129,7 +131,7 @@ namespace DorviRen
             {
                 item.RelativeStartTime = current;
                 // Cộng dồn
-                current = current.Add(TimeSpan.FromMilliseconds(item.OutPoint > item.InPoint ? item.OutPoint - item.InPoint : 0));
+                current = current.Add(item.PlayLength);
             }
         }
 
