@@ -64,6 +64,7 @@ namespace DrabeTec
         private List<int> matchIndices = new List<int>();
         private int currentMatchIndex = -1;
         private int currentPage = 1;
+        private int printRowIndex;
 
         /// <summary>
         /// Order matters: the profile view must exist before config loading touches its radio
@@ -282,14 +283,14 @@ namespace DrabeTec
                     QUARILIXMessageDialog.Show("Invalid quantity value.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, null);
                 }
                 DateTime addedOn;
-                // The date columns are checked for existence and parsed leniently. Blank dates
-                // leave the pickers unchanged.
-                if (selected.SubItems.Count > 6 && DateTime.TryParse(selected.SubItems[6].Text, out addedOn))
+                // The date columns are checked for existence and parsed leniently, as the M/d/yyyy
+                // text NormalizeDateText writes. Blank dates leave the pickers unchanged.
+                if (selected.SubItems.Count > 6 && DateTime.TryParse(selected.SubItems[6].Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out addedOn))
                 {
                     dateTimePicker2.Value = addedOn;
                 }
                 DateTime showDate;
-                if (selected.SubItems.Count > 7 && DateTime.TryParse(selected.SubItems[7].Text, out showDate))
+                if (selected.SubItems.Count > 7 && DateTime.TryParse(selected.SubItems[7].Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out showDate))
                 {
                     dateTimePicker1.Value = showDate;
                 }
@@ -393,9 +394,10 @@ namespace DrabeTec
                     string query = "SELECT * FROM " + DBActive.Table + " WHERE " + DBActive.ColumnName_ShowDate + " = @ShowDate OR " + DBActive.ColumnName_ShowDate + " = @IsoShowDate";
                     using (DbCommand command = CreateCommand(query, connection))
                     {
+                        // The combo holds M/d/yyyy text, so it is read in the invariant culture.
                         // DateTime.Parse throws if the combo text was typed and is not a date. The
                         // outer catch turns that into the error dialog.
-                        DateTime showDate = DateTime.Parse(selectedDate);
+                        DateTime showDate = DateTime.Parse(selectedDate, CultureInfo.InvariantCulture);
                         AddParameter(command, "@ShowDate", showDate.ToString("M/d/yyyy", CultureInfo.InvariantCulture));
                         AddParameter(command, "@IsoShowDate", showDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                         using (DbDataReader reader = command.ExecuteReader())
@@ -884,8 +886,8 @@ namespace DrabeTec
                                 // A NULL date column gives DBNull, whose ToString is empty, so
                                 // Parse throws and the catch reports it. The ?? fallback only
                                 // applies when the indexer returns null.
-                                dateTimePicker2.Value = DateTime.Parse(reader[DBActive.ColumnName_AddedOn]?.ToString() ?? DateTime.Now.ToString());
-                                dateTimePicker1.Value = DateTime.Parse(reader[DBActive.ColumnName_ShowDate]?.ToString() ?? DateTime.Now.ToString());
+                                dateTimePicker2.Value = DateTime.Parse(reader[DBActive.ColumnName_AddedOn]?.ToString() ?? DateTime.Now.ToString(), CultureInfo.InvariantCulture);
+                                dateTimePicker1.Value = DateTime.Parse(reader[DBActive.ColumnName_ShowDate]?.ToString() ?? DateTime.Now.ToString(), CultureInfo.InvariantCulture);
                                 Debug.WriteLine("Show Date: " + dateTimePicker1.Value.ToString());
                             }
                             else
@@ -1096,10 +1098,8 @@ namespace DrabeTec
 
         private string FormatDate(DateTimePicker dateTimePicker)
         {
-            // The picker text is read as M/d/yyyy and written as ISO yyyy-MM-dd. ParseExact throws
-            // if the picker's short-date display uses any other pattern, such as a different
-            // culture, and the callers do not catch that.
-            return DateTime.ParseExact(dateTimePicker.Text, "M/d/yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd");
+            // The picker's date is written as ISO yyyy-MM-dd, whatever its display's culture.
+            return dateTimePicker.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
         private void buttonUpdate_Click(object sender, EventArgs e)
@@ -1109,8 +1109,9 @@ namespace DrabeTec
             string vendorSku = textBoxVSkuNum.Text;
             string listPrice = textBoxList.Text;
             string targetPrice = textBoxPrice.Text;
-            // Update rewrites every column except the key. Zero affected rows means no row had
-            // this item number.
+            // Update rewrites every column except the key, and the vendor only when one is
+            // selected: with "All Vendors" (id 0) the item keeps its stored vendor. Zero affected
+            // rows means no row had this item number.
             string quantity = comboBoxExtQty.SelectedItem.ToString();
             string addedOn = FormatDate(dateTimePicker2);
             string showDate = FormatDate(dateTimePicker1);
@@ -1121,7 +1122,8 @@ namespace DrabeTec
                 {
                     connection.Open();
                     EnsureLocalSQLiteSchema(connection);
-                    string query = "UPDATE " + DBActive.Table + " SET " + DBActive.ColumnName_Description + " = @Description, " + DBActive.ColumnName_VendorSKU + " = @VendorSKU, " + DBActive.ColumnName_TargetPrice + " = @TargetPrice, " + DBActive.ColumnName_ListPrice + " = @ListPrice, " + DBActive.ColumnName_VendorNumber + " = @VendorID, " + DBActive.ColumnName_Quantity + " = @Quantity, " + DBActive.ColumnName_AddedOn + " = @AddedOn, " + DBActive.ColumnName_ShowDate + " = @ShowDate WHERE " + DBActive.ColumnName_ItemNumber + " = @ItemNumber";
+                    string vendorSet = vendorId > 0 ? DBActive.ColumnName_VendorNumber + " = @VendorID, " : "";
+                    string query = "UPDATE " + DBActive.Table + " SET " + DBActive.ColumnName_Description + " = @Description, " + DBActive.ColumnName_VendorSKU + " = @VendorSKU, " + DBActive.ColumnName_TargetPrice + " = @TargetPrice, " + DBActive.ColumnName_ListPrice + " = @ListPrice, " + vendorSet + DBActive.ColumnName_Quantity + " = @Quantity, " + DBActive.ColumnName_AddedOn + " = @AddedOn, " + DBActive.ColumnName_ShowDate + " = @ShowDate WHERE " + DBActive.ColumnName_ItemNumber + " = @ItemNumber";
                     Console.WriteLine(query);
                     using (DbCommand command = CreateCommand(query, connection))
                     {
@@ -2601,9 +2603,9 @@ namespace DrabeTec
             {
                 item.Selected = false;
             }
-            // The stored indexes can point past the end if the list was reloaded after the search.
-            // That is why the bounds check uses the match list only.
-            if (currentMatchIndex >= 0 && currentMatchIndex < matchIndices.Count)
+            // The stored indexes can point past the end if the list was reloaded after the search,
+            // such as for a vendor with fewer items, so the row is checked against the list too.
+            if (currentMatchIndex >= 0 && currentMatchIndex < matchIndices.Count && matchIndices[currentMatchIndex] < listView1.Items.Count)
             {
                 listView1.Items[matchIndices[currentMatchIndex]].Selected = true;
                 listView1.EnsureVisible(matchIndices[currentMatchIndex]);
@@ -2989,8 +2991,9 @@ namespace DrabeTec
         }
 
         /// <summary>
-        /// Draws the whole of listView2 on one page with no HasMorePages. Rows beyond the margin
-        /// are not printed. currentPage is incremented on each print, and the print button resets
+        /// Draws listView2's rows from printRowIndex down to the page number; the rest go on the
+        /// next page (HasMorePages) under the same headings, and after the last page printRowIndex
+        /// starts again at 0. currentPage is incremented on each page, and the print button resets
         /// it.
         /// </summary>
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
@@ -3028,8 +3031,14 @@ namespace DrabeTec
             e.Graphics.DrawLine(Pens.Black, e.MarginBounds.Left, y, e.MarginBounds.Right, y);
             y += 5f;
 
-            foreach (ListViewItem item in listView2.Items)
+            foreach (ListViewItem item in listView2.Items.Cast<ListViewItem>().Skip(printRowIndex))
             {
+                if (y + bodyHeight > e.MarginBounds.Bottom - 20)
+                {
+                    e.HasMorePages = true;
+                    break;
+                }
+                printRowIndex++;
                 x = e.MarginBounds.Left;
                 e.Graphics.DrawString(item.SubItems[0].Text, bodyFont, Brushes.Black, x, y);
                 x += 95f;
@@ -3051,6 +3060,10 @@ namespace DrabeTec
                 e.Graphics.DrawString(item.SubItems[5].Text, bodyFont, Brushes.Black, x, y);
                 y += bodyHeight;
                 e.Graphics.DrawLine(Pens.Black, e.MarginBounds.Left, y, e.MarginBounds.Right, y);
+            }
+            if (!e.HasMorePages)
+            {
+                printRowIndex = 0;
             }
             e.Graphics.DrawString(string.Format("Page {0}", currentPage++), bodyFont, Brushes.Black, e.MarginBounds.Right - 100, e.MarginBounds.Bottom - 20);
         }
@@ -3132,7 +3145,7 @@ namespace DrabeTec
             // The PDF is named after the selected show date, for example "3-5-2024_Runlist.pdf".
             // With no selection, today's date is used.
             string fileName = (comboBoxShowDate.SelectedItem != null
-                ? DateTime.Parse(comboBoxShowDate.SelectedItem.ToString()).ToString("M-d-yyyy")
+                ? DateTime.Parse(comboBoxShowDate.SelectedItem.ToString(), CultureInfo.InvariantCulture).ToString("M-d-yyyy")
                 : DateTime.Now.ToString("M-d-yyyy")) + "_Runlist.pdf";
             using (SaveFileDialog saveFileDialog = new SaveFileDialog())
             {
@@ -3225,7 +3238,7 @@ namespace DrabeTec
                     {
                         DateTime date;
                         // Keys that are not dates, including "N/A", sort last.
-                        return DateTime.TryParse(item.Key, out date) ? date : DateTime.MaxValue;
+                        return DateTime.TryParse(item.Key, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? date : DateTime.MaxValue;
                     }))
                     {
                         Label summaryLabel = new Label

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -159,7 +160,7 @@ namespace DrabeTec.Tests
         public static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
 
-        static void Raise(Control control, string method, EventArgs e) =>
+        public static void Raise(Control control, string method, EventArgs e) =>
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
 
         public static void Click(Control control) => Raise(control, "OnClick", EventArgs.Empty);
@@ -332,6 +333,13 @@ namespace DrabeTec.Tests
                 app.Click("buttonUpdate");
                 Assert.Equal("Desk Lamp", App.Sql(kind, "SELECT Description FROM quarilix_data WHERE ItemNumber = '1000'").Single()[0]);
 
+                // Picked from "All Vendors" and updated, the item keeps its vendor.
+                app.Vendor(0);
+                app.Get<ListView>("listView1").Items[0].Selected = true;
+                App.Raise(app.Get<ListView>("listView1"), "OnDoubleClick", EventArgs.Empty);
+                app.Click("buttonUpdate");
+                Assert.Equal("105", App.Sql(kind, "SELECT VendorNumber FROM quarilix_data WHERE ItemNumber = '1000'").Single()[0]);
+
                 app.Enter("textBoxItemNumber", "1000");
                 app.Click("buttonDelete");
                 Assert.Contains("Delete item 1000?", App.Messages.Last(m => m.Contains("Confirm Delete")));
@@ -344,7 +352,7 @@ namespace DrabeTec.Tests
         [InlineData("mysql")]
         public void Search_Next_Previous(string kind)
         {
-            using (var app = Started(kind, Row("1050001", "Red Vase", "A1", "105", "2026-02-03"), Row("1050002", "Bowl", "A2", "105", "2026-02-03"), Row("1050003", "Tall Vase", "A3", "105", "2026-02-03")))
+            using (var app = Started(kind, Row("1050001", "Red Vase", "A1", "105", "2026-02-03"), Row("1050002", "Bowl", "A2", "105", "2026-02-03"), Row("1050003", "Tall Vase", "A3", "105", "2026-02-03"), Row("3030001", "Cup", "B1", "303", "2026-02-03")))
             {
                 ListView list = app.Get<ListView>("listView1");
                 Func<string> selected = () => list.SelectedItems.Cast<ListViewItem>().Single().SubItems[1].Text;
@@ -357,6 +365,12 @@ namespace DrabeTec.Tests
                 app.Click("buttonNext");
                 Assert.Equal(first, selected());
                 app.Click("buttonPrevious");
+                Assert.Equal("Matches Found: 2, Current Match: 2", app.Get<Label>("labelFound").Text);
+
+                // A vendor with fewer items leaves the match past the list's end.
+                app.Vendor(303);
+                app.Click("buttonNext");
+                app.Click("buttonNext");
                 Assert.Equal("Matches Found: 2, Current Match: 2", app.Get<Label>("labelFound").Text);
             }
         }
@@ -435,6 +449,28 @@ namespace DrabeTec.Tests
                 Assert.Equal("Total Items: 3", app.Get<Label>("labelTotItems").Text);
                 Assert.Equal("Distinct Show Dates: 2", app.Get<Label>("labelTotShows").Text);
                 Assert.Equal(new[] { "2/3/2026 | 2 Items", "5/6/2026 | 1 Items" }, app.Get<FlowLayoutPanel>("flowLayoutPanelSummary").Controls.Cast<Control>().Select(c => c.Text).OrderBy(x => x));
+
+                // In a day-first culture the M/d/yyyy dates are still read as such.
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+                try
+                {
+                    app.Click("ButtonTab2");
+                    dates.SelectedItem = "5/6/2026";
+                    ListView runList = app.Get<ListView>("listView2");
+                    Assert.Equal(new[] { "1050003" }, app.Column("listView2", 0));
+                    runList.Items[0].Selected = true;
+                    App.Raise(runList, "OnDoubleClick", EventArgs.Empty);
+                    DateTimePicker showDate = app.Get<DateTimePicker>("dateTimePicker1");
+                    Assert.Equal(new DateTime(2026, 5, 6), showDate.Value.Date);
+                    showDate.Value = new DateTime(2026, 5, 14);
+                    app.Click("buttonUpdate");
+                    Assert.Equal("2026-05-14", App.Sql(kind, "SELECT ShowDate FROM quarilix_data WHERE ItemNumber = '1050003'").Single()[0]);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             }
         }
 
@@ -453,16 +489,29 @@ namespace DrabeTec.Tests
                 Assert.True(dialog);
                 PrintDocument document = app.Get<PrintDocument>("printDocument");
 
-                // The page the document prints, drawn on a bitmap: a rule under the header and one under each item.
-                using (var page = new System.Drawing.Bitmap(1100, 850))
-                using (var g = System.Drawing.Graphics.FromImage(page))
+                // A page the document prints, drawn on a bitmap: its rules (one under the header and one under each item) and whether more pages follow.
+                Func<Tuple<int, bool>> print = () =>
                 {
-                    g.Clear(System.Drawing.Color.White);
-                    var margins = new System.Drawing.Rectangle(100, 100, 900, 650);
-                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { new PrintPageEventArgs(g, margins, new System.Drawing.Rectangle(0, 0, 1100, 850), null) });
-                    int rules = Enumerable.Range(margins.Top, margins.Height).Count(y => Enumerable.Range(margins.Left, margins.Width).All(x => page.GetPixel(x, y).R < 128));
-                    Assert.Equal(3, rules);
-                }
+                    using (var page = new System.Drawing.Bitmap(1100, 850))
+                    using (var g = System.Drawing.Graphics.FromImage(page))
+                    {
+                        g.Clear(System.Drawing.Color.White);
+                        var margins = new System.Drawing.Rectangle(100, 100, 900, 650);
+                        var args = new PrintPageEventArgs(g, margins, new System.Drawing.Rectangle(0, 0, 1100, 850), null);
+                        typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { args });
+                        int rules = Enumerable.Range(margins.Top, margins.Height).Count(y => Enumerable.Range(margins.Left, margins.Width).All(x => page.GetPixel(x, y).R < 128));
+                        return Tuple.Create(rules, args.HasMorePages);
+                    }
+                };
+                Assert.Equal(Tuple.Create(3, false), print());
+
+                // Rows past the page's foot go on a second page under the same header.
+                App.Seed(kind, Enumerable.Range(10, 58).Select(i => Row("10500" + i, "Lamp", "L" + i, "105", "2026-02-03")).ToArray());
+                app.Click("buttonRefreshDCB");
+                Tuple<int, bool> first = print(), second = print();
+                Assert.True(first.Item2);
+                Assert.False(second.Item2);
+                Assert.Equal(60 + 2, first.Item1 + second.Item1);
             }
         }
 
