@@ -209,9 +209,13 @@ namespace DrabeTec
                             continue;
                         }
                     // The newline stores the pending value even if it is empty. For example, "a
-                    // \n" gives two values, "a" and "".
+                    // \n" gives two values, "a" and "". After a closing quote the value is already
+                    // stored.
                     case "\n":
-                        AddVal(e);
+                        if (e.Length > 0 || !line.EndsWith("\""))
+                        {
+                            AddVal(e);
+                        }
                         return true;
                     case "\r":
                         {
@@ -221,7 +225,10 @@ namespace DrabeTec
                             if (z == "\n")
                             {
                                 GetNextChar();
-                                AddVal(e);
+                                if (e.Length > 0 || !line.EndsWith("\""))
+                                {
+                                    AddVal(e);
+                                }
                                 return true;
                             }
 

@@ -204,9 +204,12 @@ namespace BrineTra
                             break;
                         }
                     // Adds the pending token even when empty, so a line ending in a separator
-                    // yields a trailing "".
+                    // yields a trailing "", unless a closing quote has just added the value.
                     case "\n":
-                        AddVal(token);
+                        if (token.Length > 0 || !line.EndsWith("\""))
+                        {
+                            AddVal(token);
+                        }
                         return true;
                     // Only CR LF ends a line; a lone CR becomes part of the value.
                     case "\r":
@@ -215,7 +218,10 @@ namespace BrineTra
                             if (c2 == "\n") // windows
                             {
                                 string dummy = GetNextChar();
-                                AddVal(token);
+                                if (token.Length > 0 || !line.EndsWith("\""))
+                                {
+                                    AddVal(token);
+                                }
                                 return true;
                             }
                             else
