@@ -197,12 +197,7 @@ namespace BrineTra
                         {
                             // Add the current line and start a new one
                             formattedDesc.Append(currentLine.Trim()); // Add the current line
-                            // No line break is added before the last word of the last paragraph,
-                            // so the result does not end with an empty line.
-                            if (i < manualLines.Length - 1 || word != words[words.Length - 1])
-                            {
-                                formattedDesc.AppendLine(); // Allow wrapping if more lines follow
-                            }
+                            formattedDesc.AppendLine(); // The word starts the next line
                             currentLine = word;
                         }
                         else

@@ -116,6 +116,10 @@ namespace BrineTra.Tests
             Assert.Equal("Next: Silver Teapot", mdi.ArtistBumpSelectedTopMessage);
             Assert.Equal("Call 555 0100", mdi.ArtistBumpSelectedBottomMessage);
             Assert.Equal(new[] { 600, 700 }, new[] { mdi.ArtistBumpPositionX, mdi.ArtistBumpPositionY });
+
+            // A last word too wide for the line goes on a line of its own.
+            Font font = MDIParent1.artistBump.font35;
+            Assert.Equal("a b" + Environment.NewLine + "cccccccccc", MDIParent1.artistBump.FormatDescription("a b cccccccccc", font, 150));
         }
 
         private static bool GreenUnderPreview(MDIParent1 mdi)
