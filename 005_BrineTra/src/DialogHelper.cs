@@ -123,12 +123,15 @@ namespace BrineTra
             return dialog.ShowDialog(owner);
         }
 
-        public static void ShowOpenFileDialog(Form owner)
+        /// <summary>
+        /// Returns the chosen file, or null if the user cancels.
+        /// </summary>
+        public static string ShowOpenFileDialog(Form owner)
         {
             OpenFileDialog openFileDlg = new OpenFileDialog();
             Screen screen = Screen.FromControl(owner);
             openFileDlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            openFileDlg.ShowDialog(owner);
+            return openFileDlg.ShowDialog(owner) == DialogResult.OK ? openFileDlg.FileName : null;
         }
 
         /// <summary>
