@@ -408,10 +408,15 @@ namespace WelteVan
 
 				while(FS.Length > 0)
 				{
-					Named_Field nf_rec = Get_Next_Named_Field();// Get fields from list
+					// An empty list's "}" is not read as a field name.
+					Remove_Format_Chars_And_NL();
+					if(!TestNext().Block_Delimiter_Closing)
+					{
+						Named_Field nf_rec = Get_Next_Named_Field();// Get fields from list
 
-					if(nf_rec.Name.Length > 0)
-						al.Add(nf_rec);
+						if(nf_rec.Name.Length > 0)
+							al.Add(nf_rec);
+					}
 
 					// Newlines between list entries are skipped before checking for the closing
 					// brace; an empty list ends with neither flag set. If the text ends before

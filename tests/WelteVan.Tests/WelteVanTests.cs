@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
@@ -92,6 +93,20 @@ namespace WelteVan.Tests
                 Assert.Equal("7", blk.Id);
                 Assert.Equal("4:30", ((Named_Field)blk.List[0]).Field);
                 Assert.Equal("say \"hi\"", ((Named_Field)blk.List[1]).Field);
+            }
+        }
+
+        [Fact]
+        public void An_empty_list_ends_at_its_brace_and_the_next_field_follows()
+        {
+            var list = new ArrayList { new Named_Field("blk", new ArrayList()), new Named_Field("item", "A123") };
+            foreach (string mode in new[] { "normal", "format", "network" })
+            {
+                var nfs = new Named_Field_String();
+                ArrayList parsed = nfs.Process_Field_String(new Named_Field_String().Create_Field_String(list, mode));
+                Assert.Equal(new[] { "blk", "item" }, parsed.Cast<Named_Field>().Select(f => f.Name));
+                Assert.Equal("A123", ((Named_Field)parsed[1]).Field);
+                Assert.False(nfs.Error_Detected);
             }
         }
 
